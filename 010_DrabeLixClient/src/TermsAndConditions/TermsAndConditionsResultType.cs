@@ -1,0 +1,29 @@
+namespace DrabeLix.Client.TermsAndConditions
+{
+    /// <summary>
+    /// Result kinds for terms-and-conditions calls. The default value is Success.
+    /// </summary>
+    public enum TermsAndConditionsResultType
+    {
+        /// <summary>
+        /// Success.
+        /// </summary>
+        Success,
+        /// <summary>
+        /// WrongAppCode.
+        /// </summary>
+        WrongAppCode,
+        /// <summary>
+        /// WrongDeviceType.
+        /// </summary>
+        WrongDeviceType,
+        /// <summary>
+        /// WrongDeviceUID.
+        /// </summary>
+        WrongDeviceUID,
+        /// <summary>
+        /// Error.
+        /// </summary>
+        Error
+    }
+}

@@ -1,0 +1,12 @@
+namespace DrabeLix.Common.Entities.Enums
+{
+  /// <summary>
+  /// Empty is 0, the default value.
+  /// </summary>
+  public enum InventoryMode
+  {
+    Empty = 0,
+    InventoryMode = 1,
+    FindMode = 2
+  }
+}

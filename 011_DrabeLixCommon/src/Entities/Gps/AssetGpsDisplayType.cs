@@ -1,0 +1,11 @@
+namespace DrabeLix.Common.Entities.Gps
+{
+  /// <summary>
+  /// Implicit values, with LocationGps as 0.
+  /// </summary>
+  public enum AssetGpsDisplayType
+  {
+    LocationGps,
+    AssetGps,
+  }
+}

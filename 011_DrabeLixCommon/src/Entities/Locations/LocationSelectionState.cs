@@ -1,0 +1,16 @@
+using System;
+
+namespace DrabeLix.Common.Entities.Locations
+{
+  /// <summary>
+  /// Marked Flags, but the values are 0, 1 and 2. So combining them with OR gives 3, which has no
+  /// name.
+  /// </summary>
+  [Flags]
+  public enum LocationSelectionState
+  {
+    NotSelected = 0,
+    PartiallySelected = 1,
+    Selected = 2
+  }
+}

@@ -1,0 +1,12 @@
+namespace DrabeLix.Common.Entities
+{
+  /// <summary>
+  /// None is 0, the default value.
+  /// </summary>
+  public enum ReaderType
+  {
+    None = 0,
+    AsReader = 1,
+    CYNENIAReader = 2
+  }
+}

@@ -1,0 +1,12 @@
+namespace DrabeLix.Common.Entities.Synchronization.Data
+{
+  /// <summary>
+  /// Only NotSelected is fixed at 0. The rest follow as 1 and 2.
+  /// </summary>
+  public enum SelectionState
+  {
+    NotSelected = 0,
+    PartiallySelected,
+    Selected,
+  }
+}

@@ -1,0 +1,17 @@
+namespace DrabeLix.Core.Dashboards.Components
+{
+    #region using
+
+    using DrabeLix.Common.Entities.Dashboards.Charts;
+    using DrabeLix.Common.Entities.Dashboards.Charts.LocationCharts;
+    using DrabeLix.Core.Dashboards.DataProviders;
+
+    #endregion
+
+    /// <summary>
+    /// Settings and provider come entirely from Configure in the base.
+    /// </summary>
+    public class MobileAssetsByLocationsComponent : DashboardComponentBase<AssetsByLocationsChartSettings, MobileAssetsByLocationsDataProvider>
+    {
+    }
+}

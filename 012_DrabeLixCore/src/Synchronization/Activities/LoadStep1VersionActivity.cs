@@ -1,0 +1,15 @@
+using DrabeLix.Core.Synchronization.Managers;
+
+namespace DrabeLix.Core.Synchronization.Activities
+{
+    internal class LoadStep1VersionActivity : SyncActivity
+    {
+        protected override void OnExecute()
+        {
+            var manager = new SyncVersionManager();
+            // Makes the stored step 1 version the lower bound for this run.
+            CurrentVersion = manager.GetStep1Version();
+            InvokeOnExecuted();
+        }
+    }
+}

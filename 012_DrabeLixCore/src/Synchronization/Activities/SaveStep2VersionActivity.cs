@@ -1,0 +1,16 @@
+using DrabeLix.Core.Synchronization.Managers;
+
+namespace DrabeLix.Core.Synchronization.Activities
+{
+    internal class SaveStep2VersionActivity : SyncActivity
+    {
+        protected override void OnExecute()
+        {
+            var manager = new SyncVersionManager();
+            // Saves the server maximum version as step 2's version so the next sync starts from
+            // this point.
+            manager.SetStep2Version(MaxVersion);
+            InvokeOnExecuted();
+        }
+    }
+}
