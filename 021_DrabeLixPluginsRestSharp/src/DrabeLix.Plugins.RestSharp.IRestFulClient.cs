@@ -7,7 +7,7 @@ namespace DrabeLix.Plugins.RestSharp
     {
         string BaseUrl { get; set; }
 
-        IRequestBuilder CreateRequest(string resource, MethodEnum method = MethodEnum.POST);
+        IRequestBuilder CreateRequest(string resource, MethodEnum method = MethodEnum.Post);
 
         /// <summary>
         /// Overload with an existing token; the other overload carries only customer, username and

@@ -5,12 +5,12 @@ namespace DrabeLix.Plugins.RestSharp
     /// </summary>
     public enum MethodEnum
     {
-        GET,
-        POST,
-        PUT,
-        DELETE,
-        HEAD,
-        OPTIONS,
-        PATCH,
+        Get,
+        Post,
+        Put,
+        Delete,
+        Head,
+        Options,
+        Patch,
     }
 }

@@ -37,7 +37,7 @@ namespace DrabeLix.Plugins.RestSharp
         /// </summary>
         public const string AuthenticationTokenName = "AuthToken";
         public abstract DrabeLix.Plugins.RestSharp.IRequestBuilder CreateRequest(string resource, 
-            MethodEnum method = MethodEnum.POST);
+            MethodEnum method = MethodEnum.Post);
 
         public Action ReloginHandler { get; set; }
 

@@ -46,7 +46,7 @@ namespace DrabeLix.Client.Managers
                 Guid = DeviceUID                
             };
 
-            Client.CreateRequest("Activate", MethodEnum.POST)
+            Client.CreateRequest("Activate", MethodEnum.Post)
                 .AddBody(request)
                 .ExecuteAsync(result);
         }
@@ -61,28 +61,28 @@ namespace DrabeLix.Client.Managers
                 User = user,
             };
 
-            Client.CreateRequest("GetAccess", MethodEnum.POST)
+            Client.CreateRequest("GetAccess", MethodEnum.Post)
                 .AddBody(request)
                 .ExecuteAsync(result);
         }
 
         public void VerifyDevice(VerifyDeviceRequest request, Action<VerifyDeviceResult> result)
         {
-            Client.CreateRequest("VerifyDevice", MethodEnum.POST)
+            Client.CreateRequest("VerifyDevice", MethodEnum.Post)
                 .AddBody(request)
                 .ExecuteAsync(result);
         }
 
         public void GetTermsAndConditions(TermsAndConditionsRequest request, Action<TermsAndConditionsResult> result)
         {
-            Client.CreateRequest("GetTermsAndConditions", MethodEnum.POST)
+            Client.CreateRequest("GetTermsAndConditions", MethodEnum.Post)
                 .AddBody(request)
                 .ExecuteAsync(result);
         }
 
         public void AcceptTermsAndConditions(TermsAndConditionsAcceptanceHistoryRequest request, Action<TermsAndConditionsAcceptanceHistoryResult> result)
         {
-            Client.CreateRequest("AcceptTermsAndConditions", MethodEnum.POST)
+            Client.CreateRequest("AcceptTermsAndConditions", MethodEnum.Post)
                 .AddBody(request)
                 .ExecuteAsync(result);
         }
@@ -91,7 +91,7 @@ namespace DrabeLix.Client.Managers
         {
             // The endpoint name differs from the method name; only the server address is taken
             // from the reply here.
-            Client.CreateRequest("GetCertificateAndServerAddress", MethodEnum.POST)
+            Client.CreateRequest("GetCertificateAndServerAddress", MethodEnum.Post)
                 .AddBody(new ServerAddressRequest()
                     {
                         CustomerName = customerName

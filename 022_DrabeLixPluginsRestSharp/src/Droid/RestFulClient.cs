@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using DrabeLix.Plugins.RestSharp.SecurityLocal;
 using RestSharp;
+using RestSharp.Authenticators;
 using RestIRestClient= RestSharp.IRestClient;
 using RestIRestRequest = RestSharp.IRestRequest;
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using RestSharp;
+using RestSharp.Authenticators;
 
 namespace DrabeLix.Plugins.RestSharp.SecurityLocal
 {
