@@ -8,6 +8,7 @@ namespace CytaNo.Components.Beacon
         Unknown = 0,
         Immediate = 1,
         Near = 2,
+        Normal = 4,
         Far = 3
     };
 

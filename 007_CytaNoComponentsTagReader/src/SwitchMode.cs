@@ -21,6 +21,16 @@ namespace CytaNo.Components.TagReader {
 		/// <summary>
 		/// Switch mode is tag reading only.
 		/// </summary>
-		TagReadingOnly
+		TagReadingOnly,
+
+		// The names the CYNENIA 1128 reader uses for the same modes.
+		InventoryThenBarCode = TagReadingOnSinglePressBarcodeReadingOnDoublePress,
+		BarcodeThenInventory = BarcodeReadingOnSinglePressTagReadingOnDoublePress,
+		BarcodeThenOff = BarcodeReadingOnly,
+		InventoryThenOff = TagReadingOnly,
+
+		// The names the app's reader factories use: barcode on a single pull, or anything else.
+		BarcodeOnlyOneSecond = BarcodeReadingOnly,
+		Other
 	}
 }

@@ -20,6 +20,11 @@ namespace TagReader.Cynenia1128.Android
         /// </summary>
         public const int MinQValue = 0;
         public const int MaxQValue = 15;
+        /// <summary>
+        /// The select used when a filter is on: matching tags assert SL, the others deassert it.
+        /// </summary>
+        public const SelectAction DefaultSelectAction = SelectAction.AssertSetA_DeassertSetB;
+        public const SelectTarget DefaultSelectTarget = SelectTarget.SL;
 
         /// <summary>
         /// This is only written through the checked setter or by AssignTo, so it always stays in

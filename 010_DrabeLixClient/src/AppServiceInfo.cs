@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using DrabeLix.Common.Utils;
 using DrabeLix.Common.Entities;
-using DrabeLix.Common.Models;
-using DrabeLix.Client.Properties;
 using DrabeLix.Client.Authentication;
 using DrabeLix.Common.Entities.Configuration;
 using DrabeLix.Common.Configuration;
@@ -12,10 +10,7 @@ using DrabeLix.Client.Utils;
 using DrabeLix.Client.Activation;
 using System.Threading.Tasks;
 using DrabeLix.Client.Seccurity;
-using DrabeLix.Common.Interfaces;
-using DrabeLix.Client.Events;
 using DrabeLix.Common.ServiceData;
-using DrabeLix.Common.Entities.Barcodes;
 using DrabeLix.Common.CustomEntities.Asset;
 using System.ComponentModel;
 using DrabeLix.Plugins.DeviceUID;
@@ -60,7 +55,8 @@ namespace DrabeLix.Client
         {
             get
             {
-                return "https://apphub.example";
+                // A run on this machine points the hub at the asset server stand-in.
+                return System.Environment.GetEnvironmentVariable("DRABELIX_APPHUB_URL") ?? "https://apphub.example";
             }
         }
 
@@ -197,11 +193,8 @@ namespace DrabeLix.Client
                 try
                 {
                     this.AssetCenterClient.GetSavedCapabilities(User.Customer);
-                    // The last two out arguments are crossed against the parameter order:
-                    // invalidCredentials receives the method's isExpired flag and isExpired
-                    // receives invalidCredentials. The method also assigns User itself before
-                    // returning.
-                    this.User = this.AuthenticateOfflineCustomer(this.User.Customer, this.User.Login, this.User.Password, out areInventoryAndAssociationAllowed, out invalidCredentials, out isExpired);
+                    // The method also assigns User itself before returning.
+                    this.User = this.AuthenticateOfflineCustomer(this.User.Customer, this.User.Login, this.User.Password, out areInventoryAndAssociationAllowed, out isExpired, out invalidCredentials);
                     // This is only reached when no exception was thrown, so the success event in
                     // finally fires only then.
                     useOfflineAuthentication = false;
@@ -212,7 +205,7 @@ namespace DrabeLix.Client
                     this.OfflineAuthenticationResult(new AuthenticationResultEventArgs()
                     {
                         IsNativeAuthentication = false,
-                        Result = new AuthenticationResult(string.Empty, false, isExpired, invalidCredentials, this.User?.ID ?? 0)
+                        Result = new AuthenticationResult(string.Empty, false, !invalidCredentials, isExpired, this.User?.ID ?? 0)
                     });
                 }
                 finally
@@ -225,7 +218,7 @@ namespace DrabeLix.Client
                         this.OfflineAuthenticationResult(new AuthenticationResultEventArgs()
                         {
                             IsNativeAuthentication = false,
-                            Result = new AuthenticationResult(string.Empty, true, false, false, this.User?.ID ?? 0)
+                            Result = new AuthenticationResult(string.Empty, true, true, false, this.User?.ID ?? 0)
                         });
                     }
                 }
@@ -280,7 +273,7 @@ namespace DrabeLix.Client
             {
                 // A stored server address is used directly when the hub is unreachable or a direct
                 // URL was asked for. Otherwise the hub is asked for the address.
-                if (!new WebUtil().ServerAvailable(appHubUrl) || isDirestUrl)
+                if (!new WebUtil().ServerAvailable(appHubUrl, null) || isDirestUrl)
                 {
                     this.OfflineAccessResult(new ServerAddressResult(AccessResultType.Success, string.Empty, vatServerUrl));
                     return;

@@ -7,21 +7,16 @@ using DrabeLix.Common.Entities;
 using DrabeLix.Client.Managers;
 using DrabeLix.Common.Utils;
 using DrabeLix.Client.Utils;
-using DrabeLix.Client.Properties;
-using DrabeLix.Client.History;
 using DrabeLix.Common.ServiceData;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.Entities.Locations.Data;
 using DrabeLix.Common.Entities.Locations;
 using DrabeLix.Common.Managers;
+using AssetsManager = DrabeLix.Client.Managers.AssetsManager;
+using LocationsManager = DrabeLix.Client.Managers.LocationsManager;
 using DrabeLix.Common.Entities.Configuration;
-using DrabeLix.Common.Entities.Protocol.Sync;
 using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Common.CustomEntities.Location;
-using DrabeLix.Client.Events;
-using DrabeLix.Common.Utils.History;
-using DrabeLix.Common.Utils.Logging;
-using DrabeLix.Common.Entities.Managers;
 using DrabeLix.Common.Converters;
 
 namespace DrabeLix.Client

@@ -61,12 +61,12 @@ namespace DrabeLix.Plugins.TagReader.Droid
                 // select action and target from the lines above stay in place.
                 if(settings.EnableFilter && !string.IsNullOrEmpty(settings.Data))
                 {
-                    defaultFindParameters.CustomRfidParameters.SelectBank = settings.Bank;
+                    defaultFindParameters.CustomRfidParameters.SelectBank = (DataBank)settings.Bank;
                     defaultFindParameters.CustomRfidParameters.SelectData = settings.Data;
                     defaultFindParameters.CustomRfidParameters.SelectLength = settings.Length;
                     defaultFindParameters.CustomRfidParameters.SelectOffset = settings.Offset;
-                    defaultFindParameters.CustomRfidParameters.SelectAction = settings.Action;
-                    defaultFindParameters.CustomRfidParameters.SelectTarget = settings.Target;
+                    defaultFindParameters.CustomRfidParameters.SelectAction = (SelectAction)settings.Action;
+                    defaultFindParameters.CustomRfidParameters.SelectTarget = (SelectTarget)settings.Target;
                 }
             }
 

@@ -42,7 +42,11 @@ namespace DrabeLix.Client.Activation
         /// <summary>
         /// Error
         /// </summary>
-        Error
+        Error,
+        /// <summary>
+        /// The name the core uses for Success.
+        /// </summary>
+        Ok = Success
     }
 
     /// <summary>

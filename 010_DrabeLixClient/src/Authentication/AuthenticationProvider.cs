@@ -1,7 +1,6 @@
 namespace DrabeLix.Client.Authentication
 {
     using System;
-	using AppServices;
 	using Seccurity;
 	using DrabeLix.Common.Configuration;
 	using DrabeLix.Client.Utils;

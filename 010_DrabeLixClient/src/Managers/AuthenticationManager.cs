@@ -3,7 +3,6 @@ namespace DrabeLix.Client.Managers
     using System;
     using DrabeLix.Client.Authentication;
     using DrabeLix.Client.Base;
-    using DrabeLix.Client.Managers.Webservices;
     using DrabeLix.Client.Seccurity;
 	using DrabeLix.Client.Utils;
     using DrabeLix.Common.Entities;

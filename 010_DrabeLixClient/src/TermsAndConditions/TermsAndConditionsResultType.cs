@@ -24,6 +24,10 @@ namespace DrabeLix.Client.TermsAndConditions
         /// <summary>
         /// Error.
         /// </summary>
-        Error
+        Error,
+        /// <summary>
+        /// The name the core uses for Success.
+        /// </summary>
+        Ok = Success
     }
 }

@@ -7,7 +7,7 @@ namespace DrabeLix.Common.Converters
 {
     public static class AssetConverter
     {
-        public static IncomingCompactAsset ToCompactAsset(Asset item)
+        public static IncomingCompactAsset ToCompactAsset(this Asset item)
         {
             // Truncates both timestamps to whole seconds on the passed-in asset itself, so the
             // caller's Asset is changed too; for example 10:15:30.789 becomes 10:15:30. Kind is
@@ -85,7 +85,7 @@ namespace DrabeLix.Common.Converters
         /// Builds an Asset from server data. Times, the user and modification flags are left at
         /// their defaults, and signature data is reset to empty.
         /// </summary>
-        public static Asset ToAsset(CompactAsset item)
+        public static Asset ToAsset(this CompactAsset item)
         {
             return new Asset
             {

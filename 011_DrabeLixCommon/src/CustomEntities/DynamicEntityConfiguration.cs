@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Cirrious.CrossCore;
-using DrabeLix.Common.Presenters;
 using DrabeLix.Common.Utils;
 
 namespace DrabeLix.Common.CustomEntities

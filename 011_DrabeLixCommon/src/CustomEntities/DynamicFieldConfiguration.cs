@@ -150,14 +150,14 @@ namespace DrabeLix.Common.CustomEntities
         /// A null asset gives null. An Index of -1 or one past asset.Fields throws, unlike
         /// AssignValue, which checks the range.
         /// </summary>
-        public object Value(Asset asset)
+        public object Value(Entities.Assets.Asset asset)
         {
             //ASSET MUST HAVE IT'S CONFIGURATION SET BEFORE
             return asset?.Fields[Index];
         }
 
         // ASSET MUST HAVE IT'S CONFIGURATION SET BEFORE
-        public bool AssignValue<T>(Asset asset,T value)
+        public bool AssignValue<T>(Entities.Assets.Asset asset,T value)
         {
             if (asset != null)
             {

@@ -1,10 +1,11 @@
 namespace DrabeLix.Common.Entities
 {
   /// <summary>
-  /// A single fixed identifier, 28.
+  /// DrabeLix is the fixed identifier 28; SupportAccount follows it as 29.
   /// </summary>
   public enum ManageableModuleType
   {
-    DrabeLixApplication = 28,
+    DrabeLix = 28,
+    SupportAccount,
   }
 }

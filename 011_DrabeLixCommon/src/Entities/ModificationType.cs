@@ -8,6 +8,8 @@ namespace DrabeLix.Common.Entities
     Insert = 0,
     Update = 1,
     Delete = 2,
+    // The names the core uses for the same values.
+    Deleted = Delete,
 
   }
 }

@@ -7,6 +7,10 @@ namespace DrabeLix.Common.Entities
   {
     None = 0,
     AsReader = 1,
-    CYNENIAReader = 2
+    CYNENIAReader = 2,
+    // The names the core uses for the same values.
+    Unknown = None,
+    Asreader = AsReader,
+    Cynenia = CYNENIAReader,
   }
 }

@@ -8,6 +8,12 @@ namespace DrabeLix.Common.Entities
     Unknown = 0,
     AssociatedToAsset = 1,
     NotAssociated = 2,
-    UsedByLocationOrEmployee = 3
+    UsedByLocationOrEmployee = 3,
+    // The names the core uses for the same values.
+    Undefined = Unknown,
+    Committed = AssociatedToAsset,
+    UnknownAsset = NotAssociated,
+    // A status only the core names.
+    TagNotRead = 4,
   }
 }

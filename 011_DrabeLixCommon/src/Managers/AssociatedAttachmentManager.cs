@@ -139,7 +139,7 @@ namespace DrabeLix.Common.Managers
 					ISQLiteCommand sqlCommand = connection.CreateCommand(query, null);
 					sqlCommand.Bind("@assetGuidId", Managers.ManagerBase.StringToDBValue(assetGuidId.ToString()));
 
-					List<IDictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("AttachmentAssociations");
+					List<Dictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("AttachmentAssociations");
 										
 					foreach (Dictionary<string, object> row in queryResult)
 					{

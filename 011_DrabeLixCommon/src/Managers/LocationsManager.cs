@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Common.Configuration.DataAccess;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 using DrabeLix.Common.Configuration.DataAccess.CustomEntities;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Entities.Locations;

@@ -78,7 +78,7 @@ namespace DrabeLix.Common.Managers
             settings.ControlTagReaderThroughtProgram = false;
             settings.EnableFilter = true;
             settings.Target = Plugins.TagReader.Enums.SelectTarget.S0;
-            settings.Action = Plugins.TagReader.Enums.SelectAction.NotSL;
+            settings.Action = Plugins.TagReader.Enums.SelectAction.DeassertSetB_AssertSetA;
             settings.StoredMode = false;
             settings.ReportMode = false;
             settings.ContinuousMode = true;
@@ -87,8 +87,8 @@ namespace DrabeLix.Common.Managers
             settings.IdleTime = 0;
             settings.SleepTime = 300;
             settings.AutoOffTime = 1800;
-            settings.BuzzerState = Plugins.AsTagReader.Enums.BuzzerState.LowLevel;
-            settings.VibratorState = Plugins.AsTagReader.Enums.VibratorState.LowLevel;
+            settings.BuzzerState = Plugins.AsTagReader.Enums.BuzzerState.Low;
+            settings.VibratorState = Plugins.AsTagReader.Enums.VibratorState.On;
             settings.RssiClose = -40;
             settings.RssiNear = -55;
             settings.RssiFar = -72;

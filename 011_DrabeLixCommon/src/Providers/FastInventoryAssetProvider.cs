@@ -355,8 +355,8 @@ namespace DrabeLix.Common.Providers
                            assetSelectionStatus == AssetSelectionStatus.NotFound;
                 case InventoryPaginationInfo.Criteria.UnExpected:
                     // This relies on the unexpected statuses being ordered at or after
-                    // UnexpectedAssetFoundAtGivenLocation in the enum.
-                    return assetSelectionStatus >= AssetSelectionStatus.UnexpectedAssetFoundAtGivenLocation;
+                    // FoundInWrongPlace in the enum.
+                    return assetSelectionStatus >= AssetSelectionStatus.FoundInWrongPlace;
                 default:
                     // All, UnReadInCurrentInventoryCycle and any other criteria match every status
                     // here. Unread-in-cycle filtering is done in SQL instead.

@@ -452,7 +452,7 @@ namespace DrabeLix.Common.Providers
                         // comparison ignore case.
                         sqlCommand.Bind("@filter", filter);
 
-                        List<IDictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("Assets");
+                        List<Dictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("Assets");
 
                         foreach (Dictionary<string, object> row in queryResult)
                         {
@@ -519,7 +519,7 @@ namespace DrabeLix.Common.Providers
                             // it is wrapped in % so it matches anywhere in the text.
                             sqlCommand.Bind("@filter", "%" + filter + "%");
                         }
-                        List<IDictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("Assets");
+                        List<Dictionary<string, object>> queryResult = sqlCommand.ExecuteQuery("Assets");
 
                         foreach (Dictionary<string, object> row in queryResult)
                         {

@@ -37,7 +37,11 @@ namespace DrabeLix.Common.Utils
 			UnExpected,
 			All,
 			WithLowBeaconBatteryLevel,
-			UnReadInCurrentInventoryCycle
+			UnReadInCurrentInventoryCycle,
+			// The names the core uses for the same values.
+			Unexpected = UnExpected,
+			LowBeaconBattery = WithLowBeaconBatteryLevel,
+			UnreadInCurrentCycle = UnReadInCurrentInventoryCycle
 		}
 
 		public Criteria DisplayCriteria { get; set; }
@@ -47,7 +51,15 @@ namespace DrabeLix.Common.Utils
 			InventoryAllAssets = 1,
 			InventoryUnreadAssets,
 			AssetStatusCheck,
-			InventoryExpectedAssets
+			InventoryExpectedAssets,
+			// The names the core uses for the same values; the Only* modes are the fallbacks a
+			// user without the right to the mode before gets.
+			AllAssets = InventoryAllAssets,
+			UnreadAssets = InventoryUnreadAssets,
+			ExpectedAssets = InventoryExpectedAssets,
+			OnlyFound = InventoryUnreadAssets,
+			OnlyMissed = InventoryExpectedAssets,
+			OnlyUnexpected = AssetStatusCheck
 		}
 
 		public bool LoadAllPages { get; set; }

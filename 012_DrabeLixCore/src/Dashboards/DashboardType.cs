@@ -6,6 +6,7 @@ namespace DrabeLix.Core.Dashboards
     public enum DashboardType
     {
         MainDashboard = 1,
+        Main = MainDashboard,
         LocationsDashboard = 2,
         InventoryDashboard = 3
     }

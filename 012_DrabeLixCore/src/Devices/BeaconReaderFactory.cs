@@ -316,7 +316,7 @@ namespace DrabeLix.Core.Devices
             return result;
         }
 
-        public static BeaconTag ToTag(IBeaconDevice beaconDevice, float? leftBeaconRangeFilterParam, float? rightBeaconRangeFilterParam)
+        public static BeaconTag ToTag(IBeaconDevice beaconDevice, float? leftBeaconRangeFilterParam = null, float? rightBeaconRangeFilterParam = null)
         {
             BeaconTag result = null;
             if (beaconDevice != null)

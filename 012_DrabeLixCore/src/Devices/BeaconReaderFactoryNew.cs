@@ -18,6 +18,7 @@ using DrabeLix.Core.Devices.Ble;
 using DrabeLix.Plugins.Beacon;
 
 using CytaNo.Components.Beacon;
+using BeaconDevice = DrabeLix.Common.Entities.BeaconDevice;
 
 namespace DrabeLix.Core.Devices
 {
@@ -25,7 +26,7 @@ namespace DrabeLix.Core.Devices
     /// A process-wide singleton that wraps the Plugin.BLE adapter. It filters advertisements
     /// against regions built from the beacon cache.
     /// </summary>
-    public sealed class BeaconReaderFactoryNew : IBleReaderFactory, IMvxServiceConsumer<IBeaconFactory>
+    public sealed class BeaconReaderFactoryNew : IBleReaderFactory, IMvxServiceConsumer<IBeaconFactory>, IMvxServiceConsumer<INativeBleDeviceDataExtractor>
     {
         #region Constants
         public const int MaxBleRangingRadiusInMeeters = 30;

@@ -5,6 +5,7 @@ using Cirrious.MvvmCross;
 using Cirrious.MvvmCross.ExtensionMethods;
 using Cirrious.MvvmCross.Interfaces.ServiceProvider;
 using CytaNo.Components.Beacon;
+using BeaconDevice = DrabeLix.Common.Entities.BeaconDevice;
 using DrabeLix.Common;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Ble;
@@ -124,7 +125,7 @@ namespace DrabeLix.Core.Devices
                     {
                         // Devices that yield no region are skipped, so the region list can be
                         // shorter than the cache.
-                        IBeaconRegion region = BeaconReaderFactory.ToBeaconRegion(device);
+                        IBeaconRegion region = BeaconReaderFactory.ToBeaconRegion(device, null);
 
                         if (region != null)
                         {

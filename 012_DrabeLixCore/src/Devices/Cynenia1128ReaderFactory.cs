@@ -1,4 +1,3 @@
-using CytaNo = CytaNo.Components.TagReader;
 using System;
 using System.Linq;
 using DrabeLix.Plugins.TagReader;
@@ -11,6 +10,8 @@ using DrabeLix.Common.Log;
 
 namespace DrabeLix.Core.Devices
 {
+    // Inside the namespace, so the alias does not clash with the root namespace CytaNo.
+    using CytaNo = CytaNo.Components.TagReader;
     /// <summary>
     /// Represent CYNENIA 1128 reader factory.
     /// </summary>

@@ -3,7 +3,6 @@ using Log = DrabeLix.Common.LogManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CytaNo = CytaNo.Components.TagReader;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Core.ViewModels;
@@ -11,6 +10,8 @@ using DrabeLix.Common.Managers;
 
 namespace DrabeLix.Core.Devices
 {
+    // Inside the namespace, so the alias does not clash with the root namespace CytaNo.
+    using CytaNo = CytaNo.Components.TagReader;
     /// <summary>
     /// Represent common reader factory.
     /// It's uses to control concrete reader factories.

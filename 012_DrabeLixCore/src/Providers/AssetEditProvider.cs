@@ -10,7 +10,9 @@ namespace DrabeLix.Core.Providers
     using DrabeLix.Common;
     using DrabeLix.Common.Configuration;
     using DrabeLix.Common.Configuration.DataAccess;
+    using DrabeLix.Common.CustomEntities;
     using DrabeLix.Common.CustomEntities.Asset;
+    using DrabeLix.Common.Entities;
     using DrabeLix.Common.Entities.Assets;
     using DrabeLix.Common.Entities.Enums;
     using DrabeLix.Common.Entities.Locations;
@@ -24,6 +26,7 @@ namespace DrabeLix.Core.Providers
     using DrabeLix.Core.ViewModels;
 
     using BeaconTag = DrabeLix.Core.Devices.BeaconReaderFactory.BeaconTag;
+    using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
     public class AssetEditProvider : IDisposable
     {
@@ -457,7 +460,7 @@ namespace DrabeLix.Core.Providers
                             {
                                 viewModel.ReportError(
                                     string.Format(
-                                        Localization.Resources.FieldValidationErrorTemplate,
+                                        Resources.FieldValidationErrorTemplate,
                                         fieldConfiguration.Title,
                                         fieldConfiguration.ValidationErrorText));
 
@@ -494,7 +497,7 @@ namespace DrabeLix.Core.Providers
                         // reset to null so validation forces a choice; optional fields are reset
                         // to -1.
                         listBoxEditor.DataSource = id > 0
-                                                           ? manager.Get(listBoxEditor.FieldConfiguration.Column, id)
+                                                           ? manager.Get(listBoxEditor.FieldConfiguration.Column, (int?)id)
                                                            : new List<ListFieldItem>();
                         listBoxEditor.Value = listBoxEditor.FieldConfiguration.Required ? null : (object)(-1);
                     }
@@ -670,7 +673,7 @@ namespace DrabeLix.Core.Providers
             beaconTags = new List<BeaconTag>();
         }
 
-        public void OnTagsRead(List<ITag> tags, bool beepAllowed, Func<string, bool> tryAssignUpcToFocusedFieldHandler, bool? seccondaryTag)
+        public void OnTagsRead(List<ITag> tags, bool beepAllowed, Func<string, bool> tryAssignUpcToFocusedFieldHandler, bool? seccondaryTag = null)
         {
             if (tags != null)
             {
@@ -1076,7 +1079,7 @@ namespace DrabeLix.Core.Providers
                             if (tempObject != null)
                             {
                                 var itemId = Convert.ToInt32(tempObject);
-                                dataSource = itemId > 0 ? this.manager.Get(fieldConfiguration.Column, itemId) : new List<ListFieldItem>();
+                                dataSource = itemId > 0 ? this.manager.Get(fieldConfiguration.Column, (int?)itemId) : new List<ListFieldItem>();
                             }
                         }
                     }
@@ -1174,7 +1177,7 @@ namespace DrabeLix.Core.Providers
                             }
                             else
                             {
-                                viewModel.ReportError(string.Format(Localization.Resources.FieldValidationErrorTemplate, config.Title, config.ValidationErrorText));
+                                viewModel.ReportError(string.Format(Resources.FieldValidationErrorTemplate, config.Title, config.ValidationErrorText));
                                 res = false;
                             }
                         }

@@ -2,7 +2,6 @@ namespace DrabeLix.Core.Providers
 {
     using DrabeLix.Common.Configuration;
     using DrabeLix.Common.Configuration.Enums;
-    using DrabeLix.Common.CustomEntities.Others;
     using DrabeLix.Common.Entities.Gps;
     using DrabeLix.Common.Providers;
     using DrabeLix.Core.Synchronization;

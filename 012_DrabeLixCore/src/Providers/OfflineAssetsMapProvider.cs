@@ -3,7 +3,6 @@ namespace DrabeLix.Core.Providers
     using System.Collections.Generic;
     using System.Linq;
 
-    using DrabeLix.Common.CustomEntities.Others;
     using DrabeLix.Common.Entities.Gps;
     using DrabeLix.Common.Managers;
 

@@ -33,7 +33,7 @@ namespace DrabeLix.Core.Providers
             };
             // A missing barcode still reports Success with no Asset, so callers must test the
             // Asset for null rather than rely on Success.
-            Asset asset = AssetManager.GetByUpc(eBarcode);
+            Asset asset = AssetManager.GetByUpc(eBarcode, Common.Configuration.ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.MultipleAssetTagsSupport ?? false);
             if (asset != null)
             {
                 result.Asset = AssetConverter.ToCompact(asset);
@@ -121,7 +121,7 @@ namespace DrabeLix.Core.Providers
 
         public void GetChildLocations(int parentId, string filterText, Action<Common.Entities.Locations.Data.LocationsResult> getChildLocationsCallback)
         {
-            getChildLocationsCallback(LocationManager.GetChildLocations(parentId, filterText));
+            getChildLocationsCallback(LocationManager.GetChildLocations(parentId, filterText, true));
         }
     }
 }

@@ -8,8 +8,6 @@ using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Providers;
-using DrabeLix.Common.Entities.CustomEntities.List;
-using DrabeLix.Common.Filters;
 using DrabeLix.Common.Utils;
 using DrabeLix.Core.Synchronization;
 

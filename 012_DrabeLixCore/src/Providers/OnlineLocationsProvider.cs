@@ -251,5 +251,16 @@ namespace DrabeLix.Core.Providers
         /// Online location predictions never call the handler.
         /// </summary>
         public void GetSearchPredictions(string filter, int resultLimit, Action<List<string>> hadler){ }
+
+        /// <summary>
+        /// Favorites are kept in the local database and reach the server with the next
+        /// synchronization; the server offers no call for them, so online there are none.
+        /// </summary>
+        public void AddRemoveToFavorits(int locationId, bool isFavorite) { }
+
+        public List<Location> GetFavoritLocations()
+        {
+            return new List<Location>();
+        }
     }
 }

@@ -166,7 +166,7 @@ namespace DrabeLix.Core.Synchronization
 			state.TotalLocationsCountOnClient = locationsManager.GetCount();
 			// PersistedLocations and ActiveLocations refer to the same list instance, so a change
 			// to one shows in the other.
-			var locationIDs = new System.Collections.Generic.List<int>(locationsManager.GetIDs(contains: true));
+			var locationIDs = new System.Collections.Generic.List<int>(locationsManager.GetIDs(visible: true));
 			state.PersistedLocations = locationIDs;
 			state.ActiveLocations = locationIDs;
 		}

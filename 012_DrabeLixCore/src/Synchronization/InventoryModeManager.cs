@@ -1,5 +1,4 @@
 using DrabeLix.Client;
-using DrabeLix.Common.Collections;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Utils;

@@ -8,9 +8,7 @@ using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Entities.Locations;
-using DrabeLix.Common.Entities.Readers;
 using DrabeLix.Common.Managers;
-using DrabeLix.Core.DeviceTypes;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Plugins.TagReader;
 

@@ -105,7 +105,7 @@ namespace DrabeLix.Core.Utils
                                 // value becomes 0 and then matches only an item whose Id is 0.
                                 AddReadOnlyComboBoxBox(valuesList, fieldConfiguration.Column, fieldConfiguration.Title, Convert.ToInt32(location.Fields[i]), list);
                                 break;
-                            case CompactPropertyType.Checkbox:
+                            case CompactPropertyType.Boolean:
                                 AddReadOnlyBooleanBox(valuesList, fieldConfiguration.Column, fieldConfiguration.Title, Convert.ToBoolean(location.Fields[i]));
                                 break;
                             default:

@@ -6,7 +6,7 @@ using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Entities.Locations;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core.Devices;
-using DrabeLix.Core.Devices.BeaconReaderFactory;
+using static DrabeLix.Core.Devices.BeaconReaderFactory;
 using CytaNo.Components.TagReader;
 
 namespace DrabeLix.Core.Utils

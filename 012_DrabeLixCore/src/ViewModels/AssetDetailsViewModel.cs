@@ -25,6 +25,7 @@ using DrabeLix.Common.Configuration;
 using DrabeLix.Core.Providers.Ble;
 using DrabeLix.Common.Entities.Ble;
 using DrabeLix.Plugins.Beacon;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -1039,7 +1040,7 @@ namespace DrabeLix.Core.ViewModels
                                     // Beacon IDs match without regard to case. A beacon in Unknown
                                     // proximity does not count as found.
                                     found = AllAssetBeaconIds.Any(item => string.Equals(item, tag.ID, StringComparison.OrdinalIgnoreCase)) &&
-                                        beaconTag.Device.Proximity != (Plugin.BLE.Abstractions.Proximity)BeaconProximity.Unknown;
+                                        beaconTag.Device.Proximity != BeaconProximity.Unknown;
                                 }
                                 else
                                 {

@@ -13,27 +13,23 @@ using DrabeLix.Common.Configuration;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Entities.Locations;
-using DrabeLix.Common.Geometry;
 using DrabeLix.Common.Log;
 using DrabeLix.Core;
 using DrabeLix.Core.Devices;
-using DrabeLix.Core.Devices.TagReader;
 using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.Model.AssetEdit;
 using DrabeLix.Core.Providers;
 using DrabeLix.Core.Providers.Attachment;
 using DrabeLix.Core.Utils;
 using DrabeLix.Core.ViewModels;
-using DrabeLix.Core.ViewModels.DynamicViews;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.Beacon;
 using DrabeLix.Plugins.Camera;
 using DrabeLix.Plugins.TagReader;
-using DrabeLix.Plugins.TagReader.Btle;
-using DrabeLix.Plugins.TagReader.Rfid;
 using CytaNo.Components.Beacon;
 using CytaNo.Components.TagReader;
 using ThreadPool = DrabeLix.Core.Utils.ThreadPool;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -258,7 +254,7 @@ namespace DrabeLix.Core.ViewModels
 						() =>
 						{
 							HidePanel();
-							StartBeaconsReading(showUserMessages: true);
+							StartBeaconsReading(true);
 						},
 						() => CanStartBeaconsReading,
 						"BeaconIcon.png",
@@ -391,7 +387,7 @@ namespace DrabeLix.Core.ViewModels
 					AssetGuidId = Asset.GuidID,
 					Path = data,
 					AssetName = AssetName,
-					AttachmentName = DisplayTextProvider.GetAttachmentName(Asset, path: data),
+					AttachmentName = DisplayTextProvider.GetAttachmentName(Asset, imageName: data),
 					IsNew = Asset.IsNew,
 					ImageFromGalery = fromGalery,
 				});

@@ -18,7 +18,6 @@ using DrabeLix.Core.Utils;
 using DrabeLix.Plugins.BarcodeScanner;
 using System.Collections.ObjectModel;
 using DrabeLix.Common.Providers;
-using DrabeLix.Loc;
 using CytaNo.Components.TagReader;
 
 namespace DrabeLix.Core.ViewModels
@@ -235,8 +234,8 @@ namespace DrabeLix.Core.ViewModels
                 return;
             }
 
-            RequestNavigate<OfflineAssetDetailsViewModel>(new OfflineAssetDetailsViewModel.ViewModelBag { Asset = item.Asset}, false.ToString(), true.ToString(),
-                false.ToString());
+            RequestNavigate<OfflineAssetDetailsViewModel>(new OfflineAssetDetailsViewModel.ViewModelBag { Asset = item.Asset}, new { allowEditAsset = false.ToString(), allowFindAsset = true.ToString(),
+                onlineModeStr = false.ToString() });
         }
 
         public void DoRemoveItemCommand(AssetListFindItemViewModel item)

@@ -9,7 +9,6 @@ using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Ble;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Log;
-using DrabeLix.Common.Services;
 using DrabeLix.Core.Devices;
 using DrabeLix.Core.Providers;
 using DrabeLix.Core.ViewModels.Enums;

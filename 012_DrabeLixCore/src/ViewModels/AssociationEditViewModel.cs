@@ -20,14 +20,13 @@ using DrabeLix.Core.Devices;
 using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.Model.AssetEdit;
 using DrabeLix.Core.Providers;
-using DrabeLix.Client.Common.ServiceContracts.DataContracts;
 using CytaNo.Components.TagReader;
 using DrabeLix.Core.Providers.Attachment;
-using DrabeLix.Core.Providers.EntityProvider;
 using DrabeLix.Core.Utils;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.Camera;
 using DrabeLix.Core.ViewModels.Configurators;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 #endregion
 
@@ -207,7 +206,7 @@ namespace DrabeLix.Core.ViewModels
         public string AssetName
         {
             // Returns an empty string until dynamic asset info has been cached.
-            get { return AppServiceInfo.Instance.AssetCenterClient.CachedDynamicAssetInfo != null && Asset != null ? Asset.GetDisplayText(AppServiceInfo.Instance.AssetCenterClient.CachedDynamicAssetInfo) : string.Empty; }
+            get { return AppServiceInfo.Instance.AssetCenterClient.CachedDynamicAssetInfo != null && Asset != null ? DisplayTextProvider.GetDisplayText(Asset, AppServiceInfo.Instance.AssetCenterClient.CachedDynamicAssetInfo) : string.Empty; }
         }
 
         public bool InventoryAsset
@@ -909,7 +908,7 @@ namespace DrabeLix.Core.ViewModels
 
         static int GetUpcLength()
         {
-            return ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.Upc?.Length ?? 255;
+            return (ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.Upc as DrabeLix.Common.CustomEntities.StringFieldConfiguration)?.Length ?? 255;
         }
 
         /// <summary>

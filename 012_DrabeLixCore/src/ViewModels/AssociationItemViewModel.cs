@@ -4,7 +4,6 @@ using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Entities.Locations;
 using DrabeLix.Core.Interfaces;
-using DrabeLix.Core.Services;
 
 namespace DrabeLix.Core.ViewModels
 {

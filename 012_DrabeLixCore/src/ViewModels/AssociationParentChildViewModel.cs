@@ -24,6 +24,7 @@ namespace DrabeLix.Core.ViewModels
 	using Client;
     using Devices;
 	using Plugins.BarcodeScanner;
+	using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
 	/// <summary>
 	/// View model for linking one parent asset to its child assets. Parent and children come from
@@ -258,7 +259,7 @@ namespace DrabeLix.Core.ViewModels
 					}
 
 					RequestNavigate<OfflineAssetDetailsViewModel>(new OfflineAssetDetailsViewModel.ViewModelBag { Asset = item.Asset },
-						new h<string, string, string>(false.ToString(), false.ToString(), false.ToString()));
+						new { allowEditAsset = false.ToString(), allowFindAsset = false.ToString(), onlineModeStr = false.ToString() });
 				}
 			});
 		}
@@ -969,7 +970,7 @@ namespace DrabeLix.Core.ViewModels
                 return;
             }
 
-            var hint = new j<string, string, string, string, string>(false.ToString(), true.ToString(), true.ToString(), false.ToString(), true.ToString());
+            var hint = new { onlineProviderStr = false.ToString(), commitChangesStr = true.ToString(), useOriginalAssetStr = true.ToString(), isNewAssetStr = false.ToString(), updateAssetStr = true.ToString() };
             this.viewModel.RequestNavigate<AssetEditViewModel>(bag, hint);
         }
 
@@ -1073,7 +1074,7 @@ namespace DrabeLix.Core.ViewModels
                     return;
                 }
 
-                var hint = new j<string, string, string, string, string>(false.ToString(), false.ToString(), true.ToString(), true.ToString(), true.ToString());
+                var hint = new { onlineProviderStr = false.ToString(), commitChangesStr = false.ToString(), useOriginalAssetStr = true.ToString(), isNewAssetStr = true.ToString(), updateAssetStr = true.ToString() };
 			    this.viewModel.RequestNavigate<AssetEditViewModel>(bag, hint);
             }
             catch (Exception ex)

@@ -21,6 +21,7 @@ using DrabeLix.Core.Providers;
 using DrabeLix.Core.Utils;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Core.Interfaces;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
 namespace DrabeLix.Core.ViewModels
 {

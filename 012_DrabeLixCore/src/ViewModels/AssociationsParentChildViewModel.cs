@@ -18,6 +18,7 @@ using DrabeLix.Core.Utils;
 using CytaNo.Components.TagReader;
 using Cirrious.MvvmCross.Commands;
 using Cirrious.MvvmCross.Interfaces.ViewModels;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
 namespace DrabeLix.Core.ViewModels
 {

@@ -3,7 +3,6 @@ using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Entities.Enums;
 
 using DrabeLix.Common.Extensions;
-using DrabeLix.Common.Validation;
 using DrabeLix.Core.Interfaces;
 
 namespace DrabeLix.Core.ViewModels

@@ -26,6 +26,7 @@ using DrabeLix.Common.Configuration.DataAccess;
 using Cirrious.MvvmCross.Commands;
 using Cirrious.MvvmCross.ExtensionMethods;
 using Cirrious.MvvmCross.Interfaces.ViewModels;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {

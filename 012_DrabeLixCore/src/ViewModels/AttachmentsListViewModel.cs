@@ -15,11 +15,11 @@ using DrabeLix.Common.Managers;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.Providers;
 using DrabeLix.Core.Providers.Attachment;
-using DrabeLix.Core.Providers.Locations;
 using DrabeLix.Core.Utils;
 using DrabeLix.Plugins.Camera;
 using Cirrious.MvvmCross.ExtensionMethods;
 using DrabeLix.Common.Entities.Settings;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {

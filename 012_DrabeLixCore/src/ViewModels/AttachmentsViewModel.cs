@@ -9,7 +9,6 @@ using DrabeLix.Common.Entities.Attachments;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Extensions;
 using DrabeLix.Common.Managers;
-using DrabeLix.Common.Validation;
 using DrabeLix.Plugins.Camera;
 
 namespace DrabeLix.Core.ViewModels

@@ -20,7 +20,6 @@ using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Devices;
 using DrabeLix.Common.Log;
 using DrabeLix.Common.Managers;
-using DrabeLix.Common.ServiceProxy.Managers;
 using DrabeLix.Common.Utils;
 using DrabeLix.Core.Devices;
 using DrabeLix.Core.Devices.Ble;
@@ -29,12 +28,14 @@ using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.Interfaces.DeviceInfo;
 using DrabeLix.Core.Providers;
 using DrabeLix.Core.Providers.Ble;
-using DrabeLix.Core.Providers.GeigerCounterProvider;
+using static DrabeLix.Core.Providers.GeigerCounterProvider;
 using DrabeLix.Core.Synchronization;
 using DrabeLix.Core.Utils;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.GoogleAnalytics;
 using Resources = DrabeLix.Core.Resources;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
+using FindParameters = CytaNo.Components.TagReader.FindParameters;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -51,7 +52,10 @@ namespace DrabeLix.Core.ViewModels
                     IMvxServiceConsumer<ILongRuningProcessReporter>,
                     IMvxServiceConsumer<IDevcieInfoService>,
                     IMvxServiceConsumer<ITracker>,
-                    IMvxServiceConsumer<IThreadFactory>
+                    IMvxServiceConsumer<IThreadFactory>,
+                    IMvxServiceConsumer<DrabeLix.Plugins.Camera.ICameraController>,
+                    IMvxServiceConsumer<Cirrious.MvvmCross.Plugins.Location.IMvxGeoLocationWatcher>,
+                    IMvxServiceConsumer<Cirrious.MvvmCross.Plugins.File.IMvxSimpleFileStoreService>
     {
         #region Events
 
@@ -523,7 +527,7 @@ namespace DrabeLix.Core.ViewModels
             string message,
             Action firstButtonClick, string firstButtonText,
             Action middleButtonClick, string middleButtonText,
-            Action lastButtonClick, string lastButtonText)
+            Action lastButtonClick, string lastButtonText = null)
         {
             StopProgress();
 
@@ -628,7 +632,7 @@ namespace DrabeLix.Core.ViewModels
             RequestNavigate<AuthenticationViewModel>(true);
         }
 
-        public void NavigateToMapViewModel(bool onlineMode, string filterText, int assetId, int locationId)
+        public void NavigateToMapViewModel(bool onlineMode, string filterText, int assetId, int locationId = 0)
         {
             var capabilities = AppServiceInfo.Instance.AssetCenterClient.Capabilities;
             // The map needs the server to advertise the map capability. A null capability list

@@ -95,8 +95,8 @@ namespace DrabeLix.Core.ViewModels
                                 {
                                     RequestNavigate<OfflineAssetDetailsViewModel>(new OfflineAssetDetailsViewModel.ViewModelBag
                                     {
-                                        Asset = r.Asset.ToAsset()
-                                    }, new h<string, string, string>(false.ToString(), false.ToString(), true.ToString()));
+                                        Asset = DrabeLix.Common.Converters.AssetConverter.ToAsset(r.Asset)
+                                    }, new { allowEditAsset = false.ToString(), allowFindAsset = false.ToString(), onlineModeStr = true.ToString() });
                                 }
                             }
                         });
@@ -110,7 +110,7 @@ namespace DrabeLix.Core.ViewModels
                         RequestNavigate<OfflineAssetDetailsViewModel>(new OfflineAssetDetailsViewModel.ViewModelBag
                         {
                             Asset = asset
-                        }, new h<string, string, string>(false.ToString(), false.ToString(), false.ToString()));
+                        }, new { allowEditAsset = false.ToString(), allowFindAsset = false.ToString(), onlineModeStr = false.ToString() });
                     }
                     else
                     {

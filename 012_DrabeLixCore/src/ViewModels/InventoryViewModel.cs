@@ -18,16 +18,11 @@ namespace DrabeLix.Core.ViewModels
     using DrabeLix.Common.Converters;
     using DrabeLix.Common.Configuration;
     using DrabeLix.Common.Entities;
-    using DrabeLix.Common.Events;
-    using DrabeLix.Common.Entities.Base;
     using DrabeLix.Common.Entities.Assets;
     using DrabeLix.Common.Entities.Locations;
     using DrabeLix.Common.CustomEntities.Asset;
-    using DrabeLix.Common.Interfaces.Commands;
 
-    using DrabeLix.Core.KnownActions;
     using DrabeLix.Core.Providers;
-    using DrabeLix.Core.Providers.Assets;
     using DrabeLix.Core.Utils;
     using DrabeLix.Core.Devices;
     using DrabeLix.Core.GoogleAnalytics;
@@ -118,7 +113,7 @@ namespace DrabeLix.Core.ViewModels
                 ReaderFactory.Instance.CurrentTransmitPower,
                 Resources.TransmitPowerDisplayFormat,
                 () => { return ReaderFactory.Instance.CurrentTransmitPower; },
-                value => ReaderFactory.Instance.SaveTransmitPower(value, this), () => ReaderFactory.Instance.IsConnected, showSeparator: true));
+                value => ReaderFactory.Instance.SaveTransmitPower(value, this), () => ReaderFactory.Instance.IsConnected, hideIfNotAllowed: true));
         }
 
         #endregion Constructors
@@ -540,7 +535,7 @@ namespace DrabeLix.Core.ViewModels
             RequestNavigate<LocationsViewModel>(
                 new LocationsViewModel.ViewModelBag { InventoryViewModel = this, RestoreState = restoreState },
                 // We use barcode, with Asset ID as fallback since user can input Asset ID manually
-                options: new
+                new
                 {
                     tagId = string.IsNullOrEmpty(tagId) ? scanedBarcode : tagId,
                     captureGps = CanCaptureGpsForInventory.ToString(),
@@ -568,7 +563,7 @@ namespace DrabeLix.Core.ViewModels
 
             if (!string.IsNullOrEmpty(e.Barcode))
             {
-                StartProgress(background: false);
+                StartProgress(hideSpinner: false);
                 InventoryProvider.GetAsset(e.Barcode, (result) => GetAssetResult(result));
             }
             else

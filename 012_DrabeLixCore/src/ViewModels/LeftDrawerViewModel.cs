@@ -53,7 +53,7 @@ namespace DrabeLix.Core.ViewModels
         {
             this.getCaptionHandler = getCaptionHandler;
         }
-        public LeftDrawerViewModel(string caption, Action selectItemHandler, Func<bool> itemAllowedHandler, string image, bool hideIfNotAllowed = false)
+        public LeftDrawerViewModel(string caption, Action selectItemHandler, Func<bool> itemAllowedHandler, string image, bool hideThisDrawerItemOnClick = false)
         {
             Caption = caption;
             Image = image;
@@ -62,11 +62,11 @@ namespace DrabeLix.Core.ViewModels
             this.selectItemHandler = selectItemHandler;
             this.itemAllowedHandler = itemAllowedHandler;
 
-            this.hideIfNotAllowed = hideIfNotAllowed;
+            this.hideIfNotAllowed = hideThisDrawerItemOnClick;
             // With hideIfNotAllowed false the entry is always shown and only disabled later; with
             // it true the callback decides visibility at construction.
             if (itemAllowedHandler != null)
-                Visible = !hideIfNotAllowed || itemAllowedHandler();
+                Visible = !hideThisDrawerItemOnClick || itemAllowedHandler();
             else
                 Visible = true;
         }

@@ -62,7 +62,7 @@ namespace DrabeLix.Core.ViewModels
                     return "Fatal";
                 case DiagnosticManager.LogType.Info:
                     return "Info";
-                case DiagnosticManager.LogType.Warning:
+                case DiagnosticManager.LogType.Warn:
                     return "Warning";
                 default:
                     return "Unknown";

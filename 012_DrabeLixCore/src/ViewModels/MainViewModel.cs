@@ -22,6 +22,7 @@ using DrabeLix.Common.Utils;
 using CytaNo.Components.TagReader;
 using DrabeLix.Core.Devices;
 using DrabeLix.Client;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -242,7 +243,7 @@ namespace DrabeLix.Core.ViewModels
             {
                 get
                 {
-                    return LastSynchronizationTime.GetPrettyDate("Synced");
+                    return DateTimeHelper.GetPrettyDate(LastSynchronizationTime, "Synced");
                 }
             }
 
@@ -530,7 +531,7 @@ namespace DrabeLix.Core.ViewModels
                 {
                     // Spot mode makes the locations screen lead on into inventory. It is used from
                     // the uncommitted-changes dialog.
-                    OfflineLocationsViewModel.ViewModelBag.LoadMode mode = navigateToInventory ? OfflineLocationsViewModel.ViewModelBag.LoadMode.Spot : OfflineLocationsViewModel.ViewModelBag.LoadMode.Normal;
+                    OfflineLocationsViewModel.ViewModelBag.LoadMode mode = navigateToInventory ? OfflineLocationsViewModel.ViewModelBag.LoadMode.PreloadInventory : OfflineLocationsViewModel.ViewModelBag.LoadMode.Normal;
                     this.RequestNavigate<OfflineLocationsViewModel>(new OfflineLocationsViewModel.ViewModelBag(mode) { Configurator = null });
                 }
                 else
@@ -578,7 +579,7 @@ namespace DrabeLix.Core.ViewModels
             public void DoReplaceCommand(bool restoreState, bool leftMenu = false)
             {
                 GoogleAnalyticsTracker.TrackEvent("UI Action", leftMenu ? "Swipe Panel menu item click" : "Button press", GaResources.Replace);
-                ReplaceAssetEditProvider editProvider = new OnlineReplaceAssetProvider();
+                IReplaceAssetProvider editProvider = new OnlineReplaceAssetProvider();
                 // The sync check applies only when editing during replacement is allowed.
                 // Otherwise replacement opens even without a fresh sync.
                 if (editProvider.EditDuringReplacementAllowed && AreMainFunctionsAllowed() == false)

@@ -23,13 +23,10 @@ using DrabeLix.Core.Providers.Ble;
 using DrabeLix.Core.Utils;
 using DrabeLix.Core.ViewModels.Enums;
 using DrabeLix.Client;
-using DrabeLix.Common.Entities.Dynamic;
 using DrabeLix.Common.Entities.Enums;
-using DrabeLix.Common.Repositories;
-using DrabeLix.Common.Resources;
-using DrabeLix.Common.Types;
 using DrabeLix.Plugins.Camera;
 using BeaconTag = DrabeLix.Core.Devices.BeaconReaderFactory.BeaconTag;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 
 namespace DrabeLix.Core.ViewModels
@@ -805,7 +802,7 @@ namespace DrabeLix.Core.ViewModels
                                     Proximity = beaconTag.Device.Proximity.ToString();
                                     Distance = BeaconReaderFactory.Instance.RssiToPercentage(rssi);
                                     Rssi = rssi ?? 0;
-                                    isLocationOrAssetTag = AllAssetBeaconIds.Any(item => string.Equals(item, tag.ID, StringComparison.OrdinalIgnoreCase)) && beaconTag.Device.Proximity != Radiant.XBeaconLibrary.DeviceProximity.Unknown;
+                                    isLocationOrAssetTag = AllAssetBeaconIds.Any(item => string.Equals(item, tag.ID, StringComparison.OrdinalIgnoreCase)) && beaconTag.Device.Proximity != BeaconProximity.Unknown;
                                 }
                                 else
                                 {
@@ -927,5 +924,10 @@ namespace DrabeLix.Core.ViewModels
 
             public ViewLoadedActionType OnViewLoadedActionType { get; set; }
         }
+
+        /// <summary>
+        /// Navigation parameters, handed to the constructor in order.
+        /// </summary>
+        public record ShowParameters(string allowEditAsset, string allowFindAsset, string onlineModeStr);
     }
 }

@@ -6,7 +6,6 @@ using DrabeLix.Common.CustomEntities;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
-using DrabeLix.Common.Helper;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core.Devices;
 using DrabeLix.Core.Interfaces;
@@ -41,16 +40,16 @@ namespace DrabeLix.Core.ViewModels
 
 		InventoryType inventoryType;
 
-		public OfflineInventoryItemViewModel(OfflineInventoryViewModel viewModel, IInventoryData inventoryData, TagFound tag, Func<string, UpcEpcAssociation> getTagAssociation)
-			: base(inventoryData, tag, getTagAssociation)
+		public OfflineInventoryItemViewModel(OfflineInventoryViewModel inventoryViewModel, IInventoryData inventoryData, TagFound tag, Func<string, UpcEpcAssociation> getUpcEpcAssociationByBeaconID)
+			: base(inventoryData, tag, getUpcEpcAssociationByBeaconID)
 		{
-			this.viewModel = viewModel;
+			this.viewModel = inventoryViewModel;
 		}
 
-		public OfflineInventoryItemViewModel(OfflineInventoryViewModel viewModel, IInventoryData inventoryData, Asset asset, bool isAssetStatusCheck, DateTime startAssetStatusCheckDate, bool inventoryExpectedAssets, DateTime startInventoryExpectedAssetsDate, Func<string, UpcEpcAssociation> getTagAssociation)
-			: base(inventoryData, asset, isAssetStatusCheck, startAssetStatusCheckDate, inventoryExpectedAssets, startInventoryExpectedAssetsDate, getTagAssociation)
+		public OfflineInventoryItemViewModel(OfflineInventoryViewModel inventoryViewModel, IInventoryData inventoryData, Asset asset, bool isAssetStatusCheck, DateTime assetStatusCheckDate, bool inventoryExpectedAssets, DateTime inventoryExpectedAssetsDate, Func<string, UpcEpcAssociation> getUpcEpcAssociationByBeaconID)
+			: base(inventoryData, asset, isAssetStatusCheck, assetStatusCheckDate, inventoryExpectedAssets, inventoryExpectedAssetsDate, getUpcEpcAssociationByBeaconID)
 		{
-			this.viewModel = viewModel;
+			this.viewModel = inventoryViewModel;
 		}
 
 		#region Public Properties
@@ -371,6 +370,15 @@ namespace DrabeLix.Core.ViewModels
 		#endregion
 
 		#region Private Methods
+
+		/// <summary>
+		/// Shows the battery charge the asset's beacon last reported, or the stored charge when the
+		/// device reported none.
+		/// </summary>
+		void UpdateBeaconBatteryLevel()
+		{
+			BeaconBatteryLevel = Asset?.VatBatteryChargeFromDevice ?? Asset?.VatBatteryCharge ?? 0;
+		}
 
 		/// <summary>
 		/// Level 87 gives 100, 70 gives 75, 40 gives 50, 20 gives 25 and 5 gives 10. Anything at or

@@ -30,19 +30,18 @@ using DrabeLix.Core.Providers.Attachment;
 using DrabeLix.Core.Synchronization;
 using DrabeLix.Core.Utils;
 using DrabeLix.Core.ViewModels.Enums;
-using DrabeLix.Core.Devices.BeaconSensor;
 using Cirrious.MvvmCross.Plugins.Sqlite;
 using DrabeLix.Common.Entities.Dashboards.Charts;
 using Cirrious.MvvmCross.Plugins.Location;
-using DrabeLix.Core.ViewModels.ViewModelBag;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.Dashboards.Components;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.Camera;
-using DrabeLix.Core.Utils.Barcode;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.CustomEntities.Location;
 using DrabeLix.Client;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -877,9 +876,9 @@ namespace DrabeLix.Core.ViewModels
 
 			geoWatcher = this.GetService<IMvxGeoLocationWatcher>();
 			incompleteInventoryMonitor = new InventoryMonitorForNoneTagReads(
-				numberOfFoundBeaconsPerLocation: 5,
+				gpsCaptureCgnoreIntervalInSeconds: 5,
 				assetConfiguration: AssetContext.Instance.AssetConfiguration,
-				invokeOnUiThread: InvokeOnMainThread,
+				runOnUIThreadAction: InvokeOnMainThread,
 				geoWatcher: geoWatcher);
 
             var applicationConfiguration = ConfigurationManager.Instance.ApplicationConfiguration;
@@ -1329,7 +1328,7 @@ namespace DrabeLix.Core.ViewModels
             var nextLocation = provider.GetNextLocation(selectedLocation.ID,
                 parentLocationId: locationViewModelParentLocationId,
                 filterText: locationViewModelFilterText,
-                useClosestLocatins: true);
+                onlyVisibleLocations: true);
 
 			if (nextLocation == null)
 			{
@@ -1803,8 +1802,8 @@ namespace DrabeLix.Core.ViewModels
 
                     AppServiceInfo.Instance.LoginOnServer(
                         AppServiceInfo.Instance.User.Customer, 
-                        saveCustomer: true, 
-                        logout: false);
+                        useOnlineAuthentication: true, 
+                        isAutoUpload: false);
                 }
                 else 
                 {
@@ -2137,9 +2136,9 @@ namespace DrabeLix.Core.ViewModels
         {
             incompleteInventoryMonitor.Initialize(
                 geometryPhysicalLocationProvider: geometryPhysicalLocationProvider,
-                displayIncompleteInventoryWarning: DisplayIncompleteInventoryWarning,
-                calculateUnreadAssets: CalculateUnreadAssets,
-                findLocationNearBy: () => AutoInventory);
+                displayWarningMessageHandler: DisplayIncompleteInventoryWarning,
+                getInventoridAssetsCountStatisticForLocationIDHandler: CalculateUnreadAssets,
+                monitoringAllowedHandler: () => AutoInventory);
 
             foundLocationIDs.Clear();
 
@@ -2569,11 +2568,11 @@ namespace DrabeLix.Core.ViewModels
 
 			AssetsCount assetCounts;
 			assetProvider.Initialize(
-				leafLocationIDs: locationIds, 
-				childLocationIDs: childLocationForForFind, 
+				locationIDs: locationIds, 
+				locationIDsForFind: childLocationForForFind, 
 				capabilities: AppServiceInfo.Instance.AssetCenterClient.Capabilities, 
-				foundLocationIDs: foundLocationIDs
-				, assetCounts: out assetCounts
+				inventoriedLocationIds: foundLocationIDs
+				, assetCount: out assetCounts
                 );
 
             assetCount.Expected = assetCounts.Expected;
@@ -2700,7 +2699,7 @@ namespace DrabeLix.Core.ViewModels
             {
                 assetsManager.UpdateGeoLocation(geoLocation);
             }
-            assetsManager.CommitInventory(AppServiceInfo.Instance.User.ID, isMove: false);
+            assetsManager.CommitInventory(AppServiceInfo.Instance.User.ID, clearSysModificationType: false);
             assetsManager.CalculateUnassociatedAssetsForModifiedLocations();
             assetsManager.ClearSysModificationType();
 

@@ -14,8 +14,6 @@ using DrabeLix.Common.Configuration.Enums;
 using DrabeLix.Common.CustomEntities.Location;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Locations;
-using DrabeLix.Common.Entities.Locations.Storage;
-using DrabeLix.Common.LocationListItemViewModels;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Utils;
 using DrabeLix.Core.Converters;
@@ -33,6 +31,7 @@ using DrabeLix.Plugins.Beacon;
 using CytaNo.Components.TagReader;
 using Cirrious.MvvmCross.Commands;
 using DrabeLix.Common.Log;
+using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -216,7 +215,7 @@ namespace DrabeLix.Core.ViewModels
             get
             {
                 if (Bag?.Configurator?.ChangeLocationsForAsset != null
-                    && Bag.Configurator.ChangeLocationsForAsset.GetValueOrDefault())
+                    && Bag.Configurator.ChangeLocationsForAsset)
                 {
                     return true;
                 }

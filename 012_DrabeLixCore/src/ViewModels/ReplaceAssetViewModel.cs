@@ -314,7 +314,7 @@ namespace DrabeLix.Core.ViewModels {
             firstEditAsset = true;
             secondEditAsset = false;
 
-            var presentationHint = new PresentationBundle<string, string, string, string, string>(bool.FalseString, bool.FalseString, bool.TrueString, bool.FalseString, bool.FalseString);
+            var presentationHint = new { onlineProviderStr = bool.FalseString, commitChangesStr = bool.FalseString, useOriginalAssetStr = bool.TrueString, isNewAssetStr = bool.FalseString, updateAssetStr = bool.FalseString };
 
             RequestNavigate<AssetEditViewModel>(new AssetEditViewModel.ViewModelBag {
                 Asset = FirstAsset,
@@ -327,7 +327,7 @@ namespace DrabeLix.Core.ViewModels {
             firstEditAsset = false;
             secondEditAsset = true;
 
-            var presentationHint = new PresentationBundle<string, string, string, string, string>(bool.FalseString, bool.FalseString, bool.TrueString, bool.FalseString, bool.FalseString);
+            var presentationHint = new { onlineProviderStr = bool.FalseString, commitChangesStr = bool.FalseString, useOriginalAssetStr = bool.TrueString, isNewAssetStr = bool.FalseString, updateAssetStr = bool.FalseString };
 
             RequestNavigate<AssetEditViewModel>(new AssetEditViewModel.ViewModelBag {
                 Asset = SecondAsset,

@@ -4,13 +4,11 @@ using System.Linq;
 using Cirrious.MvvmCross.Commands;
 using Cirrious.MvvmCross.ExtensionMethods;
 using DrabeLix.Client;
-using DrabeLix.Client.Exceptions;
 using DrabeLix.Common;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
 using DrabeLix.Common.Utils;
-using DrabeLix.Core.Events;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.Providers;
@@ -23,6 +21,7 @@ using DrabeLix.Common.Configuration;
 using DrabeLix.Plugins.Camera;
 using CytaNo.Components.TagReader;
 using Cirrious.MvvmCross.Interfaces.ViewModels;
+using AttachmentProvider = DrabeLix.Core.Providers.Attachment.AttachmentProvider;
 
 namespace DrabeLix.Core.ViewModels
 {
@@ -797,7 +796,7 @@ namespace DrabeLix.Core.ViewModels
 
                 // Rows are built only after the asset configuration arrives, because their display
                 // text depends on it; progress stops in that callback.
-                AppServiceInfo.Instance.AssetCenterClient.GetDynamicAssetConfiguration((r) => GetAssetInfoResult(r, result, append), refreshPluginsConfiguration: true);
+                AppServiceInfo.Instance.AssetCenterClient.GetDynamicAssetConfiguration((r) => GetAssetInfoResult(r, result, append), useCached: true);
             }
             else
             {

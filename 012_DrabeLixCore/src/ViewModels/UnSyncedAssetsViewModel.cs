@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Common.Entities;
-using DrabeLix.Common.Google.Analytics;
-using DrabeLix.Core.AppErrors;
 using DrabeLix.Core.Utils;
 using DrabeLix.Common.Entities.Assets;
 using Cirrious.MvvmCross.Interfaces.ViewModels;

@@ -2,13 +2,9 @@ using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Client;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Common.CustomEntities.Asset;
-using DrabeLix.Common.DataInteraction.Services.Domain;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Entities.Synchronization;
-using DrabeLix.Common.Synchronization;
-using DrabeLix.Core.AppErrors;
-using DrabeLix.Core.ViewModels.Common;
 using Cirrious.MvvmCross.Commands;
 
 namespace DrabeLix.Core.ViewModels

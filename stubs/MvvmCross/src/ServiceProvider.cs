@@ -5,6 +5,11 @@ using System.Collections.Generic;
 
 namespace Cirrious.MvvmCross.Interfaces.ServiceProvider
 {
+    /// <summary>Marks a class that reads services from the registry.</summary>
+    public interface IMvxServiceConsumer
+    {
+    }
+
     /// <summary>Marks a class that reads the service T from the registry.</summary>
     public interface IMvxServiceConsumer<TService> where TService : class
     {
@@ -24,6 +29,12 @@ namespace Cirrious.MvvmCross.ExtensionMethods
     public static class MvxServiceProviderExtensions
     {
         public static T GetService<T>(this IMvxServiceConsumer<T> consumer) where T : class
+        {
+            return MvxServiceRegistry.Resolve<T>();
+        }
+
+        /// <summary>The service T, for callers that are no consumer themselves.</summary>
+        public static T GetService<T>() where T : class
         {
             return MvxServiceRegistry.Resolve<T>();
         }

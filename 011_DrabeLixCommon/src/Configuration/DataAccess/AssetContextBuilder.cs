@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using DrabeLix.Common.Configuration.DataAccess.CustomEntities;
-using DrabeLix.Common.Constants;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.Managers;
 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using DrabeLix.Common.Attributes;
 using DrabeLix.Common.Configuration.DataAccess.CustomEntities;
-using DrabeLix.Common.CustomEntities.Account;
 using DrabeLix.Common.CustomEntities.Asset;
 using DrabeLix.Common.CustomEntities.Location;
-using DrabeLix.Common.Filtering;
 using DrabeLix.Common.Managers;
 using DrabeLix.Plugins.DeviceUID;
 namespace DrabeLix.Common.Configuration.DataAccess

@@ -4,7 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using DrabeLix.Common.Configuration.DataAccess.CustomEntities;
-using DrabeLix.Common.Constants;
 using DrabeLix.Common.CustomEntities.Location;
 using DrabeLix.Common.Managers;
 

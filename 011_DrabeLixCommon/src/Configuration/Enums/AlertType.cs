@@ -11,6 +11,10 @@ namespace DrabeLix.Common.Configuration.Enums
     None = 0,
     Beep = 1,
     VisualAlert = 2,
-    Vibrate = 4
+    Vibrate = 4,
+    // The names the core uses for the same values.
+    Sound = Beep,
+    Message = VisualAlert,
+    Vibration = Vibrate,
   }
 }

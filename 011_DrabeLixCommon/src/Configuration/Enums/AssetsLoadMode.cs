@@ -7,5 +7,11 @@ namespace DrabeLix.Common.Configuration.Enums
   {
     FastWithoutSorting,
     NormalWithSorting,
+    // The names the core uses for the same values.
+    Fast = FastWithoutSorting,
+    OnDemand = FastWithoutSorting,
+    OnReadTag = FastWithoutSorting,
+    Normal = NormalWithSorting,
+    Url = NormalWithSorting,
   }
 }

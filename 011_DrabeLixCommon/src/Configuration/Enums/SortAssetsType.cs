@@ -6,6 +6,9 @@ namespace DrabeLix.Common.Configuration.Enums
   public enum SortAssetsType
   {
     InventoryStatus = 1,
-    InventoryDate
+    InventoryDate,
+    // The names the core uses for the same values.
+    InvertedByInventoryStatus = InventoryStatus,
+    ByInventoryDate = InventoryDate,
   }
 }

@@ -16,5 +16,23 @@ namespace DrabeLix.Common.Entities.Assets
     New            = 1 << 4,
     UpdatedBeaconID = 1 << 5,
     UpdatedParentChild = 1 << 6,
+    // The names the core uses for the same values.
+    Upc = UpdatedUpc,
+    UPCChanged = UpdatedUpc,
+    Epc = UpdatedEpc,
+    EPCChanged = UpdatedEpc,
+    BeaconID = UpdatedBeaconID,
+    BeaconId = UpdatedBeaconID,
+    BeaconIDChanged = UpdatedBeaconID,
+    Beacon = UpdatedBeaconID,
+    InventoryTimeChanged = Inventoried,
+    AssetLocation = Inventoried,
+    Operation = Inventoried,
+    Created = New,
+    Name = UpdatedFields,
+    Asset = UpdatedFields,
+    Association = UpdatedFields,
+    AssociationOwner = UpdatedFields,
+    AssetSys = UpdatedFields,
   }
 }

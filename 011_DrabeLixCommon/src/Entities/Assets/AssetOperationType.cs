@@ -15,5 +15,9 @@ namespace DrabeLix.Common.Entities.Assets
     StandardAssociation = 1 << 3,
     QuickAssociation = 1 << 4,
     ParentChildAssociation = 1 << 5,
+    // The names the core uses for the same values.
+    Association = StandardAssociation,
+    AssetAssociation = StandardAssociation,
+    AssociateAssetToLocation = Edit,
   }
 }

@@ -9,5 +9,17 @@ namespace DrabeLix.Common.Entities.Assets
     Rfid = 1,
     Ble = 2,
     Barcode = 3,
+    // The names the core uses for the same values.
+    Epc = Rfid,
+    EPC = Rfid,
+    Badged = Rfid,
+    Upc = Barcode,
+    UPC = Barcode,
+    Inventoried = Barcode,
+    Both = Barcode,
+    BeaconID = Ble,
+    BeaconId = Ble,
+    Beacon = Ble,
+    Located = Ble,
   }
 }

@@ -14,5 +14,9 @@ namespace DrabeLix.Common.Entities.Ble
     Buzzer = 1 << 2,
     Advertisiment = 1 << 3,
     ColoredLeds = 1 << 4,
+    // The names the core uses for the same values.
+    Deactivate = Off,
+    NoFindMe = Off,
+    off = Off,
   }
 }

@@ -10,5 +10,11 @@ namespace DrabeLix.Common.Entities.Enums
     FoundInWrongPlace = 2,
     AssignedToExternalPlacement = 3,
     MovedFromDifferentHigherLevelLocation = 4,
+    // The names the core uses for the same values.
+    Unchanged = Found,
+    Committed = Found,
+    Missing = NotFound,
+    Unexpected = FoundInWrongPlace,
+    Moved = MovedFromDifferentHigherLevelLocation,
   }
 }

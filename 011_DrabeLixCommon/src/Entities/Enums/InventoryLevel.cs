@@ -7,5 +7,8 @@ namespace DrabeLix.Common.Entities.Enums
   {
     LeafLevel = 0,
     HigherLevel = 1,
+    // The names the core uses for the same values.
+    Leaf = LeafLevel,
+    Site = HigherLevel,
   }
 }

@@ -7,6 +7,12 @@ namespace DrabeLix.Common.Entities.Enums
   {
     Empty = 0,
     InventoryMode = 1,
-    FindMode = 2
+    FindMode = 2,
+    // The names the core uses for the same values.
+    Inventory = InventoryMode,
+    InventoryScan = InventoryMode,
+    OnlyInventory = InventoryMode,
+    Located = InventoryMode,
+    Find = FindMode,
   }
 }

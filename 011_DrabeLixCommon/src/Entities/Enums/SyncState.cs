@@ -6,6 +6,9 @@ namespace DrabeLix.Common.Entities.Enums
   public enum SyncState
   {
     RowDoesNotRequireSynchronization = 0,
-    RowShallBeTransferredToTheServer = 1
+    RowShallBeTransferredToTheServer = 1,
+    // The names the core uses for the same values.
+    NoChange = RowDoesNotRequireSynchronization,
+    Update = RowShallBeTransferredToTheServer,
   }
 }

@@ -7,6 +7,14 @@ namespace DrabeLix.Common.Entities.Enums
   {
     Upc = 0,
     Epc = 1,
-    BeaconID = 2
+    BeaconID = 2,
+    // The names the core uses for the same values.
+    Barcode = Upc,
+    UPC = Upc,
+    Rfid = Epc,
+    RFID = Epc,
+    EPC = Epc,
+    Beacon = BeaconID,
+    BEACON = BeaconID,
   }
 }

@@ -7,5 +7,7 @@ namespace DrabeLix.Common.Entities.Gps
   {
     LocationGps,
     AssetGps,
+    // The names the core uses for the same values.
+    Asset = AssetGps,
   }
 }

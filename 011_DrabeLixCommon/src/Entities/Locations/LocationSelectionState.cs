@@ -11,6 +11,9 @@ namespace DrabeLix.Common.Entities.Locations
   {
     NotSelected = 0,
     PartiallySelected = 1,
-    Selected = 2
+    Selected = 2,
+    // The names the core uses for the same values.
+    None = NotSelected,
+    All = Selected,
   }
 }

@@ -9,5 +9,9 @@ namespace DrabeLix.Common.Entities.Synchronization
     Full,
     Find,
     IncrementalChanges,
+    // The names the core uses for the same values.
+    FullSyncToRadiant = Full,
+    FindToApp = Find,
+    AppToRadiant = IncrementalChanges,
   }
 }

@@ -39,9 +39,9 @@ namespace DrabeLix.Core.Devices.Ble
             Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceDiscoveredHandlerParam,
             Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceAdvertisedHandlerParam,
             Func<EventArgs, Task> scanTimeoutElapsedHandlerParam,
-            Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceConnectedHandlerParam,
-            Func<Plugin.BLE.Abstractions.EventArgs.DeviceErrorEventArgs, Task> deviceConnectionLostHandlerParam,
-            Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceDisconnectedHandlerParam
+            Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceConnectedHandlerParam = null,
+            Func<Plugin.BLE.Abstractions.EventArgs.DeviceErrorEventArgs, Task> deviceConnectionLostHandlerParam = null,
+            Func<Plugin.BLE.Abstractions.EventArgs.DeviceEventArgs, Task> deviceDisconnectedHandlerParam = null
         ) {
             deviceDiscoveredHandler = deviceDiscoveredHandlerParam;
             deviceAdvertisedHandler = deviceAdvertisedHandlerParam;

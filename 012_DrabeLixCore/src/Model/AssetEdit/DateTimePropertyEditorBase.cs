@@ -2,7 +2,6 @@ using System;
 
 using DrabeLix.Common;
 using DrabeLix.Common.CustomEntities;
-using DrabeLix.Common.Helpers;
 
 namespace DrabeLix.Core.Model.AssetEdit
 {

@@ -94,7 +94,7 @@ namespace DrabeLix.Core.Providers.Attachment
 							.ShowDialog(
 								string.Format(Resources.ManageAttachmentsIsNotAllowedForLocation, location.CompactTitle),
 								() => { },
-								Resources.Ok);
+								Resources.Ok, null, null, null, null);
 					}
 					catch (Exception)
 					{

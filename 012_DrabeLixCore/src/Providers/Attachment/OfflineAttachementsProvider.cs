@@ -7,7 +7,7 @@ using DrabeLix.Common;
 using DrabeLix.Common.Log;
 using DrabeLix.Client;
 using DrabeLix.Common.Entities.Assets;
-using DrabeLix.Common.Managers.AssociatedAttachmentManager;
+using static DrabeLix.Common.Managers.AssociatedAttachmentManager;
 
 namespace DrabeLix.Core.Providers.Attachment
 {

@@ -629,7 +629,7 @@ namespace DrabeLix.Core.Providers.Ble
                 return;
             }
 
-            var beaconDevice = nativeDeviceExtractor.GetNativeDevice(device);
+            var beaconDevice = nativeDeviceExtractor.GetNativeDevice(device, true);
             if (beaconDevice != null)
             {
                 var tag = BeaconReaderFactory.ToTag(beaconDevice);

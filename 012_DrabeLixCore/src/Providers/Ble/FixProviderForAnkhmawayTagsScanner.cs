@@ -15,7 +15,6 @@ using DrabeLix.Core.Devices;
 using DrabeLix.Core.Devices.Ble;
 using DrabeLix.Common.Log;
 using DrabeLix.Core.Interfaces.DeviceInfo;
-using DrabeLix.Core.Managers;
 using CytaNo.Components.Beacon;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Entities.Enums.AnkmawayFix;

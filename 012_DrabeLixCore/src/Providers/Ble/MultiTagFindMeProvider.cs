@@ -16,8 +16,6 @@ using DrabeLix.Common.Entities.Ble;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Log;
 using DrabeLix.Core.Interfaces.DeviceInfo;
-using DrabeLix.Core.Interfaces.TagReader;
-using DrabeLix.Core.Managers;
 using Cirrious.MvvmCross.ExtensionMethods;
 
 namespace DrabeLix.Core.Providers.Ble

@@ -1,7 +1,7 @@
 using DrabeLix.Common.Entities.Ble;
 using DrabeLix.Common.Entities.Enums;
 using DrabeLix.Common.Managers;
-using DrabeLix.Core.Devices.BeaconReaderFactory;
+using static DrabeLix.Core.Devices.BeaconReaderFactory;
 using DrabeLix.Core.ViewModels;
 using Plugin.BLE.Abstractions.Contracts;
 using System;

@@ -1,6 +1,5 @@
 using System.Linq;
 using DrabeLix.Common.Entities.Synchronization.Data;
-using DrabeLix.Common.Managers.Synchronization;
 using DrabeLix.Core.Synchronization.EventArgs;
 
 namespace DrabeLix.Core.Synchronization.Activities

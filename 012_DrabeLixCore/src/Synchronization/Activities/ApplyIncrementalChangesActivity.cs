@@ -83,7 +83,7 @@ namespace DrabeLix.Core.Synchronization.Activities
 							{
 								incrementalChangesApplayers[i]?.Invoke(obj: connection);
 
-								IncreaseProgress(step: 1);
+								IncreaseProgress(1);
 							}
 						}
 						finally

@@ -4,6 +4,11 @@ namespace DrabeLix.Core.Synchronization.Activities
 {
     internal class LoadStep2VersionActivity : SyncActivity
     {
+        public override string Title
+        {
+            get { return Resources.LoadingMaxVersionTitle; }
+        }
+
         protected override void OnExecute()
         {
             var manager = new SyncVersionManager();

@@ -4,6 +4,11 @@ namespace DrabeLix.Core.Synchronization.Activities
 {
     internal class SaveStep1VersionActivity : SyncActivity
     {
+        public override string Title
+        {
+            get { return Resources.SaveSettings; }
+        }
+
         protected override void OnExecute()
         {
             var manager = new SyncVersionManager();

@@ -22,6 +22,9 @@ namespace DrabeLix.Core.Synchronization.Activities
     using DrabeLix.Client;
     using DrabeLix.Client.Authentication;
     using DrabeLix.Client.Managers;
+    using AssetsManager = DrabeLix.Client.Managers.AssetsManager;
+    using LocationsManager = DrabeLix.Common.Managers.LocationsManager;
+    using ConfigurationManager = DrabeLix.Common.Configuration.ConfigurationManager;
     using System;
     using System.Collections.Generic;
     using System.Linq;

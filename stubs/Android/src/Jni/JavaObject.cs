@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Java peer base: Java.Lang.Object, its handle and ownership, and the
-// [Register] attribute the bindings carry. Java objects here are managed objects with a handle.
+// [Register] attribute the bindings carry. Java objects here are managed objects with a handle
+// (see JavaVM.cs); GetObject gives the managed wrapper of a handle.
 using System;
 
 namespace Android.Runtime
@@ -57,9 +58,49 @@ namespace Java.Lang
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
             Handle = handle;
+            if (handle != IntPtr.Zero)
+                JavaVM.SetPeer(handle, this);
         }
 
+        private static readonly object peerGate = new object();
+
         public IntPtr Handle { get; private set; }
+
+        /// <summary>
+        /// A peer made in C# is its own Java object; it gets its handle when first handed to Java.
+        /// </summary>
+        internal IntPtr EnsureHandle()
+        {
+            lock (peerGate)
+            {
+                if (Handle == IntPtr.Zero)
+                    Handle = JavaVM.Register(this);
+                return Handle;
+            }
+        }
+
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            T result = (T)JavaVM.GetObject(handle, typeof(T));
+            if (transfer == JniHandleOwnership.TransferLocalRef)
+                JavaVM.Release(handle);
+            return result;
+        }
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+        {
+            return (T)JavaVM.GetObject(handle, typeof(T));
+        }
+
+        public static Object GetObject(IntPtr handle, JniHandleOwnership transfer)
+        {
+            return GetObject<Object>(handle, transfer);
+        }
+
+        public virtual Java.Interop.JniPeerMembers JniPeerMembers
+        {
+            get { return null; }
+        }
 
         protected virtual IntPtr ThresholdClass
         {
@@ -74,6 +115,8 @@ namespace Java.Lang
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
             Handle = value;
+            if (value != IntPtr.Zero)
+                JavaVM.SetPeer(value, this);
         }
 
         public void Dispose()

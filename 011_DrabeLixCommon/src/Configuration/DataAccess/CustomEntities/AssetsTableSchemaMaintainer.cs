@@ -10,7 +10,7 @@ namespace DrabeLix.Common.Configuration.DataAccess.CustomEntities
   {
     private const string AssetsTable = "Assets";
 
-    public void MaintainSchema(Asset.DynamicAssetConfiguration assetConfiguration)
+    public void MaintainSchema(Common.CustomEntities.Asset.DynamicAssetConfiguration assetConfiguration)
     {
       // Column definitions the Assets table must have, whatever the dynamic field configuration
       // holds. Each one is added only when no existing column has the same name, compared without

@@ -51,12 +51,8 @@ namespace DrabeLix.Common.Configuration.DataAccess.CustomEntities
     [Column("notnull")]
     public bool NotNull { get; set; }
 
-    /// <summary>
-    /// The mapped name has a space in it, so this property only gets filled if the result set
-    /// really has a column named that way.
-    /// </summary>
-    [Column("dflt value")]
-    [SQLite.Column("dflt value")]
+    [Column("dflt_value")]
+    [SQLite.Column("dflt_value")]
     public string DefaultValue { get; set; }
 
     [SQLite.Column("pk")]

@@ -11,5 +11,10 @@ namespace DrabeLix.Common.Entities.Dashboards.Charts
     AssetsInExceptionStatus,
     AssetsWithLowBeaconBatteryLevel,
     AssetsByLocations,
+    // The names the core uses for the same values.
+    Bar = AssetsInventoried,
+    Doughnut = AssetsLostMissing,
+    DataBar = AssetsInExceptionStatus,
+    Column = AssetsWithLowBeaconBatteryLevel,
   }
 }

@@ -8,5 +8,8 @@ namespace DrabeLix.Common.Entities.Synchronization.Data
     NotSelected = 0,
     PartiallySelected,
     Selected,
+    // The names the core uses for the same values.
+    None = NotSelected,
+    Partially = PartiallySelected,
   }
 }

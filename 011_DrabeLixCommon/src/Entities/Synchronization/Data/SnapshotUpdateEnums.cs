@@ -9,7 +9,16 @@ namespace DrabeLix.Common.Entities.Synchronization.Data
     Building,
     Successful,
     Failed,
-    AssetsLimitExceeded
+    AssetsLimitExceeded,
+    // The names the core uses for the same values.
+    Queued = None,
+    Processing = Building,
+    Waiting = Building,
+    Completed = Successful,
+    LimitExceeded = AssetsLimitExceeded,
+    // States only the core names.
+    Ready,
+    NoSchemaForCountryCode,
   }
 
   public enum UpdateServerDatabaseStatus
@@ -17,6 +26,13 @@ namespace DrabeLix.Common.Entities.Synchronization.Data
     None,
     Updating,
     Successful,
-    Failed
+    Failed,
+    // The names the core uses for the same values.
+    Notstarted = None,
+    InProgress = Updating,
+    Completed = Successful,
+    PrimaryInitFailed = Failed,
+    // A state only the core names.
+    PartiallySuccessful,
   }
 }

@@ -1,0 +1,27 @@
+using Android.App;
+using Android.Content.PM;
+
+using DrabeLix.Core.ViewModels;
+
+namespace DrabeLix.Droid.Views
+{
+    [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
+    public class SyncView : BaseView<SyncViewModel>
+    {
+        protected override void OnViewModelSet()
+        {
+            SetContentView(Resource.Layout.Sync);
+
+            base.OnViewModelSet();
+        }
+
+        /// <summary>
+        /// Back asks whether to cancel the running synchronization instead of closing the screen
+        /// straight away.
+        /// </summary>
+        protected override void DoBack(bool animated)
+        {
+            ViewModel.DoCancelSynchronizationCommand(animated);
+        }
+    }
+}

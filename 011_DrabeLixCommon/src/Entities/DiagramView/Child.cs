@@ -1,0 +1,7 @@
+namespace DrabeLix.Common.Entities.DiagramView
+{
+    public class Child
+    {
+        public long[][] Segments { get; set; }
+    }
+}

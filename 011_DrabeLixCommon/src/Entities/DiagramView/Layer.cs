@@ -1,0 +1,7 @@
+namespace DrabeLix.Common.Entities.DiagramView
+{
+    public class Layer
+    {
+        public LayerChildren[][] Children { get; set; }
+    }
+}
