@@ -17,7 +17,7 @@ namespace CytaNo.Components.TagReader {
 		/// </param>
 		/// <param name="rssi">Received signal strength indication in dBm.</param>
 		/// <exception cref="ArgumentNullException">epc</exception>
-		public RfidTag(string epc, double? rssi) {
+		public RfidTag(string epc, double? rssi = null) {
 			// Only null is rejected; an empty string or a non-hexadecimal EPC is stored as given.
 			if(epc == null) {
 				throw new ArgumentNullException("epc");

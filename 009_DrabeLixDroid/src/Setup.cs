@@ -24,7 +24,6 @@ namespace DrabeLix.Droid
     using Android.Widget;
 
     using DrabeLix.Core;
-    using DrabeLix.Core.Managers;
     using DrabeLix.Droid.Controls;
     using DrabeLix.Droid.Handlers;
     using DrabeLix.Droid.Utils.Converters;

@@ -29,13 +29,15 @@ namespace DrabeLix.Core
         IMvxServiceProducer<ILongRuningProcessReporter>,
         IMvxServiceProducer<ILongRunningProcessSource>,
         IMvxServiceProducer<IDevcieInfoService>,
-        IMvxServiceProducer<IDevcieInfoSource>
+        IMvxServiceProducer<IDevcieInfoSource>,
+        IMvxServiceProducer<DrabeLix.Common.Utils.IPasswordEncryptor>
     {
         public App()
         {
             // Order matters: plugins must be loaded before the services and database that use
             // them, and the database tables must exist before the configuration is read from them.
             this.InitialisePlugins();
+            this.RegisterServiceInstance<DrabeLix.Common.Utils.IPasswordEncryptor>(new DrabeLix.Common.Utils.PasswordEncryptor());
             this.InitaliseErrorSystem();
             this.InitializeDatabase();
             this.InitializeConfiguration();
@@ -170,7 +172,7 @@ namespace DrabeLix.Core
             new DatabaseManager().TryToRestoreDatabase();
             // Saved capabilities are loaded for the last customer who logged in, so the dynamic
             // asset and location configuration below can be built without a server round trip.
-            AppServiceInfo.Instance.AssetCenterClient.GetSavedCapabilities(Common.Configuration.ConfigurationManager.Instance.ApplicationConfiguration.LastLogedinCustomerName);
+            AppServiceInfo.Instance.AssetCenterClient.GetSavedCapabilities(new DrabeLixSettingManager().Get().LastCustomer);
             DrabeLix.Common.Configuration.DataAccess.ConfigurationManager.Instance.ConfigureDynamicAsset(ConfigurationManager.Instance.ApplicationConfiguration.AssetConfiguration, AppServiceInfo.Instance.AssetCenterClient.Capabilities, forceConfiguring);
             DrabeLix.Common.Configuration.DataAccess.ConfigurationManager.Instance.ConfigureDynamicLocation(ConfigurationManager.Instance.ApplicationConfiguration.LocationConfiguration, AppServiceInfo.Instance.AssetCenterClient.Capabilities, forceConfiguring);
 

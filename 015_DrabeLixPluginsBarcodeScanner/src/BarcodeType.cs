@@ -3,9 +3,9 @@ namespace DrabeLix.Plugins.BarcodeScanner
     public enum BarcodeType
     {
         /// <summary>
-        /// 1D barcode mode; B2D is 2D mode.
+        /// 1D barcode mode; TwoD is 2D mode.
         /// </summary>
-        B1D,
-        B2D,
+        OneD,
+        TwoD,
     }
 }

@@ -343,6 +343,11 @@ namespace AssetServer
         #endregion
 
         #region Replication
+        // SnapshotStatus and UpdateServerDatabaseStatus go as numbers: several of their names are
+        // aliases of one value (Completed = Successful), which a name on the wire cannot pick out.
+        public const int SnapshotCompleted = 2, SnapshotFailed = 3, SnapshotLimitExceeded = 4, SnapshotReady = 5;
+        public const int UpdateNotStarted = 0, UpdateCompleted = 2, UpdateFailed = 3;
+
         private Session Session(JObject request, Caller caller)
         {
             return store.Sessions.TryGetValue(SessionId(request), out var session) && session.Caller.User == caller.User ? session : null;
@@ -383,15 +388,15 @@ namespace AssetServer
             var builder = new HandheldDatabase(store, caller.Customer);
             var assets = builder.AssetsFor(session);
             var limit = Int(request, "MaxAssetsSync");
-            string status;
+            int status;
             if (limit > 0 && assets.Count > limit)
             {
-                status = "LimitExceeded";
+                status = SnapshotLimitExceeded;
             }
             else
             {
                 session.Snapshot = builder.Build(session, assets);
-                status = "Ready";
+                status = SnapshotReady;
             }
             return new { Success = true, Message = string.Empty, Status = new { SnapshotStatus = status, WaitTimeInSeconds = 1, StatusWaitTimeInSeconds = 1 } };
         }
@@ -403,7 +408,7 @@ namespace AssetServer
             {
                 return Fail("Replication session not found.");
             }
-            return new { Success = true, Message = string.Empty, Status = session.Snapshot != null ? "Completed" : "Failed", IncrementalSyncReplicationMode = (bool?)false };
+            return new { Success = true, Message = string.Empty, Status = session.Snapshot != null ? SnapshotCompleted : SnapshotFailed, IncrementalSyncReplicationMode = (bool?)false };
         }
 
         private object GetDatabaseSize(JObject request, Caller caller)
@@ -466,14 +471,14 @@ namespace AssetServer
             try
             {
                 new HandheldDatabase(store, caller.Customer).Apply(session.Upload.ToArray(), caller.User);
-                session.UploadStatus = "Completed";
-                return new { Success = true, Message = string.Empty, UpdateServerDatabaseStatus = "Successful", WaitTimeInSeconds = 1, StatusWaitTimeInSeconds = 1 };
+                session.UploadStatus = UpdateCompleted;
+                return new { Success = true, Message = string.Empty, UpdateServerDatabaseStatus = UpdateCompleted, WaitTimeInSeconds = 1, StatusWaitTimeInSeconds = 1 };
             }
             catch (Exception ex)
             {
-                session.UploadStatus = "Failed";
+                session.UploadStatus = UpdateFailed;
                 session.UploadMessage = ex.Message;
-                return new { Success = false, Message = ex.Message, UpdateServerDatabaseStatus = "PrimaryInitFailed", WaitTimeInSeconds = 1, StatusWaitTimeInSeconds = 1 };
+                return new { Success = false, Message = ex.Message, UpdateServerDatabaseStatus = UpdateFailed, WaitTimeInSeconds = 1, StatusWaitTimeInSeconds = 1 };
             }
         }
 

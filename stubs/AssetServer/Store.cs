@@ -211,7 +211,7 @@ namespace AssetServer
         public List<int> AssetListIds { get; set; } = new List<int>();
         public byte[] Snapshot { get; set; }
         public MemoryStream Upload { get; } = new MemoryStream();
-        public string UploadStatus { get; set; } = "Notstarted";
+        public int UploadStatus { get; set; } = Services.UpdateNotStarted;
         public string UploadMessage { get; set; }
     }
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Threading;
 using Cirrious.MvvmCross.Interfaces.Plugins;
 using Cirrious.MvvmCross.IoC;
@@ -9,20 +7,26 @@ using Cirrious.MvvmCross.Plugins;
 using DrabeLix.Client;
 using DrabeLix.Client.Activation;
 using DrabeLix.Client.Authentication;
-using DrabeLix.Client.Managers;
-using DrabeLix.Client.Utils;
 using DrabeLix.Common.Configuration;
+using DrabeLix.Common.Entities;
+using DrabeLix.Common.Entities.Configuration;
+using DrabeLix.Common.Entities.Synchronization;
+using DrabeLix.Common.Entities.Synchronization.Data;
+using DrabeLix.Common.Managers;
+using DrabeLix.Common.Utils;
+using DrabeLix.Core.Synchronization;
+using DrabeLix.Plugins.DeviceUID;
 using DrabeLix.Plugins.RestSharp;
 using DrabeLix.Plugins.RestSharp.Droid;
 using Microsoft.AspNetCore.Builder;
-using SQLite;
 using Xunit;
+using SyncReplicationManager = DrabeLix.Core.Synchronization.Managers.ReplicationManager;
 
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// The app's client (010) and REST plug-in (022) against the asset server stand-in, run in
-    /// process on its own port.
+    /// The app's own client (010), store (011), synchronisation manager (012) and REST plug-in (022)
+    /// against the asset server stand-in, run in process on its own port.
     /// </summary>
     public class AssetServerTests : IDisposable
     {
@@ -31,33 +35,28 @@ namespace DrabeLix.Tests
 
         public AssetServerTests()
         {
+            Environment.SetEnvironmentVariable("DRABELIX_DATA", Path.Combine(Path.GetTempPath(), "drabelix-server-" + Guid.NewGuid()));
+            Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", Server);
+            MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
+            Cirrious.MvvmCross.Plugins.Sqlite.PluginLoader.Instance.EnsureLoaded();
+            Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
+            Cirrious.MvvmCross.Plugins.ThreadUtils.PluginLoader.Instance.EnsureLoaded();
+            DrabeLix.Plugins.RestSharp.PluginLoader.Instance.EnsureLoaded();
+            DrabeLix.Plugins.DeviceUID.PluginLoader.Instance.EnsureLoaded();
+            MvxServiceRegistry.RegisterInstance<IPasswordEncryptor>(new PasswordEncryptor());
+            new XmlConfigurationManager().Initialize<XmlConfiguration>();
+            new CapabilitiesManager().Initialize<Capability>();
+            new DrabeLixSettingManager().Initialize<DrabeLixSetting>();
+            ConfigurationManager.Instance = new ConfigurationManager();
+
             app = AssetServer.Program.Build(new[] { "--port", "5187" });
             app.StartAsync().GetAwaiter().GetResult();
         }
 
         public void Dispose()
         {
+            SyncConnectionProbe.Instance.Active = false;
             app.StopAsync().GetAwaiter().GetResult();
-        }
-
-        private static Dictionary<string, object> Call(IRestFulClient client, string service, string method, object body)
-        {
-            client.BaseUrl = $"{Server}/VATServer/RestServices/{service}.svc";
-            Dictionary<string, object> result = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                client.CreateRequest(method, MethodEnum.Post).AddBody(body).ExecuteAsync<Dictionary<string, object>>(r => { result = r; done.Set(); });
-                Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            }
-            return result;
-        }
-
-        private static RestFulClient SignIn(out Dictionary<string, object> login)
-        {
-            var client = new RestFulClient();
-            client.SetCredentials("demo", "admin", "admin");
-            login = Call(client, "AuthenticationRestService", "Login", new { Customer = "demo", Login = "admin", Password = "admin" });
-            return client;
         }
 
         private static T Wait<T>(Action<Action<T>> call)
@@ -71,83 +70,78 @@ namespace DrabeLix.Tests
             return result;
         }
 
-        [Fact]
-        public void AppClientFindsTheServerThroughTheHubAndSignsIn()
+        /// <summary>The sign-in screen's path: the hub names the server, then the user signs in there.</summary>
+        private static AuthenticationResult SignIn(string password)
         {
-            MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
-            DrabeLix.Plugins.RestSharp.PluginLoader.Instance.EnsureLoaded();
-            DrabeLix.Plugins.DeviceUID.PluginLoader.Instance.EnsureLoaded();
-            ConfigurationManager.Instance = ConfigurationManager.Instance ?? new ConfigurationManager();
+            var info = AppServiceInfo.Instance;
+            info.User = User.CreateAlmighty("demo", "admin", password, PasswordHelper.ComputePasswordHash(password));
+            var access = Wait<AccessResultEventArgs>(done => { info.SetOnAccessResultEventHandler((s, e) => done(e)); info.GetAccess(false); });
+            Assert.Equal(Server, access.Result.ServerUrl);
+            return Wait<AuthenticationResultEventArgs>(done => { info.SetOnAuthenticationResultEventHandler((s, e) => done(e)); info.LoginOnServer("demo", true); }).Result;
+        }
 
-            var address = Wait<ServerAddressResult>(done => new DrabeLixClient(Server).ActivationManager.GetServerAddress("demo", done));
-            Assert.Equal(Server, address.ServerUrl);
+        [Fact]
+        public void SignInFindsTheServerThroughTheHubAndKeepsItsCapabilities()
+        {
+            Assert.False(SignIn("wrong").IsSuccessful);
 
-            var password = "wrong";
-            var provider = new AuthenticationProvider();
-            provider.AuthenticationInformationRequired += (s, e) => { e.Customer = "demo"; e.Login = "admin"; e.Password = password; };
-            var authentication = new AuthenticationManager(new WebServiceClientParameters(new WebServiceConfiguration(address.ServerUrl + "/VATServer/RestServices"), provider));
-            AuthenticationResult login = null;
-            var answered = new ManualResetEventSlim();
-            authentication.AuthenticationResult += (s, e) => { login = e.Result; answered.Set(); };
-
-            authentication.Login("demo", "admin", password, null);
-            Assert.True(answered.Wait(TimeSpan.FromSeconds(20)));
-            Assert.False(login.IsSuccessful);
-
-            answered.Reset();
-            password = "admin";
-            authentication.Login("demo", "admin", password, null);
-            Assert.True(answered.Wait(TimeSpan.FromSeconds(20)));
-            Assert.True(login.IsSuccessful);
-            var capabilities = Wait<CapabilitiesResult>(done => authentication.GetCapabilities(new CapabilitiesRequest { Customer = "demo", UserId = login.Id.Value }, done));
-            Assert.Contains("DrabeLix.UpdatedReplication.v1.0", capabilities.Capabilities);
+            Assert.True(SignIn("admin").IsSuccessful);
+            for (var i = 0; i < 100 && AppServiceInfo.Instance.AssetCenterClient.Capabilities == null; i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.Contains("DrabeLix.UpdatedReplication.v1.0", AppServiceInfo.Instance.AssetCenterClient.Capabilities);
         }
 
         [Fact]
         public void ProfileDatabaseComesDownAndItsInventoryGoesBack()
         {
-            var client = SignIn(out var login);
-            var token = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes((string)login["Token"]));
-            Call(client, "ReplicationRestService", "AddOrUpdateHandheldSettings", new { Settings = new { ID = "device-1", SyncProfile = 2 } });
-            var session = (string)Call(client, "ReplicationRestService", "BeginSession", new { Mode = 0 })["SessionId"];
-            Call(client, "ReplicationRestService", "BeginCreateDatabase", new { SessionId = session, DeviceId = "device-1", MaxAssetsSync = 5000 });
+            Assert.True(SignIn("admin").IsSuccessful);
+            for (var i = 0; i < 100 && AppServiceInfo.Instance.AssetCenterClient.Capabilities == null; i++)
+            {
+                Thread.Sleep(50);
+            }
+            SyncConnectionProbe.Instance.Period = TimeSpan.FromMilliseconds(200);
+            SyncConnectionProbe.Instance.Active = true;
+            var deviceId = MvxSimpleIoCContainer.Current.Resolve<IDeviceUID>().GetDeviceUID();
+            var client = AppServiceInfo.Instance.AssetCenterClient.ReplicationManager;
+            Wait<ReplicationResult>(done => client.AddOrUpdateHandheldSettings(new HandheldSettingsRequest { Settings = new HandheldSettings { ID = deviceId, SyncProfile = 2 } }, done));
 
-            var factory = new RestFulClientFactory();
-            byte[] zipped = null;
-            var length = 0;
-            factory.GetDatabaseInBatch($"{Server}/VATServer/handlers/ReplicationDatabaseHandler.ashx?authToken={token}&sessionId={session}&offset=0&length=1024000",
-                0, 1024000, null, null, (bytes, count) => { zipped = bytes; length = count; }, null);
-
-            var folder = Directory.CreateTempSubdirectory().FullName;
-            var path = Path.Combine(folder, "vat.sdf");
-            new ZipArchive(new MemoryStream(zipped, 0, length)).GetEntry("vat.sdf").ExtractToFile(path);
-            using (var db = new SQLiteConnection(path))
+            var replication = new SyncReplicationManager();
+            Wait<BeginSessionResult>(done => replication.BeginSession(ReplicationMode.FullSyncToRadiant, done));
+            Wait<BeginCreateDatabaseResult>(done => replication.BeginCreateDatabase(deviceId, 5000, done));
+            Assert.Equal(SnapshotStatus.Completed, Wait<CreateDatabaseStatusResult>(done => replication.GetCreateDatabaseStatus(deviceId, done)).Status);
+            var database = new DatabaseManager(false);
+            database.RemoveDatabase();
+            var batch = Wait<GetDatabaseInBatchResult>(done => replication.GetDatabaseInBatch(1024000, 0, done));
+            database.WriteDatabase(batch.Data, 0, batch.Length);
+            replication.DecompressDatabase();
+            Wait<ReplicationResult>(done => replication.EndReplicationSession(done));
+            using (var connection = new DatabaseManager().GetConnection())
             {
                 // Profile 2 holds the warehouse and the lab: assets 1005, 1006 and 1007.
-                Assert.Equal(3, db.ExecuteScalar<int>("select count(*) from Assets"));
-                db.Execute("update Assets set Sys_LocationID = 21, Sys_InventoryTime = '2026-12-01 10:00:00', Sys_ModificationType = 1 where ID = 1006");
+                Assert.Equal(3, connection.CreateCommand("select count(*) from Assets").ExecuteScalar<int>());
+                connection.CreateCommand("update Assets set Sys_LocationID = 21, Sys_InventoryTime = '2026-12-01T10:00:00.000', Sys_ModificationType = 1 where ID = 1006").ExecuteNonQuery();
             }
-            SQLiteAsyncConnection.ResetPool();
-            var upload = new MemoryStream();
-            using (var archive = new ZipArchive(upload, ZipArchiveMode.Create, true))
-            {
-                archive.CreateEntryFromFile(path, "vat.sdf");
-            }
-            var back = (string)Call(client, "ReplicationRestService", "BeginSession", new { Mode = 2 })["SessionId"];
-            factory.UploadDatabaseInBatch($"{Server}/VATServer/handlers/UploadDatabaseHandler.ashx?authToken={token}&sessionId={back}&length={upload.Length}",
-                upload.Length, upload.ToArray(), null, null, null);
-            Call(client, "ReplicationRestService", "UpdateServerDatabase", new { SessionId = back, DeviceId = "device-1" });
 
-            var asset = Call(client, "AssetsRestService", "GetAsset", new { Id = 1006 });
-            Assert.Equal(21L, ((Dictionary<string, object>)asset["Asset"])["LocationID"]);
-            Directory.Delete(folder, true);
+            new DiagnosticManager().CreateTable();
+            new AssociatedAttachmentManager().CreateTable();
+            Wait<BeginSessionResult>(done => replication.BeginSession(ReplicationMode.AppToRadiant, done));
+            replication.CompressDatabase();
+            var length = replication.ReadCompressedDatabaseInBatch(out var buffer, 0, replication.GetCompressedDatabaseSize());
+            Assert.True(Wait<UploadDatabaseInBatchResult>(done => replication.UploadDatabaseInBatch(length, buffer, done)).Success);
+            Wait<UpdateServerDatabaseResult>(done => replication.UpdateServerDatabase(deviceId, "test", done));
+            Assert.Equal(UpdateServerDatabaseStatus.Completed, Wait<UpdateServerDatabaseStatusResult>(done => replication.GetUpdateServerDatabaseStatus(done)).Status);
+
+            var asset = Wait<AssetResult>(done => AppServiceInfo.Instance.AssetCenterClient.AssetsManager.GetAsset(new CompactAssetRequest { Id = 1006 }, done));
+            Assert.Equal(21, asset.Asset.LocationID);
         }
 
         [Fact]
         public void DownloadOfAnUnknownSessionReportsAMissingSnapshot()
         {
-            SignIn(out var login);
-            var token = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes((string)login["Token"]));
+            Assert.True(SignIn("admin").IsSuccessful);
+            var token = AppServiceInfo.Instance.AssetCenterClient.EncryptedToken;
             Assert.Throws<SnapshotNotFoundException>(() => new RestFulClientFactory().GetDatabaseInBatch(
                 $"{Server}/VATServer/handlers/ReplicationDatabaseHandler.ashx?authToken={token}&sessionId={Guid.NewGuid()}&offset=0&length=10",
                 0, 10, null, null, (b, c) => { }, null));

@@ -18,7 +18,6 @@ using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.GoogleAnalytics;
 using Cirrious.MvvmCross.ExtensionMethods;
 using Cirrious.MvvmCross.Interfaces.ServiceProvider;
-using DrabeLix.Common.Services;
 using DrabeLix.Common.CustomEntities;
 using DrabeLix.Common.Entities.Assets;
 

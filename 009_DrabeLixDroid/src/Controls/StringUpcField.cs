@@ -15,7 +15,6 @@ using Cirrious.MvvmCross.Interfaces.ServiceProvider;
 using Cirrious.MvvmCross.Droid.Interfaces;
 using Cirrious.MvvmCross.ExtensionMethods;
 using DrabeLix.Client;
-using DrabeLix.Droid.Additional;
 
 namespace DrabeLix.Droid.Controls
 {

@@ -93,7 +93,7 @@ namespace DrabeLix.Droid.Controls
 				bool isChecked = false;
 				switch (state)
 				{
-					case DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Unselected:
+					case DrabeLix.Common.Entities.Synchronization.Data.SelectionState.NotSelected:
 						button = originalBackground;
 						isChecked = false;
 						break;
@@ -101,7 +101,7 @@ namespace DrabeLix.Droid.Controls
 						button = originalBackground;
 						isChecked = true;
 						break;
-					case DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Indeterminate:
+					case DrabeLix.Common.Entities.Synchronization.Data.SelectionState.PartiallySelected:
 						button = thirdStateDrawable;
 						isChecked = true;
 						break;
@@ -132,7 +132,7 @@ namespace DrabeLix.Droid.Controls
 			// With no third-state drawable the box acts as a plain two-state check box.
 			if (thirdStateDrawable == 0)
 			{
-				state = isChecked ? DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Selected : DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Unselected;
+				state = isChecked ? DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Selected : DrabeLix.Common.Entities.Synchronization.Data.SelectionState.NotSelected;
 			}
 			else
 			{
@@ -142,14 +142,14 @@ namespace DrabeLix.Droid.Controls
 				{
 					if (state == DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Selected)
 					{
-						state = DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Unselected;
+						state = DrabeLix.Common.Entities.Synchronization.Data.SelectionState.NotSelected;
 						SetButtonDrawable(OriginalBackground);
 						// This assignment re-enters OnCheckedChanged; because the state is already
 						// updated, the nested call takes no further transition but raises
 						// ValueChanged again.
 						Checked = false;
 					}
-					else if (state == DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Indeterminate)
+					else if (state == DrabeLix.Common.Entities.Synchronization.Data.SelectionState.PartiallySelected)
 					{
 						state = DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Selected;
 						Checked = true;
@@ -199,7 +199,7 @@ namespace DrabeLix.Droid.Controls
 			}
 			else
 			{
-				state = DrabeLix.Common.Entities.Synchronization.Data.SelectionState.Unselected;
+				state = DrabeLix.Common.Entities.Synchronization.Data.SelectionState.NotSelected;
 			}
 
 			SetOnCheckedChangeListener(this);

@@ -6,6 +6,7 @@ using Cirrious.MvvmCross.Interfaces.ServiceProvider;
 using Cirrious.MvvmCross.Plugins.File;
 using DrabeLix.Client;
 using DrabeLix.Common.Entities.Attachments;
+using DrabeLix.Common;
 using DrabeLix.Common.Log;
 using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.Providers.Attachment;

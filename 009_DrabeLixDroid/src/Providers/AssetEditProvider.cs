@@ -7,7 +7,7 @@ using Android.Views;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core.Devices;
-using DrabeLix.Core.Devices.BeaconReaderFactory;
+using static DrabeLix.Core.Devices.BeaconReaderFactory;
 using DrabeLix.Core.Model.AssetEdit;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Controls;
@@ -50,14 +50,14 @@ namespace DrabeLix.Droid.Providers
             viewModelAssetEditProvider.UpcEpcModifiedHandler = new Action(this.UpcEpcModifiedHandler);
 
             // Types without an entry here fall back to a read-only field in CreateElement.
-            elementCreators.Add(CompactPropertyType.BooleanType, BooleanElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.Int32Type, IntegerElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.DateTimeType, DateTimeElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.DateType, DateElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.TimeType, TimeElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.DecimalType, DecimalElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.StringType, StringElementFactoryMethod);
-            elementCreators.Add(CompactPropertyType.ListType, ListElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.Boolean, BooleanElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.Integer, IntegerElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.DateTime, DateTimeElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.Date, DateElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.Time, TimeElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.Decimal, DecimalElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.String, StringElementFactoryMethod);
+            elementCreators.Add(CompactPropertyType.List, ListElementFactoryMethod);
         }
 
         public void UpcEpcModifiedHandler()
@@ -140,7 +140,7 @@ namespace DrabeLix.Droid.Providers
             }
 
             // A property without field configuration is treated as a string.
-            var type = editor.FieldConfiguration == null ? CompactPropertyType.StringType : editor.FieldConfiguration.Type;
+            var type = editor.FieldConfiguration == null ? CompactPropertyType.String : editor.FieldConfiguration.Type;
             ElementCreatorMethod creator;
 
             // The asset class column is matched by name, ignoring case and surrounding spaces,
@@ -269,26 +269,26 @@ namespace DrabeLix.Droid.Providers
             // A null field configuration returns before the else branches, so they can read Type
             // safely.
             if (editor.FieldConfiguration == null || 
-                editor.FieldConfiguration.Type == CompactPropertyType.StringType || editor.FieldConfiguration.Type == CompactPropertyType.Int32Type || 
-                editor.FieldConfiguration.Type == CompactPropertyType.DecimalType || editor.FieldConfiguration.Type == CompactPropertyType.BooleanType)
+                editor.FieldConfiguration.Type == CompactPropertyType.String || editor.FieldConfiguration.Type == CompactPropertyType.Integer || 
+                editor.FieldConfiguration.Type == CompactPropertyType.Decimal || editor.FieldConfiguration.Type == CompactPropertyType.Boolean)
             {
                 element = new StringReadonlyField(editor.Title, editor.Value == null ? string.Empty : editor.Value.ToString(), editor.IsSystem);
             }
-            else if (editor.FieldConfiguration.Type == CompactPropertyType.DateType)
+            else if (editor.FieldConfiguration.Type == CompactPropertyType.Date)
             {
                 // The value is cast to DateTime, so a value of any other type throws; "d", "G" and
                 // "T" use the current culture's formats.
                 element = new StringReadonlyField(editor.Title, editor.Value == null ? string.Empty : ((DateTime)editor.Value).ToString("d"), editor.IsSystem);
             }
-            else if (editor.FieldConfiguration.Type == CompactPropertyType.DateTimeType)
+            else if (editor.FieldConfiguration.Type == CompactPropertyType.DateTime)
             {
                 element = new StringReadonlyField(editor.Title, editor.Value == null ? string.Empty : ((DateTime)editor.Value).ToString("G"), editor.IsSystem);
             }
-            else if (editor.FieldConfiguration.Type == CompactPropertyType.TimeType)
+            else if (editor.FieldConfiguration.Type == CompactPropertyType.Time)
             {
                 element = new StringReadonlyField(editor.Title, editor.Value == null ? string.Empty : ((DateTime)editor.Value).ToString("T"), editor.IsSystem);
             }
-            else if (editor.FieldConfiguration.Type == CompactPropertyType.ListType)
+            else if (editor.FieldConfiguration.Type == CompactPropertyType.List)
             {
                 // List values are item IDs stored as int or long; anything else shows "--N/A--".
                 if (editor.Value != null && (editor.Value is int || editor.Value is long))

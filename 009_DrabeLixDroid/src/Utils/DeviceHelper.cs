@@ -27,7 +27,7 @@ namespace DrabeLix.Droid.Utils
                     {
                         if (!BeaconReaderFactory.Instance.IsConnected)
                         {
-                            await BeaconReaderFactory.Instance.Connect();
+                            await BeaconReaderFactory.Instance.Connect(null);
                         }
                     }
 

@@ -102,13 +102,13 @@ namespace DrabeLix.Droid.Utils
         {
             switch (power)
             {
-                case TransmitPower.Low:
+                case TransmitPower.P25:
                     return Resource.Drawable.radiobutton_low;
 
-                case TransmitPower.Medium:
+                case TransmitPower.P50:
                     return Resource.Drawable.radiobutton_medium;
 
-                case TransmitPower.High:
+                case TransmitPower.P75:
                     return Resource.Drawable.radiobutton_high;
 
                 // Any power value other than Low, Medium or High shows the custom icon.

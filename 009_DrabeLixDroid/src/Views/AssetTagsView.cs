@@ -13,7 +13,7 @@ using System.Linq;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Common.Configuration.DataAccess;
 using DrabeLix.Common.Entities.Assets;
-using DrabeLix.Core.Devices.BeaconReaderFactory;
+using static DrabeLix.Core.Devices.BeaconReaderFactory;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Utils.Design;
@@ -152,7 +152,7 @@ namespace DrabeLix.Droid.Views
             // The handler is set before the readers start, so the first batch of beacon replies
             // already has a place to go.
             ViewModel.ProcesListOfBeaconsHandler = ShowReadedTags;
-            this.ViewModel.InitializeReaders(true, true, enableScannerProcessing: true, notifyScanStarted: false, beaconIgnoreTag: true);
+            this.ViewModel.InitializeReaders(true, true, epc: true, findMode: false, doNotOvrrideEventListeners: true);
             // The delay lets the layout take focus first; hiding the keyboard at once would be
             // undone when the field gains focus.
             this.MockRfidReplace.PostDelayed(() =>
@@ -265,7 +265,7 @@ namespace DrabeLix.Droid.Views
             // AddMode stays false.
             if (!upcVisible && !epcVisible)
             {
-                ViewModel.ShowDialog(Asset.UpcTitle() + " and EPC fields were disabled in Asset Entity Configuration.", () => { });
+                ViewModel.ShowDialog(Asset.UpcTitle() + " and EPC fields were disabled in Asset Entity Configuration.", () => { }, "OK", null, null);
                 return;
             }
             else

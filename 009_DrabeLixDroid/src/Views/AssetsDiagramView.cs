@@ -14,8 +14,6 @@ namespace DrabeLix.Droid.Views
     using DrabeLix.Droid.Utils;
     using DrabeLix.Droid.Utils.Design;
 
-    using DiagramPoint = DrabeLix.Core.MobileData.DiagramPoint;
-    using PolygonNative = DrabeLix.Droid.Utils.Design.PolygonNative;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class AssetsDiagramView : BaseView<AssetsDiagramViewModel>

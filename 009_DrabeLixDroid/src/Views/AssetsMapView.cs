@@ -19,7 +19,6 @@ using System.Linq;
 using DrabeLix.Common;
 using DrabeLix.Common.Configuration.DataAccess;
 using DrabeLix.Common.Entities.Gps;
-using DrabeLix.Common.LiteDb;
 using DrabeLix.Common.Log;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core.GoogleAnalytics;

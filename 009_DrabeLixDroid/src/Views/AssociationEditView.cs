@@ -13,7 +13,7 @@ namespace DrabeLix.Droid.Views
     using Cirrious.MvvmCross.ViewModels;
 
     using DrabeLix.Common;
-    using DrabeLix.Core.Devices.BeaconReaderFactory;
+    using static DrabeLix.Core.Devices.BeaconReaderFactory;
     using DrabeLix.Core.ViewModels;
     using DrabeLix.Plugins.BarcodeScanner;
     using DrabeLix.Plugins.BarcodeScanner.Droid;
@@ -158,15 +158,15 @@ namespace DrabeLix.Droid.Views
                  };
 
             this.ViewModel.InitializeReaders(
-                needBeaconReader: true,
-                needBarcodeScanner: true,
-                needUHFReader: false,
-                needNfcReader: false,
-                allowedUhfReaderTypes: null,
-                allowedBeaconReaderTypes: null,
-                allowedNfcReaderTypes: null,
-                isSecondReader: false,
-                isHfReader: false);
+                onActivated: true,
+                upc: true,
+                epc: false,
+                findMode: false,
+                upcs: null,
+                epcs: null,
+                beaconIDs: null,
+                doNotOvrrideEventListeners: false,
+                initRfidReaderSettings: false);
 
             this.ViewModel.TryAssignUpcToFocusedField = this.TryAssignUpcToFocusedField;
 

@@ -10,13 +10,9 @@ using DrabeLix.Core.ViewModels;
 using Android.OS;
 using Android.Views;
 using Cirrious.MvvmCross.Binding.BindingContext;
-using DrabeLix.Core.Services;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using DrabeLix.Droid.Utils;
-using DrabeLix.Plugins.BarcodeScanner.Enums;
 using DrabeLix.Core.Converters;
-using DrabeLix.Common.Services;
-using DrabeLix.Common.Entities.DatabaseEntities;
 using DrabeLix.Common.Configuration;
 
 namespace DrabeLix.Droid.Views

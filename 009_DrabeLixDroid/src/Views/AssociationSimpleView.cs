@@ -101,7 +101,7 @@ namespace DrabeLix.Droid.Views
         {
             // The readers are set up on every resume and released in OnPause, so the hardware is
             // held only while the screen is in the foreground.
-            this.ViewModel.InitializeReaders(setupBeaconClient: true, setupTagReader: true, setupBarcodeScanner: true, setupFingerPrintScanner: false, usePowerBtnBeaconFilter: null, useVolumeBtnBeaconFilter: null, beaconDevicesFilter: null, onlySelectedBeaconAntennaDevices: false, scanBarcodeWithElevenReader: true);
+            this.ViewModel.InitializeReaders(skeepBeaconInitializationWhenInUse: true, upc: true, epc: true, findMode: false, upcs: null, epcs: null, beaconIDs: null, doNotOvrrideEventListeners: false, initRfidReaderSettings: true);
 
             //Work arround to allow hiddine keyboard once it will show up in some cases
             this.MockRfidReplace.PostDelayed(() =>
@@ -117,7 +117,7 @@ namespace DrabeLix.Droid.Views
         {
             // Releases the beacon client and tag reader. The barcode scanner is not included in
             // this call.
-            this.ViewModel.DisposeReaders(disposeBeaconClient: true, disposeTagReader: true);
+            this.ViewModel.DisposeReaders(doNotDisposeBeaconWhenInUse: true, stopReading: true);
             base.OnPause();
         }
 

@@ -41,7 +41,7 @@ namespace DrabeLix.Droid.Views
 
         protected override void OnResume()
         {
-            this.ViewModel.InitializeReaders(needBeaconReader: true, needBarcodeScanner: true, needUHFReader: false, needNfcReader: false, allowedUhfReaderTypes: null, allowedBeaconReaderTypes: null, allowedNfcReaderTypes: null, isSecondReader: false, isHfReader: true);
+            this.ViewModel.InitializeReaders(skeepBeaconInitializationWhenInUse: true, upc: true, epc: false, findMode: false, upcs: null, epcs: null, beaconIDs: null, doNotOvrrideEventListeners: false, initRfidReaderSettings: true);
             // Assigned again on every resume because OnPause clears it.
             this.ViewModel.ItemSelected = this.ShowItemMenu;
 

@@ -9,7 +9,6 @@ using Android.Widget;
 using Cirrious.MvvmCross.Binding.Droid;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using DrabeLix.Core.ViewModels;
-using DrabeLix.Droid.Adapters;
 using DrabeLix.Droid.Utils;
 using DrabeLix.Droid.Utils.Design;
 using DrabeLix.Plugins.BarcodeScanner;

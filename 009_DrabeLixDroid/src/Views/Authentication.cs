@@ -1,6 +1,7 @@
 using System;
 using Android.App;
 using Android.Content.PM;
+using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;

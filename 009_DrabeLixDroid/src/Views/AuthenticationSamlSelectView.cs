@@ -13,7 +13,6 @@ using DrabeLix.Core.ViewModels;
 using DrabeLix.Client.Seccurity;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Droid.Utils;
-using DrabeLix.Common.Logger;
 using DrabeLix.Common.Entities;
 using Android.Util;
 using Java.Net;

@@ -10,7 +10,6 @@ using DrabeLix.Droid.Utils.Design;
 using Android.Views.InputMethods;
 using Android.Content.PM;
 using Cirrious.MvvmCross.Droid.Fragging;
-using NetworkState = DrabeLix.Core.Network.NetworkState;
 using Toast = Android.Widget.Toast;
 using Android.Support.V4.Widget;
 using Android.Support.V4.App;

@@ -1,8 +1,6 @@
 using Android.App;
 using Android.OS;
 using Android.Views;
-using DrabeLix.Core.Constants;
-using DrabeLix.Core.Services;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Utils;
 

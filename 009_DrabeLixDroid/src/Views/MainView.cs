@@ -575,13 +575,13 @@ namespace DrabeLix.Droid.Views
             popup.MenuInflater.Inflate(Resource.Menu.SyncModeList, popup.Menu);
             // Each sync entry is shown only when its mode is in the returned dictionary.
             // initialMode is not used here.
-            popup.Menu.FindItem(Resource.Id.syncOnron).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.Online));
-            popup.Menu.FindItem(Resource.Id.syncScheduled).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OnSchedule));
-            popup.Menu.FindItem(Resource.Id.syncOnDemand).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OnNow));
-            popup.Menu.FindItem(Resource.Id.syncCancel).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.Cancel));
+            popup.Menu.FindItem(Resource.Id.syncOnron).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OnlineDownloadOnly));
+            popup.Menu.FindItem(Resource.Id.syncScheduled).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUploadAndDownload));
+            popup.Menu.FindItem(Resource.Id.syncOnDemand).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUploadOnly));
+            popup.Menu.FindItem(Resource.Id.syncCancel).SetVisible(syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUseMode));
 
             // Without a scheduled mode, the on-demand entry is renamed to "Sync now".
-            if (!syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OnSchedule))
+            if (!syncModes.ContainsKey(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUploadAndDownload))
             {
                 popup.Menu.FindItem(Resource.Id.syncOnDemand).SetTitle("Sync now");
             }
@@ -592,19 +592,19 @@ namespace DrabeLix.Droid.Views
                 var menuItemText = e.Item.TitleFormatted.ToString();
                 if (e.Item.ItemId == Resource.Id.syncOnron)
                 {
-                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.Online, menuItemText);
+                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OnlineDownloadOnly, menuItemText);
                 }
                 else if (e.Item.ItemId == Resource.Id.syncScheduled)
                 {
-                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OnSchedule, menuItemText);
+                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUploadAndDownload, menuItemText);
                 }
                 else if (e.Item.ItemId == Resource.Id.syncOnDemand)
                 {
-                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OnNow, menuItemText);
+                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUploadOnly, menuItemText);
                 }
                 else if (e.Item.ItemId == Resource.Id.syncCancel)
                 {
-                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.Cancel, menuItemText);
+                    this.ViewModel.DoSynchronize(DrabeLix.Common.Entities.Synchronization.SyncMode.OfflineUseMode, menuItemText);
                 }
             };
 

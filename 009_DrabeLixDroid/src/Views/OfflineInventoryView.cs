@@ -19,17 +19,15 @@ using DrabeLix.Common.Configuration;
 using DrabeLix.Common.Configuration.Enums;
 using DrabeLix.Common.Entities.Dashboards;
 using DrabeLix.Common.Entities.Dashboards.Charts;
-using DrabeLix.Common.Entities.Models;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Utils;
-using DrabeLix.Common.Utils.Log;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.Utils;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Controls;
 using DrabeLix.Droid.Utils;
+using PagingHelper = DrabeLix.Droid.Utils.PagingHelper;
 using DrabeLix.Droid.Utils.Design;
-using DrabeLix.Droid.Views.Binders;
 using DrabeLix.Droid.Views.Interfaces;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.BarcodeScanner.Droid;
@@ -243,6 +241,26 @@ namespace DrabeLix.Droid.Views
             new PagingHelper(AssetList, ViewModel.DoNextCommand, () => ViewModel.CanNavigateNext);
         }
 
+        /// <summary>
+        /// A long press on Scan picks the scanner: the choice is kept as the last scanner type,
+        /// which the Scan button uses from then on, and a scan with it starts at once.
+        /// </summary>
+        void ShowSelectScannerTypeDialog()
+        {
+            var actions = new Dictionary<string, Action>();
+            foreach (var scannerType in new[] { "Barcode", "Ocr", "RFID", "Beacon" })
+            {
+                var type = scannerType;
+                actions[type] = () =>
+                {
+                    new DrabeLixSettingManager().SetLastScannerType(type);
+                    ViewModel.ScanUsingLastScannerType();
+                };
+            }
+
+            ViewModel.ShowActionSheet("Scan with", actions);
+        }
+
         void ShowActionsMenu(Button view)
         {
             ViewModel.GoogleAnalyticsTracker.TrackEvent("UI Action", "Button press", GaResources.ActionsMenu);
@@ -267,11 +285,11 @@ namespace DrabeLix.Droid.Views
             {
                 if (e.Item.ItemId == Resource.Id.actionInventoryAllAssets)
                 {
-                    ViewModel.DoInventoryAllAssetsCommand();
+                    ViewModel.DoInventoryAllAssetsCommand(false, true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionInventoryUnreadMenu)
                 {
-                    ViewModel.DoInventoryUnreadAssetsCommand();
+                    ViewModel.DoInventoryUnreadAssetsCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionNotYetInventoriedInInventoryCycle)
                 {
@@ -285,19 +303,19 @@ namespace DrabeLix.Droid.Views
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetsReadMenu)
                 {
-                    ViewModel.DoItemReadCommand();
+                    ViewModel.DoItemReadCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetsUnReadMenu)
                 {
-                    ViewModel.DoItemUnReadCommand();
+                    ViewModel.DoItemUnReadCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetsExpectedMenu)
                 {
-                    ViewModel.DoItemExpectedCommand();
+                    ViewModel.DoItemExpectedCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetsUnexpectedMenu)
                 {
-                    ViewModel.DoItemUnexpectedCommand();
+                    ViewModel.DoItemUnexpectedCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetsUnsyncedMenu)
                 {
@@ -305,15 +323,15 @@ namespace DrabeLix.Droid.Views
                 }
                 else if (e.Item.ItemId == Resource.Id.actionAssetAll)
                 {
-                    ViewModel.DoItemAllCommand();
+                    ViewModel.DoItemAllCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionLowBeaconBattery)
                 {
-                    ViewModel.DoItemWithLowBeaconBatteryLevelCommand();
+                    ViewModel.DoItemWithLowBeaconBatteryLevelCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionItemNonInventoriedInCurrentCycle)
                 {
-                    ViewModel.DoItemUnReadInCurrentInventoryCycleCommand();
+                    ViewModel.DoItemUnReadInCurrentInventoryCycleCommand(true);
                 }
                 else if (e.Item.ItemId == Resource.Id.actionSortAssetInventoryDate)
                 {
@@ -334,17 +352,17 @@ namespace DrabeLix.Droid.Views
         /// </summary>
         void MenuUpdateCheckedState(PopupMenu menu)
         {
-            if (ViewModel.CurrentInventoryMode == InventoryMode.All)
+            if (ViewModel.CurrentInventoryMode == InventoryMode.InventoryAllAssets)
             {
                 menu.Menu.FindItem(Resource.Id.actionInventoryAllAssets).SetChecked(true);
             }
 
-            if (ViewModel.CurrentInventoryMode == InventoryMode.Unread)
+            if (ViewModel.CurrentInventoryMode == InventoryMode.InventoryUnreadAssets)
             {
                 menu.Menu.FindItem(Resource.Id.actionInventoryUnreadMenu).SetChecked(true);
             }
 
-            if (ViewModel.CurrentInventoryMode == InventoryMode.NotYetInventoriedInCycle)
+            if (ViewModel.CurrentInventoryMode == InventoryMode.AssetStatusCheck)
             {
                 menu.Menu.FindItem(Resource.Id.actionNotYetInventoriedInInventoryCycle).SetChecked(true);
             }
@@ -361,7 +379,7 @@ namespace DrabeLix.Droid.Views
             {
                 menu.Menu.FindItem(Resource.Id.actionAssetsReadMenu).SetChecked(true);
             }
-            if (ViewModel.CurrentCriteria == Criteria.Unread)
+            if (ViewModel.CurrentCriteria == Criteria.UnRead)
             {
                 menu.Menu.FindItem(Resource.Id.actionAssetsUnReadMenu).SetChecked(true);
             }
@@ -377,7 +395,7 @@ namespace DrabeLix.Droid.Views
             {
                 menu.Menu.FindItem(Resource.Id.actionAssetAll).SetChecked(true);
             }
-            if (ViewModel.CurrentCriteria == Criteria.BeaconWithLowBattery)
+            if (ViewModel.CurrentCriteria == Criteria.WithLowBeaconBatteryLevel)
             {
                 menu.Menu.FindItem(Resource.Id.actionLowBeaconBattery).SetChecked(true);
             }

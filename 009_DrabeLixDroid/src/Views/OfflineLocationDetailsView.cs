@@ -1,6 +1,5 @@
 using Android.App;
 using Android.OS;
-using DrabeLix.Droid.Adapters;
 using DrabeLix.Droid.Utils;
 using DrabeLix.Core.ViewModels;
 using Android.Content.PM;

@@ -134,7 +134,7 @@ namespace DrabeLix.Droid.Views
         /// </summary>
         protected override void OnResume()
         {
-            ViewModel.InitializeReaders(true, true, true, initTagAccessManager: false);
+            ViewModel.InitializeReaders(true, true, true, initRfidReaderSettings: false);
             ViewModel.ShowSelectAssociationModeDialog = this.DisplayAssociationModeChioseScreen;
 
             // The delay lets the field take focus after layout; hiding at once would leave the

@@ -1,15 +1,14 @@
 using Android.App;
 using Android.Content;
 using Android.Views;
+using Android.Views.InputMethods;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.Attributes;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using System;
 using System.Threading;
-using DrabeLix.Core.Models;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Controls;
-using DrabeLix.Droid.Main;
 using DrabeLix.Droid.Utils;
 
 namespace DrabeLix.Droid.Views
@@ -99,11 +98,11 @@ namespace DrabeLix.Droid.Views
                         ViewModel.DoEditAssetCommand(vm);
                     else if (arg.Item.ItemId == Resource.Id.popubMenu_replace_this)
                     {
-                        ViewModel.DoReplaceThisAssetCommand(vm);
+                        ViewModel.DoReplaceThisAssetCommand(vm, null);
                     }
                     else if (arg.Item.ItemId == Resource.Id.popubMenu_replace_someone)
                     {
-                        ViewModel.DoReplaceOtherAssetByThisCommand(vm);
+                        ViewModel.DoReplaceOtherAssetByThisCommand(vm, null);
                     }
                     else if (arg.Item.ItemId == Resource.Id.popubMenu_view_attachments)
                     {

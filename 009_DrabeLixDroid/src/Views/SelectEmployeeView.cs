@@ -11,6 +11,7 @@ using Android.Widget;
 using DrabeLix.Core.Utils;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Utils;
+using PagingHelper = DrabeLix.Droid.Utils.PagingHelper;
 using DrabeLix.Droid.Utils.Design;
 using DrabeLix.Plugins.BarcodeScanner;
 using DrabeLix.Plugins.BarcodeScanner.Droid;

@@ -561,6 +561,10 @@ namespace Android.App
         {
         }
 
+        public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
+
+        public void SetTitle(int titleId) => Title = GetString(titleId);
+
         public void InvalidateOptionsMenu()
         {
         }
@@ -819,6 +823,23 @@ namespace Android.App
         {
         }
 
+        protected AlertDialog(Context context, bool cancelable, EventHandler cancelHandler)
+            : base(context)
+        {
+            SetCancelable(cancelable);
+            if (cancelHandler != null)
+            {
+                CancelEvent += cancelHandler;
+            }
+        }
+
+        private Android.Widget.ListView listView;
+
+        /// <summary>The list of its items (single choice: the checked item is the one picked).</summary>
+        public Android.Widget.ListView ListView => listView ??= new Android.Widget.ListView(Context) { ChoiceMode = Android.Widget.ChoiceMode.Single };
+
+        public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => AddButton((int)DialogButtonType.Positive, text, handler);
+
         public string Message { get; private set; }
 
         public string[] Items { get; private set; }
@@ -845,6 +866,7 @@ namespace Android.App
         /// <summary>Picks a list item, as a tap on it would.</summary>
         public void ClickItem(int which)
         {
+            ListView.SetItemChecked(which, true);
             itemHandler?.Invoke(this, new DialogClickEventArgs(which));
             if (!singleChoice)
             {

@@ -802,12 +802,12 @@ namespace Android.Content.PM
         public Permission CheckPermission(string permission, string packageName) => Permission.Granted;
 
         /// <summary>The app's label: the Label of its launcher activity, else its package name.</summary>
-        public Java.Lang.ICharSequence GetApplicationLabel(ApplicationInfo info)
+        public string GetApplicationLabel(ApplicationInfo info)
         {
             var label = (AppAssembly ?? Assembly.GetEntryAssembly())?.GetTypes()
                 .SelectMany(t => t.GetCustomAttributes(typeof(Android.App.ActivityAttribute), false).OfType<Android.App.ActivityAttribute>())
                 .FirstOrDefault(a => a.MainLauncher)?.Label;
-            return new Java.Lang.String(label ?? info.PackageName);
+            return label ?? info.PackageName;
         }
     }
 }

@@ -144,9 +144,12 @@ namespace Android.Bluetooth
 
         public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
 
-        public bool IsEnabled => false;
+        // The radio is on where a sled is fed from a file (DRABELIX_SLED_FILE); the sled is then paired.
+        private static bool SledFed => !string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("DRABELIX_SLED_FILE"));
 
-        public State State => State.Off;
+        public bool IsEnabled => SledFed;
+
+        public State State => SledFed ? State.On : State.Off;
 
         public bool IsDiscovering { get; private set; }
 
@@ -154,7 +157,9 @@ namespace Android.Bluetooth
 
         public string Name => "AndroidStandIn";
 
-        public ICollection<BluetoothDevice> BondedDevices => new List<BluetoothDevice>();
+        public ICollection<BluetoothDevice> BondedDevices => SledFed
+            ? new List<BluetoothDevice> { new BluetoothDevice("00:11:22:33:44:55", "1128 Sled") }
+            : new List<BluetoothDevice>();
 
         public bool Enable() => false;
 

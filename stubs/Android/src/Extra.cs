@@ -563,6 +563,8 @@ namespace Android.Preferences
 
         public string DialogTitle { get; set; }
 
+        public int DialogLayoutResource { get; set; }
+
         public Android.App.Dialog Dialog { get; private set; }
 
         public void SetPositiveButtonText(int resId)
@@ -1019,6 +1021,27 @@ namespace Android.Webkit
         public void RemoveSessionCookie()
         {
         }
+
+        public void Flush()
+        {
+        }
+    }
+
+    public class CookieSyncManager : Java.Lang.Object
+    {
+        public static CookieSyncManager CreateInstance(Context context) => new CookieSyncManager();
+
+        public void StartSync()
+        {
+        }
+
+        public void StopSync()
+        {
+        }
+
+        public void Sync()
+        {
+        }
     }
 }
 
@@ -1116,7 +1139,10 @@ namespace Android.Locations
     {
         NoRequirement = 0,
         Fine = 1,
-        Coarse = 2
+        Coarse = 2,
+        Low = 1,
+        Medium = 2,
+        High = 3
     }
 
     public class LocationProvider : Java.Lang.Object

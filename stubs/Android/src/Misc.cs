@@ -81,6 +81,16 @@ namespace Android.Util
         public float Ydpi = 320;
     }
 
+    public enum DisplayMetricsDensity
+    {
+        Low = 120,
+        Medium = 160,
+        Default = 160,
+        High = 240,
+        Xhigh = 320,
+        Xxhigh = 480
+    }
+
     public enum ComplexUnitType
     {
         Px = 0,
@@ -468,9 +478,12 @@ namespace Android.Graphics
 
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => new Bitmap();
 
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => new Bitmap();
+
         public class Options : Java.Lang.Object
         {
             public bool InJustDecodeBounds;
+            public bool InMutable;
             public int InSampleSize;
             public int OutWidth;
             public int OutHeight;
@@ -495,6 +508,10 @@ namespace Android.Graphics.Drawables
         }
 
         public virtual void SetColorFilter(ColorFilter cf)
+        {
+        }
+
+        public void SetDither(bool dither)
         {
         }
 
@@ -644,12 +661,15 @@ namespace Android.Text
     {
         public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
 
-        public enum TruncateAt
+        public sealed class TruncateAt : Java.Lang.Object
         {
-            Start = 0,
-            Middle = 1,
-            End = 2,
-            Marquee = 3
+            public static TruncateAt Start { get; } = new TruncateAt();
+
+            public static TruncateAt Middle { get; } = new TruncateAt();
+
+            public static TruncateAt End { get; } = new TruncateAt();
+
+            public static TruncateAt Marquee { get; } = new TruncateAt();
         }
     }
 

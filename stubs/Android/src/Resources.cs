@@ -24,7 +24,9 @@ namespace Android.Content.Res
 
         public string GetString(int id, params object[] formatArgs) => ResourceTable.Format(GetString(id), formatArgs);
 
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
+        public string GetText(int id) => GetString(id);
+
+        public Java.Lang.ICharSequence GetTextFormatted(int id) => new Java.Lang.String(GetString(id));
 
         public string[] GetStringArray(int id) => ResourceTable.Array(id);
 

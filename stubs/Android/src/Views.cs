@@ -54,6 +54,7 @@ namespace Android.Views
     {
         Unknown = 0,
         Back = 4,
+        Tab = 61,
         Enter = 66,
         Menu = 82,
         Search = 84,
@@ -113,6 +114,8 @@ namespace Android.Views
         string TitleFormatted { get; }
 
         IMenuItem SetVisible(bool visible);
+
+        IMenuItem SetTitle(string title);
 
         IMenuItem SetEnabled(bool enabled);
 
@@ -635,6 +638,8 @@ namespace Android.Views
 
         public int ChildCount => children.Count;
 
+        public View FocusedChild => children.FirstOrDefault(c => c.IsFocused || (c as ViewGroup)?.FocusedChild != null);
+
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
 
         public int IndexOfChild(View child) => children.IndexOf(child);
@@ -1089,6 +1094,10 @@ namespace Android.Views.Animations
     }
 
     public interface IInterpolator : Android.Runtime.IJavaObject
+    {
+    }
+
+    public class LinearInterpolator : Java.Lang.Object, IInterpolator
     {
     }
 

@@ -128,6 +128,8 @@ namespace Android.Widget
 
         public string Error { get; set; }
 
+        public int CompoundDrawablePadding { get; set; }
+
         public float TextSize { get; set; } = 14;
 
         public GravityFlags Gravity { get; set; }
@@ -379,6 +381,19 @@ namespace Android.Widget
         {
         }
 
+        public CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr)
+            : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        public void SetButtonDrawable(int resId)
+        {
+        }
+
+        public void SetButtonDrawable(Android.Graphics.Drawables.Drawable drawable)
+        {
+        }
+
         public CompoundButton(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
             : base(javaReference, transfer)
         {
@@ -440,6 +455,11 @@ namespace Android.Widget
 
         public CheckBox(Context context, IAttributeSet attrs)
             : base(context, attrs)
+        {
+        }
+
+        public CheckBox(Context context, IAttributeSet attrs, int defStyleAttr)
+            : base(context, attrs, defStyleAttr)
         {
         }
 
@@ -519,6 +539,8 @@ namespace Android.Widget
         public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
 
         public void SetImageResource(int resId) => ImageResource = resId;
+
+        public Android.Graphics.Matrix ImageMatrix { get; set; } = new Android.Graphics.Matrix();
 
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) => Drawable = drawable;
 
@@ -985,6 +1007,12 @@ namespace Android.Widget
         {
         }
 
+        public void AddAll(System.Collections.ICollection collection)
+        {
+            items.AddRange(collection.Cast<object>());
+            NotifyDataSetChanged();
+        }
+
         public void Add(object item)
         {
             items.Add(item);
@@ -1070,6 +1098,18 @@ namespace Android.Widget
         public void SetOnItemClickListener(IOnItemClickListener listener) => itemClickListener = listener;
 
         public void SetOnItemLongClickListener(IOnItemLongClickListener listener) => itemLongClickListener = listener;
+
+        public IOnItemClickListener OnItemClickListener
+        {
+            get => itemClickListener;
+            set => itemClickListener = value;
+        }
+
+        public IOnItemLongClickListener OnItemLongClickListener
+        {
+            get => itemLongClickListener;
+            set => itemLongClickListener = value;
+        }
 
         public void SetOnItemSelectedListener(IOnItemSelectedListener listener)
         {
@@ -1332,6 +1372,8 @@ namespace Android.Widget
 
         public int DividerHeight { get; set; }
 
+        public bool ItemsCanFocus { get; set; }
+
         public int HeaderViewsCount => headers.Count;
 
         public int FooterViewsCount => footers.Count;
@@ -1576,7 +1618,13 @@ namespace Android.Widget
 
             public int ItemId { get; }
 
-            public string TitleFormatted { get; }
+            public string TitleFormatted { get; private set; }
+
+            public IMenuItem SetTitle(string title)
+            {
+                TitleFormatted = title;
+                return this;
+            }
 
             public bool IsChecked { get; private set; }
 

@@ -65,6 +65,11 @@ namespace Android.Support.V4.Widget
             }
         }
 
+        /// <summary>The drawer at that edge: the layout's last child (the first is the content).</summary>
+        public void OpenDrawer(int gravity) => OpenDrawer(ChildCount > 1 ? GetChildAt(ChildCount - 1) : null);
+
+        public void CloseDrawer(int gravity) => CloseDrawer(ChildCount > 1 ? GetChildAt(ChildCount - 1) : null);
+
         public void CloseDrawers()
         {
             foreach (var drawer in new List<View>(open))

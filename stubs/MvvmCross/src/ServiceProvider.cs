@@ -11,12 +11,17 @@ namespace Cirrious.MvvmCross.Interfaces.ServiceProvider
     }
 
     /// <summary>Marks a class that reads the service T from the registry.</summary>
-    public interface IMvxServiceConsumer<TService> where TService : class
+    public interface IMvxServiceConsumer<TService> : IMvxServiceConsumer where TService : class
+    {
+    }
+
+    /// <summary>Marks a class that registers services.</summary>
+    public interface IMvxServiceProducer
     {
     }
 
     /// <summary>Marks a class that registers the service T.</summary>
-    public interface IMvxServiceProducer<TService> where TService : class
+    public interface IMvxServiceProducer<TService> : IMvxServiceProducer where TService : class
     {
     }
 }
@@ -29,6 +34,12 @@ namespace Cirrious.MvvmCross.ExtensionMethods
     public static class MvxServiceProviderExtensions
     {
         public static T GetService<T>(this IMvxServiceConsumer<T> consumer) where T : class
+        {
+            return MvxServiceRegistry.Resolve<T>();
+        }
+
+        /// <summary>The service T, for any consumer.</summary>
+        public static T GetService<T>(this IMvxServiceConsumer consumer) where T : class
         {
             return MvxServiceRegistry.Resolve<T>();
         }
@@ -50,6 +61,12 @@ namespace Cirrious.MvvmCross.ExtensionMethods
         }
 
         public static void RegisterServiceInstance<T>(this IMvxServiceProducer<T> producer, T service) where T : class
+        {
+            MvxServiceRegistry.RegisterInstance(service);
+        }
+
+        /// <summary>Registers the service T, for any producer.</summary>
+        public static void RegisterServiceInstance<T>(this IMvxServiceProducer producer, T service) where T : class
         {
             MvxServiceRegistry.RegisterInstance(service);
         }

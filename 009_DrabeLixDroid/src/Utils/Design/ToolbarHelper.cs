@@ -20,7 +20,7 @@ namespace DrabeLix.Droid.Utils.Design
         /// <param name="searchBar">The search bar.</param>
         /// <param name="viewModel">The view model.</param>
         /// <param name="useReader">if set to <c>true</c> [use reader].</param>
-        public static void SetupSearchBarBehaviour(ImageButton showSearchBarButton, LinearLayout searchBar, BaseViewModel viewModel, bool useReader = false)
+        public static void SetupSearchBarBehaviour(this ImageButton showSearchBarButton, LinearLayout searchBar, BaseViewModel viewModel, bool useReader = false)
         {
             // The bar always starts hidden; the button toggles it from then on.
             searchBar.Visibility = ViewStates.Gone;

@@ -93,7 +93,7 @@ namespace Cirrious.MvvmCross.Binding.Droid
     /// <summary>The platform setup: registers the framework's Android services (and the File
     /// plug-in), the target binding factories and value converters, creates the app, then
     /// InitializeLastChance.</summary>
-    public abstract class MvxBaseAndroidBindingSetup : IMvxAndroidGlobals
+    public abstract class MvxBaseAndroidBindingSetup : IMvxAndroidGlobals, Cirrious.MvvmCross.Interfaces.ServiceProvider.IMvxServiceProducer
     {
         protected MvxBaseAndroidBindingSetup(Context applicationContext)
         {
@@ -561,12 +561,18 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
     /// <summary>An activity showing the view model its start request named; SetContentView
     /// inflates the layout bound to that view model.</summary>
-    public abstract class MvxBindingActivityView<TViewModel> : Activity, IMvxAndroidView, IMvxBindingActivity
+    public abstract class MvxBindingActivityView<TViewModel> : Activity, IMvxAndroidView, IMvxBindingActivity,
+        Cirrious.MvvmCross.Interfaces.ServiceProvider.IMvxServiceConsumer
         where TViewModel : class, IMvxViewModel
     {
         private readonly MvxBindingContext bindingContext = new MvxBindingContext();
 
         public TViewModel ViewModel { get; set; }
+
+        public Type ViewModelType
+        {
+            get { return typeof(TViewModel); }
+        }
 
         IMvxViewModel IMvxAndroidView.ViewModel
         {
