@@ -632,6 +632,7 @@ namespace DrabeLix.Droid {
             public const int btn_Back = 2131427699;
             public const int btn_map_settings = 2131427700;
             public const int btn_show_search_bar = 2131427701;
+            public const int btnAccept = 2131427822;
             public const int btnActionSearch = 2131427702;
             public const int btnAssetMenu = 2131427703;
             public const int btnAssets = 2131427704;
@@ -639,6 +640,7 @@ namespace DrabeLix.Droid {
             public const int BtnBack = 2131427575;
             public const int btnDamagedRfid = 2131427706;
             public const int btnDamagedScan = 2131427707;
+            public const int btnDecline = 2131427823;
             public const int btnMenu = 2131427708;
             public const int btnPopup = 2131427709;
             public const int btnSearch = 2131427710;

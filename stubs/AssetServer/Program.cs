@@ -1,7 +1,8 @@
 // Stands in for the asset server (VATServer: RestServices/*.svc and handlers/*.ashx) and the
 // activation hub (MobileAppHub/Services/ActivationService.svc) that the app's client (010) and
 // synchronisation (012) call. Written from those callers only. Listens on 127.0.0.1 at the port
-// from appsettings.json ("Port") or "--port N"; data comes from the seed file ("Seed" or "--seed").
+// from appsettings.json ("Port") or "--port N" (0: any free port); data comes from the seed file
+// ("Seed" or "--seed").
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -33,12 +34,12 @@ namespace AssetServer
             builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
 
             var app = builder.Build();
-            var services = new Services(Store.Load(seed, schema), $"http://127.0.0.1:{port}");
+            var services = new Services(Store.Load(seed, schema));
 
             // The app checks that a server answers with a plain GET on its address.
             app.MapGet("/", () => Results.Text("Asset server stand-in"));
             app.MapMethods("/MobileAppHub/Services/ActivationService.svc/{method}", new[] { "GET", "POST" },
-                async (HttpContext context, string method) => await Reply(context, services.Hub(method, await Body(context))));
+                async (HttpContext context, string method) => await Reply(context, services.Hub(method, await Body(context), $"{context.Request.Scheme}://{context.Request.Host}")));
             app.MapMethods("/VATServer/RestServices/{service}.svc/{**path}", new[] { "GET", "POST" },
                 async (HttpContext context, string service, string path) =>
                 {

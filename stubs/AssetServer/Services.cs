@@ -16,12 +16,9 @@ namespace AssetServer
     {
         private const string Unauthorized = "Authentication failed. Please sign in again.";
         private readonly Store store;
-        private readonly string selfUrl;
-
-        public Services(Store store, string selfUrl)
+        public Services(Store store)
         {
             this.store = store;
-            this.selfUrl = selfUrl;
         }
 
         public Store Store => store;
@@ -60,18 +57,19 @@ namespace AssetServer
         #endregion
 
         #region Activation hub
-        public object Hub(string method, JObject request)
+        /// <summary>The hub answers for the server it runs beside: the address the request came to.</summary>
+        public object Hub(string method, JObject request, string selfUrl)
         {
             lock (store.Gate)
             {
                 switch (method)
                 {
                     case "Activate": return Activate(request);
-                    case "GetAccess": return GetAccess(request);
+                    case "GetAccess": return GetAccess(request, selfUrl);
                     case "VerifyDevice": return VerifyDevice(request);
                     case "GetTermsAndConditions": return GetTermsAndConditions(request);
                     case "AcceptTermsAndConditions": return AcceptTermsAndConditions(request);
-                    case "GetCertificateAndServerAddress": return GetCertificateAndServerAddress(request);
+                    case "GetCertificateAndServerAddress": return GetCertificateAndServerAddress(request, selfUrl);
                     default: return null;
                 }
             }
@@ -104,7 +102,7 @@ namespace AssetServer
 
         // AccessResultType: Success, CustomerDoesNotExist, UserDoesNotExist, PinDoesNotExist, PinReserved,
         // PinExpired, PinUnavaliable, WrongPassword, Error.
-        private object GetAccess(JObject request)
+        private object GetAccess(JObject request, string selfUrl)
         {
             var customer = store.FindCustomer(Str(request, "Customer"));
             if (customer == null)
@@ -207,7 +205,7 @@ namespace AssetServer
             return new { Result = 0, Message = string.Empty, TermsAndConditionsModificationTime = store.Seed.Terms.ModificationTime };
         }
 
-        private object GetCertificateAndServerAddress(JObject request)
+        private object GetCertificateAndServerAddress(JObject request, string selfUrl)
         {
             var customer = store.FindCustomer(Str(request, "CustomerName"));
             if (customer == null)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Cirrious.MvvmCross.Interfaces.Plugins;
 using Cirrious.MvvmCross.IoC;
@@ -30,13 +31,12 @@ namespace DrabeLix.Tests
     /// </summary>
     public class AssetServerTests : IDisposable
     {
-        private const string Server = "http://127.0.0.1:5187";
         private readonly WebApplication app;
+        private readonly string server;
 
         public AssetServerTests()
         {
             Environment.SetEnvironmentVariable("DRABELIX_DATA", Path.Combine(Path.GetTempPath(), "drabelix-server-" + Guid.NewGuid()));
-            Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", Server);
             MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
             Cirrious.MvvmCross.Plugins.Sqlite.PluginLoader.Instance.EnsureLoaded();
             Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
@@ -49,14 +49,16 @@ namespace DrabeLix.Tests
             new DrabeLixSettingManager().Initialize<DrabeLixSetting>();
             ConfigurationManager.Instance = new ConfigurationManager();
 
-            app = AssetServer.Program.Build(new[] { "--port", "5187" });
+            // Any free port, so runs side by side do not meet.
+            app = AssetServer.Program.Build(new[] { "--port", "0" });
             app.StartAsync().GetAwaiter().GetResult();
+            server = app.Urls.First();
         }
 
         public void Dispose()
         {
-            SyncConnectionProbe.Instance.Active = false;
             app.StopAsync().GetAwaiter().GetResult();
+            SyncConnectionProbe.Instance.Active = false;
         }
 
         private static T Wait<T>(Action<Action<T>> call)
@@ -70,14 +72,19 @@ namespace DrabeLix.Tests
             return result;
         }
 
-        /// <summary>The sign-in screen's path: the hub names the server, then the user signs in there.</summary>
-        private static AuthenticationResult SignIn(string password)
+        /// <summary>
+        /// The hub names the customer's server, which is kept as the configured server, and the user
+        /// signs in there. (The app's own hub client is made once per process, so a fresh one is used.)
+        /// </summary>
+        private AuthenticationResult SignIn(string password)
         {
-            var info = AppServiceInfo.Instance;
-            info.User = User.CreateAlmighty("demo", "admin", password, PasswordHelper.ComputePasswordHash(password));
-            var access = Wait<AccessResultEventArgs>(done => { info.SetOnAccessResultEventHandler((s, e) => done(e)); info.GetAccess(false); });
-            Assert.Equal(Server, access.Result.ServerUrl);
-            return Wait<AuthenticationResultEventArgs>(done => { info.SetOnAuthenticationResultEventHandler((s, e) => done(e)); info.LoginOnServer("demo", true); }).Result;
+            var address = Wait<ServerAddressResult>(done => new DrabeLixClient(server).ActivationManager.GetServerAddress("demo", done));
+            Assert.Equal(server, address.ServerUrl);
+            ConfigurationManager.Instance.ApplicationConfiguration.ServerName = address.ServerUrl;
+            // As the app does at start: a store left without its tables is made afresh.
+            new DatabaseManager().TryToRestoreDatabase();
+            return Wait<AuthenticationResultEventArgs>(done => AppServiceInfo.Instance.Restore(
+                address.ServerUrl, "demo", "admin", password, null, PasswordHelper.ComputePasswordHash(password), null, (s, e) => done(e))).Result;
         }
 
         [Fact]
@@ -143,7 +150,7 @@ namespace DrabeLix.Tests
             Assert.True(SignIn("admin").IsSuccessful);
             var token = AppServiceInfo.Instance.AssetCenterClient.EncryptedToken;
             Assert.Throws<SnapshotNotFoundException>(() => new RestFulClientFactory().GetDatabaseInBatch(
-                $"{Server}/VATServer/handlers/ReplicationDatabaseHandler.ashx?authToken={token}&sessionId={Guid.NewGuid()}&offset=0&length=10",
+                $"{server}/VATServer/handlers/ReplicationDatabaseHandler.ashx?authToken={token}&sessionId={Guid.NewGuid()}&offset=0&length=10",
                 0, 10, null, null, (b, c) => { }, null));
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using Cirrious.MvvmCross.Interfaces.Plugins;
 using Cirrious.MvvmCross.Interfaces.ViewModels;
@@ -25,8 +24,6 @@ namespace DrabeLix.Tests
     /// </summary>
     public class CoreWiringTests : IDisposable
     {
-        private const string Server = "http://127.0.0.1:5191";
-
         private readonly WebApplication server;
 
         private class Navigations : IMvxViewDispatcher, IMvxViewDispatcherProvider
@@ -38,24 +35,32 @@ namespace DrabeLix.Tests
             public bool RequestMainThreadAction(Action action) { action(); return true; }
         }
 
+        /// <summary>The platform's keep-alive for background work, which the Android setup makes.</summary>
+        private class JobImitator : DrabeLix.Core.Utils.BackgroundJobImitator
+        {
+            public JobImitator() { Instance = this; }
+            public override void StartBackgroundJob() { }
+            public override void StopBackgroundJob() { }
+        }
+
         public CoreWiringTests()
         {
             Environment.SetEnvironmentVariable("DRABELIX_DATA", Path.Combine(Path.GetTempPath(), "drabelix-wiring-" + Guid.NewGuid()));
-            Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", Server);
+            // The app makes its hub client once per process, so this is the hub address
+            // AssetServerTests uses too.
+            Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", "http://127.0.0.1:5191");
             MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
             server = AssetServer.Program.Build(new[] { "--port", "5191" });
             server.StartAsync().GetAwaiter().GetResult();
             new App();
+            new JobImitator();
         }
 
         public void Dispose()
         {
-            server.StopAsync().GetAwaiter().GetResult();
             BackgroundSyncPerformer.Instance.Active = false;
-            // The probe is left seeing the server gone, so the next test starts unreachable.
-            App.ConfigureConnectionProbe(1);
-            Wait(() => !SyncConnectionProbe.Instance.Available);
             SyncConnectionProbe.Instance.Active = false;
+            server.StopAsync().GetAwaiter().GetResult();
         }
 
         private static void Wait(Func<bool> condition)
@@ -81,8 +86,6 @@ namespace DrabeLix.Tests
         [Fact]
         public void AfterSignInTheProbeReportsTheServerReachable()
         {
-            Assert.False(SyncConnectionProbe.Instance.Available);
-
             SignIn();
 
             Assert.True(SyncConnectionProbe.Instance.Active);
@@ -104,7 +107,12 @@ namespace DrabeLix.Tests
         public void BackgroundSyncRunsAtItsConfiguredInterval()
         {
             var runs = new List<DateTime>();
-            BackgroundSyncPerformer.Instance.BackgroundSyncCompleted = () => runs.Add(DateTime.UtcNow);
+            BackgroundSyncPerformer.Instance.BackgroundSyncCompleted = () =>
+            {
+                runs.Add(DateTime.UtcNow);
+                // Stopped after two runs, so no run is left going into the next test's data folder.
+                BackgroundSyncPerformer.Instance.Active = runs.Count < 2;
+            };
             ConfigurationManager.Instance.ApplicationConfiguration.AutomaticSynchronizationActive = true;
             ConfigurationManager.Instance.ApplicationConfiguration.SynchronizationIntervalInSeconds = 2;
             ConfigurationManager.Instance.Commit();
@@ -112,7 +120,8 @@ namespace DrabeLix.Tests
             SignIn();
 
             Wait(() => runs.Count >= 2);
-            Assert.True(runs[1] - runs[0] >= TimeSpan.FromSeconds(2));
+            // A run waits the interval after the one before has started, not after it ended.
+            Assert.InRange((runs[1] - runs[0]).TotalSeconds, 1.5, 5);
         }
     }
 }

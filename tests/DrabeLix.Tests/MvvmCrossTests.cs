@@ -39,12 +39,17 @@ namespace DrabeLix.Tests
         [Fact]
         public void SqliteStoresEntitiesAndReturnsRowsTypedByDeclaredColumnTypes()
         {
-            Environment.SetEnvironmentVariable("DRABELIX_DATA", Path.Combine(Path.GetTempPath(), "drabelix-mvx-" + Guid.NewGuid()));
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRABELIX_DATA")))
+            {
+                Environment.SetEnvironmentVariable("DRABELIX_DATA", Path.Combine(Path.GetTempPath(), "drabelix-tests"));
+            }
+
+            var name = "mvx-" + Guid.NewGuid() + ".sdf";
             MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
             Cirrious.MvvmCross.Plugins.Sqlite.PluginLoader.Instance.EnsureLoaded();
             var factory = this.GetService<ISQLiteConnectionFactory>();
 
-            using (var connection = factory.Create("test.sdf"))
+            using (var connection = factory.Create(name))
             {
                 connection.CreateTable<Sample>();
                 var seen = new DateTime(2024, 5, 6, 7, 8, 9);
@@ -66,7 +71,7 @@ namespace DrabeLix.Tests
                 Assert.Equal(1, connection.DeleteItem<Sample>(sample.ID));
             }
 
-            Assert.True(factory.DatabaseExists("test.sdf"));
+            Assert.True(factory.DatabaseExists(name));
         }
 
         public class Bag : IViewModelBag

@@ -782,7 +782,8 @@ namespace Android.App
                 Showing.Add(this);
             }
 
-            Console.WriteLine("[dialog] " + Describe());
+            var description = Describe();
+            Console.WriteLine("[dialog] " + (string.IsNullOrWhiteSpace(description) ? "(" + GetType().Name + ")" : description));
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
 

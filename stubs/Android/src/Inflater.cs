@@ -79,6 +79,9 @@ namespace Android.Views
 
             var attrs = new XmlAttributeSet(element);
             var view = CreateView(element, attrs);
+            view.LayoutParameters = new ViewGroup.LayoutParams(
+                Dimension((string)element.Attribute(XName.Get("layout_width", AndroidNamespace))),
+                Dimension((string)element.Attribute(XName.Get("layout_height", AndroidNamespace))));
             Apply(view, attrs);
             if (view is ViewGroup group)
             {
@@ -87,6 +90,22 @@ namespace Android.Views
 
             view.FinishInflate();
             return view;
+        }
+
+        private static int Dimension(string value)
+        {
+            switch (value)
+            {
+                case null:
+                case "wrap_content":
+                    return ViewGroup.LayoutParams.WrapContent;
+                case "match_parent":
+                case "fill_parent":
+                    return ViewGroup.LayoutParams.MatchParent;
+                default:
+                    int size;
+                    return int.TryParse(new string(value.TakeWhile(char.IsDigit).ToArray()), out size) ? size : ViewGroup.LayoutParams.WrapContent;
+            }
         }
 
         private void AddChildren(XElement element, ViewGroup parent)

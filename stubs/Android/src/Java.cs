@@ -43,6 +43,48 @@ namespace Java.Lang
         public override string ToString() => Value.ToString();
     }
 
+    public sealed class Long : Object
+    {
+        public Long(long value)
+        {
+            Value = value;
+        }
+
+        public long Value { get; }
+
+        public long LongValue() => Value;
+
+        public override string ToString() => Value.ToString();
+    }
+
+    public sealed class Float : Object
+    {
+        public Float(float value)
+        {
+            Value = value;
+        }
+
+        public float Value { get; }
+
+        public float FloatValue() => Value;
+
+        public override string ToString() => Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    public sealed class Double : Object
+    {
+        public Double(double value)
+        {
+            Value = value;
+        }
+
+        public double Value { get; }
+
+        public double DoubleValue() => Value;
+
+        public override string ToString() => Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     public sealed class Boolean : Object
     {
         public Boolean(bool value)

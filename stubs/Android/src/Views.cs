@@ -814,13 +814,9 @@ namespace Android.Views
 
         public bool RequestFeature(WindowFeatures featureId) => true;
 
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable)
-        {
-        }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => DecorView.Background = drawable;
 
-        public void SetBackgroundDrawableResource(int resid)
-        {
-        }
+        public void SetBackgroundDrawableResource(int resid) => DecorView.SetBackgroundResource(resid);
 
         public void SetLayout(int width, int height)
         {

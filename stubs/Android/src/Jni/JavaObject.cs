@@ -62,6 +62,20 @@ namespace Java.Lang
                 JavaVM.SetPeer(handle, this);
         }
 
+        // Mono.Android's conversions between Java boxes and C# values.
+        public static implicit operator Object(bool v) => new Boolean(v);
+        public static implicit operator Object(int v) => new Integer(v);
+        public static implicit operator Object(long v) => new Long(v);
+        public static implicit operator Object(float v) => new Float(v);
+        public static implicit operator Object(double v) => new Double(v);
+        public static implicit operator Object(string v) => v == null ? null : new String(v);
+        public static explicit operator bool(Object o) => ((Boolean)o).Value;
+        public static explicit operator int(Object o) => ((Integer)o).Value;
+        public static explicit operator long(Object o) => ((Long)o).Value;
+        public static explicit operator float(Object o) => ((Float)o).Value;
+        public static explicit operator double(Object o) => ((Double)o).Value;
+        public static explicit operator string(Object o) => o?.ToString();
+
         private static readonly object peerGate = new object();
 
         public IntPtr Handle { get; private set; }

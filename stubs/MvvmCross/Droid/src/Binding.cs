@@ -390,27 +390,33 @@ namespace Cirrious.MvvmCross.Binding.BindingContext
             }
         }
 
-        private object ReadSource()
+        /// <summary>False when the path does not lead to a property (nothing is set then).</summary>
+        private bool ReadSource(out object value)
         {
-            var current = source;
+            value = source;
             foreach (var name in path)
             {
-                var property = current?.GetType().GetProperty(name);
+                var property = value?.GetType().GetProperty(name);
                 if (property == null)
                 {
-                    MvxBindingTrace.Trace(MvxTraceLevel.Warning, "No property {0} on {1}", name, current?.GetType().Name ?? "null");
-                    return null;
+                    MvxBindingTrace.Trace(MvxTraceLevel.Warning, "No property {0} on {1}", name, value?.GetType().Name ?? "null");
+                    return false;
                 }
 
-                current = property.GetValue(current);
+                value = property.GetValue(value);
             }
 
-            return current;
+            return true;
         }
 
         private void UpdateTarget()
         {
-            var value = ReadSource();
+            object value;
+            if (!ReadSource(out value))
+            {
+                return;
+            }
+
             if (converter != null)
             {
                 value = converter.Convert(value, target.TargetType, description.ConverterParameter, CultureInfo.CurrentCulture);

@@ -844,7 +844,17 @@ namespace Cirrious.MvvmCross.Droid.Views
             base.OnResume();
             Task.Run(() =>
             {
-                EnsureSetup();
+                try
+                {
+                    EnsureSetup();
+                }
+                catch (Exception exception)
+                {
+                    Cirrious.MvvmCross.Platform.Diagnostics.MvxTrace.Trace(
+                        Cirrious.MvvmCross.Interfaces.Platform.Diagnostics.MvxTraceLevel.Error, "Setup failed: {0}", exception);
+                    return;
+                }
+
                 RunOnUiThread(() => MvxServiceRegistry.Resolve<IMvxStartNavigation>().Start());
             });
         }
