@@ -290,9 +290,6 @@ namespace DrabeLix.Client
                     {
                         dynamicLocationInfoModificationTime = info.ModificationTime;
                         this.cachedDynamicLocationInfo = LocationConfigurationConverter.ToLocationConfiguration(info, useCached);
-                        // This reads the asset configuration, not the location one, and throws
-                        // when no asset configuration is cached yet.
-                        new DrabeLixSettingManager().SaveLoginTimeout(cachedDynamicAssetInfo.LoginTimeout);
                         result(cachedDynamicLocationInfo);
                     }
                     else

@@ -143,6 +143,12 @@ namespace Android.Views
     {
         public void Inflate(int menuRes, IMenu menu)
         {
+            var file = System.IO.Path.Combine(Android.Content.Res.ResourceTable.Directory ?? string.Empty, "menu", Android.Content.Res.ResourceTable.Name("menu", menuRes) + ".xml");
+            System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+            foreach (var item in System.Xml.Linq.XDocument.Load(file).Descendants("item"))
+            {
+                menu.Add(0, Android.Content.Res.ResourceTable.Reference((string)item.Attribute(android + "id")), 0, Android.Content.Res.ResourceTable.Resolve((string)item.Attribute(android + "title")));
+            }
         }
     }
 

@@ -1562,7 +1562,14 @@ namespace Android.Widget
         {
         }
 
-        public void Show() => Console.WriteLine("[menu] " + string.Join(" | ", Enumerable.Range(0, Menu.Size()).Select(i => Menu.GetItem(i).TitleFormatted)));
+        /// <summary>The menu shown last, whose items the host can pick.</summary>
+        public static PopupMenu Shown { get; private set; }
+
+        public void Show()
+        {
+            Shown = this;
+            Console.WriteLine("[menu] " + string.Join(" | ", Enumerable.Range(0, Menu.Size()).Select(i => Menu.GetItem(i).TitleFormatted)));
+        }
 
         public void Dismiss()
         {
