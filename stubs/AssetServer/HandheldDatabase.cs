@@ -166,6 +166,10 @@ namespace AssetServer
                 var row = (JObject)asset.DeepClone();
                 row["LocationFullName"] = customer.FullName((int?)asset["LocationID"]);
                 row["PrevLocationFullName"] = customer.FullName((int?)asset["PrevLocationID"]);
+                // The app counts every asset's previous location; one never moved has the app's "none", -1.
+                row["PrevLocationID"] = asset["PrevLocationID"] ?? -1;
+                // The app reads every asset row's modification time; a seed asset never changed has none.
+                row["ModificationTime"] = asset["ModificationTime"] ?? DateTime.UtcNow;
                 row["ModificationType"] = 0;
                 row["Sys_ModificationType"] = 0;
                 row["Sys_SelectionStatus"] = 0;

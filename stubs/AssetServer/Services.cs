@@ -511,9 +511,14 @@ namespace AssetServer
             var customer = caller.Customer;
             // 0 stands for every location.
             IEnumerable<int> Expand(List<int> ids) => ids.Contains(0) ? customer.Locations.Select(l => (int)l["ID"]) : customer.Subtree(ids);
-            var selected = new HashSet<int>(Expand(Ints(request, "SelectedIDs")));
+            // The device sends the changes to its choice; with no choice yet, none keeps its profile's locations.
+            var selected = customer.SelectedLocations.TryGetValue(deviceId, out var chosen) ? chosen : new HashSet<int>();
+            selected.UnionWith(Expand(Ints(request, "SelectedIDs")));
             selected.ExceptWith(Expand(Ints(request, "NotSelectedIDs")));
-            customer.SelectedLocations[deviceId] = selected;
+            if (chosen != null || selected.Count > 0)
+            {
+                customer.SelectedLocations[deviceId] = selected;
+            }
             return new { Success = true, Message = string.Empty };
         }
 
@@ -542,7 +547,8 @@ namespace AssetServer
                 return Fail("No device identifier.");
             }
             var profile = Int(settings, "SyncProfile");
-            if (profile != 0 && caller.Customer.SyncProfiles.All(p => p.ID != profile))
+            // The app sends -1 when no profile was chosen.
+            if (profile > 0 && caller.Customer.SyncProfiles.All(p => p.ID != profile))
             {
                 return Fail("Unknown synchronization profile.");
             }
@@ -597,6 +603,8 @@ namespace AssetServer
             var result = (JObject)info.DeepClone();
             result["ModificationTime"] = modified;
             result["Upc"] = result["Upc"] ?? Property("Upc", "UPC", "String", 256);
+            // Assets are looked up by their tag's UPC unless the seed says otherwise.
+            result["Upc"]["UsedForSearch"] = result["Upc"]["UsedForSearch"] ?? true;
             result["Epc"] = result["Epc"] ?? Property("Epc", "EPC", "String", 256);
             result["BeaconID"] = result["BeaconID"] ?? Property("BeaconID", "Beacon ID", "String", 44);
             result["Properties"] = new JArray(caller.Customer.AssetProperties);

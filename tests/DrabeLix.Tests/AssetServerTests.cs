@@ -61,7 +61,7 @@ namespace DrabeLix.Tests
             SyncConnectionProbe.Instance.Active = false;
         }
 
-        private static T Wait<T>(Action<Action<T>> call)
+        internal static T Wait<T>(Action<Action<T>> call)
         {
             var result = default(T);
             using (var done = new ManualResetEventSlim())

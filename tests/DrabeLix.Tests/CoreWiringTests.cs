@@ -63,7 +63,7 @@ namespace DrabeLix.Tests
             server.StopAsync().GetAwaiter().GetResult();
         }
 
-        private static void Wait(Func<bool> condition)
+        internal static void Wait(Func<bool> condition)
         {
             var until = DateTime.UtcNow.AddSeconds(20);
             while (!condition() && DateTime.UtcNow < until)
@@ -74,7 +74,7 @@ namespace DrabeLix.Tests
             Assert.True(condition());
         }
 
-        private static void SignIn()
+        internal static void SignIn()
         {
             var navigations = new Navigations();
             MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(navigations);

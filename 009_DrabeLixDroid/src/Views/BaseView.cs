@@ -270,6 +270,7 @@ namespace DrabeLix.Droid.Views
                 ViewModel.RestoreInstanceState();
             }
 
+            ViewModel.View = this;
             ViewModel.ShowSledBatteryStatusDialog = ShowSledBatteryStatusDialog;
             ViewModel.ShowSettingsForm = ShowSettingsForm;
 

@@ -104,6 +104,7 @@ namespace Android.Content
                         NotificationService => new NotificationManager(),
                         VibratorService => new Vibrator(),
                         WindowService => new Android.Views.WindowManager(),
+                        BluetoothService => new Android.Bluetooth.BluetoothManager(),
                         _ => null
                     };
                     SystemServices[name] = service;

@@ -20,9 +20,10 @@ namespace DrabeLix.Common.Entities.Synchronization
     IncrementalSyncVacuumed = UploadAndFreshDownload,
     OfflineUseMode = SearchList,
     AssetsListsSync = SearchList,
-    // Download only: the local database is replaced by the server's.
-    FreshDownload = 5,
-    OnlineDownloadOnly = FreshDownload,
-    FreshSync = FreshDownload,
+    // Search list: no upload, the local database is replaced by the chosen asset lists' assets.
+    FreshDownload = SearchList,
+    // Upload, then a fresh download of the chosen profile's locations.
+    OnlineDownloadOnly = UploadAndFreshDownload,
+    FreshSync = UploadAndFreshDownload,
   }
 }

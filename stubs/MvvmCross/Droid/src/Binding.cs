@@ -333,6 +333,7 @@ namespace Cirrious.MvvmCross.Binding.BindingContext
         private readonly MvxBindingDescription description;
         private readonly Action<Action> dispatch;
         private readonly List<INotifyPropertyChanged> listened = new List<INotifyPropertyChanged>();
+        private bool updatingTarget;
 
         public MvxFullBinding(object source, MvxBindingDescription description, IMvxTargetBinding target, Action<Action> dispatch)
         {
@@ -424,17 +425,23 @@ namespace Cirrious.MvvmCross.Binding.BindingContext
 
             try
             {
+                updatingTarget = true;
                 target.SetValue(value);
             }
             catch (Exception ex)
             {
                 MvxBindingTrace.Trace(MvxTraceLevel.Error, "Binding {0} to {1} failed: {2}", description.SourcePath, description.TargetName, ex.Message);
             }
+            finally
+            {
+                updatingTarget = false;
+            }
         }
 
+        /// <summary>A change the target raises while this binding sets it is not sent back.</summary>
         private void UpdateSource(object value)
         {
-            if (path.Length == 0)
+            if (path.Length == 0 || updatingTarget)
             {
                 return;
             }
