@@ -4,9 +4,11 @@
 // and location changes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
 using Newtonsoft.Json.Linq;
 using SQLite;
 
@@ -152,7 +154,8 @@ namespace AssetServer
                 var below = customer.Subtree(new[] { id });
                 var selected = below.All(syncedLocations.Contains) ? 2 : below.Any(syncedLocations.Contains) ? 1 : 0;
                 var row = (JObject)location.DeepClone();
-                row["CompactTitle"] = customer.FullName(id);
+                // The location's own title: the app composes the path from the titles itself.
+                row["CompactTitle"] = location["Name"];
                 row["Level"] = customer.Level(location);
                 row["IsLeaf"] = customer.IsLeaf(id);
                 row["Visible"] = selected;
@@ -166,8 +169,12 @@ namespace AssetServer
                 var row = (JObject)asset.DeepClone();
                 row["LocationFullName"] = customer.FullName((int?)asset["LocationID"]);
                 row["PrevLocationFullName"] = customer.FullName((int?)asset["PrevLocationID"]);
-                // The app counts every asset's previous location; one never moved has the app's "none", -1.
-                row["PrevLocationID"] = asset["PrevLocationID"] ?? -1;
+                // The app counts an asset as at home where its previous location is its location: one never moved is at home.
+                row["PrevLocationID"] = asset["PrevLocationID"] ?? asset["LocationID"];
+                // The map's location positions: those of the asset's location.
+                var place = customer.Location((int?)asset["LocationID"] ?? -1);
+                row["VatLocationGpsLatitude"] = place?["VatLatitude"];
+                row["VatLocationGpsLongitude"] = place?["VatLongitude"];
                 // The app reads every asset row's modification time; a seed asset never changed has none.
                 row["ModificationTime"] = asset["ModificationTime"] ?? DateTime.UtcNow;
                 row["ModificationType"] = 0;
@@ -196,10 +203,12 @@ namespace AssetServer
             }
             foreach (var user in customer.Users)
             {
-                // The password hash is the app's own (it stores it at sign-in); the server sends none.
+                // The hash and salt as the app's PasswordEncryptor checks them offline: PBKDF2
+                // (SHA-256, 10000 iterations, 32 bytes) over a random 16-byte salt, both Base64.
                 var row = JObject.FromObject(user);
-                row["Password"] = string.Empty;
-                row["PasswordSalt"] = string.Empty;
+                var salt = RandomNumberGenerator.GetBytes(16);
+                row["Password"] = Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(user.Password ?? string.Empty, salt, 10000, HashAlgorithmName.SHA256, 32));
+                row["PasswordSalt"] = Convert.ToBase64String(salt);
                 Insert(db, "Users", row);
             }
             customer.Employees.ForEach(e => Insert(db, "Employees", e));
@@ -215,6 +224,8 @@ namespace AssetServer
             {
                 Insert(db, "Dictionary", new JObject { ["ID"] = id, ["EntryValue"] = Convert.ToBase64String(version) });
             }
+            // The inventory cycle's start (SettingType.InventoryStartDateDID), in the "u" format the app reads.
+            Insert(db, "Dictionary", new JObject { ["ID"] = 1, ["EntryValue"] = customer.InventoryStartDate.ToUniversalTime().ToString("u", CultureInfo.InvariantCulture) });
         }
 
         /// <summary>Inserts the values of row whose names are columns of the table.</summary>
@@ -363,7 +374,7 @@ namespace AssetServer
         private static readonly HashSet<string> LocalColumns = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "ID", "ModificationType", "Sys_LocationID", "Sys_InventoryTime", "Sys_ModificationType", "Sys_SelectionStatus",
-            "LocationFullName", "PrevLocationFullName", "Version", "ModificationTime",
+            "LocationFullName", "PrevLocationFullName", "Version", "ModificationTime", "VatLocationGpsLatitude", "VatLocationGpsLongitude",
             // Where and when an asset was last seen changes through inventories only.
             "LocationID", "InventoryTime", "UserID", "PrevLocationID", "PrevUserID", "PrevInventoryTime"
         };

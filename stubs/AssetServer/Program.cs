@@ -50,6 +50,8 @@ namespace AssetServer
             app.MapGet("/VATServer/handlers/ReplicationDatabaseHandler.ashx", services.DownloadHandler);
             app.MapPost("/VATServer/handlers/UploadDatabaseHandler.ashx", services.UploadHandler);
             app.MapGet("/VATServer/handlers/AttachmentsHandler.ashx", services.AttachmentHandler);
+            // The help page the app's help screen opens, shipped beside the stand-in.
+            app.MapGet("/VATServer/Help/MobileAssetTracker/Index.htm", () => Results.File(Path.Combine(baseDir, "Help", "MobileAssetTracker", "Index.htm"), "text/html"));
             return app;
         }
 

@@ -187,7 +187,8 @@ namespace AssetServer
             }
             var bytes = Get(request, "Bytes");
             var part = bytes is JArray array ? array.Select(t => (byte)(int)t).ToArray() : Convert.FromBase64String((string)bytes ?? string.Empty);
-            var name = Str(request, "AttachmentName") ?? Str(request, "FileName");
+            // A photo comes with an empty attachment name: the file's name stands in.
+            var name = string.IsNullOrEmpty(Str(request, "AttachmentName")) ? Str(request, "FileName") : Str(request, "AttachmentName");
             var key = (int)asset["ID"] + "/" + name;
             if (!pendingAttachments.TryGetValue(key, out var buffer))
             {
@@ -232,7 +233,10 @@ namespace AssetServer
         private static object GetAssetsGpsLocationByFilter(JObject request, Customer customer)
         {
             var assetId = Int(request, "AssetId");
-            var assets = (assetId > 0 ? new List<JObject> { customer.Asset(assetId) } : Search(customer, Str(request, "Filter"), Int(request, "LocationId"), SearchFields(customer)))
+            // The app's filter is a pattern where '*' stands for any text ("*abc*"); none matches all.
+            var filter = Wildcard(string.IsNullOrEmpty(Str(request, "Filter")) ? "*" : Str(request, "Filter"));
+            var found = Search(customer, null, Int(request, "LocationId"), SearchFields(customer)).Where(a => SearchFields(customer).Any(n => filter.IsMatch((string)a[n] ?? string.Empty)));
+            var assets = (assetId > 0 ? new List<JObject> { customer.Asset(assetId) } : found)
                 .Where(a => a != null && a["VatGpsLatitude"] != null && a["VatGpsLatitude"].Type != JTokenType.Null)
                 .Select(a => new { Id = (int)a["ID"], Latitude = (double)a["VatGpsLatitude"], Longitude = (double)a["VatGpsLongitude"], Upc = (string)a["Upc"] })
                 .ToList();
@@ -320,6 +324,7 @@ namespace AssetServer
                 ["PrevLocationID"] = asset["PrevLocationID"] ?? 0,
                 ["PrevLocationFullName"] = customer.FullName((int?)asset["PrevLocationID"]),
                 ["AssetClassID"] = asset["AssetClassID"] ?? 0,
+                ["AssigneeID"] = asset["AssigneeID"],
                 ["Fields"] = new JArray(customer.AssetProperties.Select(p => asset[(string)p["Name"]] ?? JValue.CreateNull())),
                 ["EditIsAllowed"] = true,
                 ["NotAllowedAssetFields"] = location?["NotAllowedAssetFields"],
@@ -337,7 +342,11 @@ namespace AssetServer
         /// <summary>The search segment: base64 of a pattern where '*' stands for any text ("*abc*").</summary>
         private static System.Text.RegularExpressions.Regex Pattern(string segment)
         {
-            var pattern = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(segment ?? string.Empty));
+            return Wildcard(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(segment ?? string.Empty)));
+        }
+
+        private static System.Text.RegularExpressions.Regex Wildcard(string pattern)
+        {
             return new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace("\\*", ".*") + "$",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
         }
@@ -468,7 +477,7 @@ namespace AssetServer
             var result = new JObject(location)
             {
                 ["ParentID"] = (int?)location["ParentID"] ?? 0,
-                ["CompactTitle"] = customer.FullName(id),
+                ["CompactTitle"] = location["Name"],
                 ["FullName"] = customer.FullName(id),
                 ["Level"] = customer.Level(location),
                 ["IsLeaf"] = customer.IsLeaf(id),

@@ -75,80 +75,24 @@ namespace AssetServer
             }
         }
 
+        // Device activation is a licence check: this stand-in holds no licence, so it always refuses.
         // ActivationResultType: Success, PinDoesNotExist, PinReserved, PinExpired, PinUnavaliable, Error.
         private object Activate(JObject request)
         {
-            var pin = store.Seed.Pins.FirstOrDefault(p => p.Code == Str(request, "Pin"));
-            var guid = Str(request, "Guid");
-            if (pin == null)
-            {
-                return new { Result = 1, Message = "PIN does not exist.", ExpireDate = DateTime.MinValue };
-            }
-            if (!string.IsNullOrEmpty(pin.DeviceUID) && !string.Equals(pin.DeviceUID, guid, StringComparison.OrdinalIgnoreCase))
-            {
-                return new { Result = 2, Message = "PIN is reserved by another device.", ExpireDate = pin.ExpireDate };
-            }
-            if (pin.ExpireDate < DateTime.UtcNow)
-            {
-                return new { Result = 3, Message = "PIN has expired.", ExpireDate = pin.ExpireDate };
-            }
-            if (string.IsNullOrEmpty(guid))
-            {
-                return new { Result = 5, Message = "No device identifier.", ExpireDate = DateTime.MinValue };
-            }
-            pin.DeviceUID = guid;
-            return new { Result = 0, Message = string.Empty, ExpireDate = pin.ExpireDate };
+            return new { Result = 1, Message = "PIN does not exist.", ExpireDate = DateTime.MinValue };
         }
 
         // AccessResultType: Success, CustomerDoesNotExist, UserDoesNotExist, PinDoesNotExist, PinReserved,
         // PinExpired, PinUnavaliable, WrongPassword, Error.
         private object GetAccess(JObject request, string selfUrl)
         {
-            var customer = store.FindCustomer(Str(request, "Customer"));
-            if (customer == null)
-            {
-                return new { Result = 1, Message = "Customer does not exist.", Data = string.Empty };
-            }
-            if (Store.FindUser(customer, Str(request, "User")) == null)
-            {
-                return new { Result = 2, Message = "User does not exist.", Data = string.Empty };
-            }
-            var pin = store.Seed.Pins.FirstOrDefault(p => p.Code == Str(request, "Pin"));
-            var guid = Str(request, "Guid");
-            if (pin == null)
-            {
-                return new { Result = 3, Message = "PIN does not exist.", Data = string.Empty };
-            }
-            if (!string.Equals(pin.Customer, customer.Name, StringComparison.OrdinalIgnoreCase))
-            {
-                return new { Result = 6, Message = "PIN is not for this customer.", Data = string.Empty };
-            }
-            if (!string.IsNullOrEmpty(pin.DeviceUID) && !string.Equals(pin.DeviceUID, guid, StringComparison.OrdinalIgnoreCase))
-            {
-                return new { Result = 4, Message = "PIN is reserved by another device.", Data = string.Empty };
-            }
-            if (pin.ExpireDate < DateTime.UtcNow)
-            {
-                return new { Result = 5, Message = "PIN has expired.", Data = string.Empty };
-            }
-            pin.DeviceUID = guid;
-            return new { Result = 0, Message = string.Empty, Data = selfUrl };
+            return new { Result = 3, Message = "PIN does not exist.", Data = string.Empty };
         }
 
         // VerifyDeviceResultType: Success, DeviceNotRegistered, PinExpired, PinUnavaliable, Error.
         private object VerifyDevice(JObject request)
         {
-            var deviceId = Str(request, "DeviceId");
-            var pin = store.Seed.Pins.FirstOrDefault(p => !string.IsNullOrEmpty(deviceId) && string.Equals(p.DeviceUID, deviceId, StringComparison.OrdinalIgnoreCase));
-            if (pin == null)
-            {
-                return new { Result = 1, Message = "Device is not registered." };
-            }
-            if (pin.ExpireDate < DateTime.UtcNow)
-            {
-                return new { Result = 2, Message = "PIN has expired." };
-            }
-            return new { Result = 0, Message = string.Empty };
+            return new { Result = 1, Message = "Device is not registered." };
         }
 
         // TermsAndConditionsResultType: Success, WrongAppCode, WrongDeviceType, WrongDeviceUID, Error.

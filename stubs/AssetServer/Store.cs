@@ -13,7 +13,6 @@ namespace AssetServer
     public class Seed
     {
         public Terms Terms { get; set; }
-        public List<Pin> Pins { get; set; } = new List<Pin>();
         public List<Customer> Customers { get; set; } = new List<Customer>();
     }
 
@@ -23,14 +22,6 @@ namespace AssetServer
         public DateTime ModificationTime { get; set; }
         public List<string> AppCodes { get; set; } = new List<string>();
         public List<string> DeviceTypes { get; set; } = new List<string>();
-    }
-
-    public class Pin
-    {
-        public string Code { get; set; }
-        public string Customer { get; set; }
-        public DateTime ExpireDate { get; set; }
-        public string DeviceUID { get; set; }
     }
 
     public class SeedUser
@@ -108,6 +99,8 @@ namespace AssetServer
         public List<Attachment> Attachments { get; set; } = new List<Attachment>();
         /// <summary>Dashboard components: ComponentID, DashboardType, ChartOrder, Name and Settings (XML, as the app reads it).</summary>
         public List<JObject> Dashboards { get; set; } = new List<JObject>();
+        /// <summary>The start of the customer's inventory cycle: assets not found since are missing.</summary>
+        public DateTime InventoryStartDate { get; set; }
 
         /// <summary>Tags the handhelds reported as found, kept as they came.</summary>
         [JsonIgnore] public List<JObject> TagsFound { get; } = new List<JObject>();

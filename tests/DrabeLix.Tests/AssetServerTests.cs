@@ -130,6 +130,13 @@ namespace DrabeLix.Tests
                 Assert.Equal(3, connection.CreateCommand("select count(*) from Assets").ExecuteScalar<int>());
                 connection.CreateCommand("update Assets set Sys_LocationID = 21, Sys_InventoryTime = '2026-12-01T10:00:00.000', Sys_ModificationType = 1 where ID = 1006").ExecuteNonQuery();
             }
+            // The never-moved assets are expected where they are, the inventory cycle's start is
+            // there, and a user's hash admits the right password only, offline.
+            Assert.Equal(2, new AssetsManager().GetExpectedAssetsCount(31));
+            Assert.Equal(new DateTime(2026, 7, 1), new InventoryTimeManager().GetStartDate().ToUniversalTime());
+            var user = new UsersManager().Get("admin");
+            Assert.True(PasswordHelper.IsPasswordCorrect("admin", user.Password, user.PasswordSalt));
+            Assert.False(PasswordHelper.IsPasswordCorrect("wrong", user.Password, user.PasswordSalt));
 
             new DiagnosticManager().CreateTable();
             new AssociatedAttachmentManager().CreateTable();
