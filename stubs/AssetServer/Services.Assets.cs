@@ -321,7 +321,7 @@ namespace AssetServer
                 ["Upc"] = asset["Upc"],
                 ["Epc"] = asset["Epc"],
                 ["BeaconID"] = asset["BeaconID"],
-                ["PrevLocationID"] = asset["PrevLocationID"] ?? 0,
+                ["PrevLocationID"] = asset["PrevLocationID"] ?? asset["LocationID"],
                 ["PrevLocationFullName"] = customer.FullName((int?)asset["PrevLocationID"]),
                 ["AssetClassID"] = asset["AssetClassID"] ?? 0,
                 ["AssigneeID"] = asset["AssigneeID"],
