@@ -10,6 +10,9 @@ using Cirrious.MvvmCross.Plugins;
 using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Client;
 using DrabeLix.Common.Configuration;
+using DrabeLix.Common.Entities;
+using DrabeLix.Common.Entities.Assets;
+using DrabeLix.Common.Managers;
 using DrabeLix.Core;
 using DrabeLix.Core.Synchronization;
 using DrabeLix.Core.ViewModels;
@@ -116,12 +119,26 @@ namespace DrabeLix.Tests
             ConfigurationManager.Instance.ApplicationConfiguration.AutomaticSynchronizationActive = true;
             ConfigurationManager.Instance.ApplicationConfiguration.SynchronizationIntervalInSeconds = 2;
             ConfigurationManager.Instance.Commit();
+            // A synchronised asset, found in Room 102 on the device: the background run uploads it.
+            using (var connection = new DatabaseManager().GetConnection())
+            {
+                connection.CreateCommand("insert into Assets (ID, GuidID, LocationID, PrevLocationID, Upc, UserID, ModificationTime, ModificationType) values (1001, '6f1c2a10-0001-4a8e-9a51-000000001001', 12, -1, 'A-1001', 1, '2026-06-01 09:00:00', 0)").ExecuteNonQuery();
+            }
+            var manager = new AssetsManager();
+            var found = manager.GetAssetByUpcEpcOrBeaconId("A-1001", false);
+            found.LocationID = 13;
+            found.MarkModification(AssetModificationType.Inventoried);
+            manager.Update(found);
 
             SignIn();
 
             Wait(() => runs.Count >= 2);
             // A run waits the interval after the one before has started, not after it ended.
             Assert.InRange((runs[1] - runs[0]).TotalSeconds, 1.5, 5);
+            // The first run cleared the change it uploaded.
+            Assert.Empty(manager.GetChangedItems(0, 100));
+            var asset = AssetServerTests.Wait<AssetResult>(done => AppServiceInfo.Instance.AssetCenterClient.AssetsManager.GetAsset(new CompactAssetRequest { Id = 1001 }, done));
+            Assert.Equal(13, asset.Asset.LocationID);
         }
     }
 }

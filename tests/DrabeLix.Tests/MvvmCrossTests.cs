@@ -59,12 +59,14 @@ namespace DrabeLix.Tests
                 sample.Title = "c";
                 connection.SaveItem(sample);
 
-                var command = connection.CreateCommand("select ID, Name, Seen, Active, (select count(*) from Samples) as cnt from Samples where Name = @name");
+                var command = connection.CreateCommand("select ID, Name, Seen, Seen as SeenAt, Active, (select count(*) from Samples) as cnt from Samples where Name = @name");
                 command.Bind("@name", "c");
                 var row = command.ExecuteQuery("Samples").Single();
 
                 Assert.Equal(sample.ID, (int)row["ID"]);
                 Assert.Equal(seen, (DateTime)row["Seen"]);
+                // A name the table lacks comes as SQLite gives it.
+                Assert.Equal("2024-05-06 07:08:09", row["SeenAt"]);
                 Assert.True((bool)row["Active"]);
                 Assert.Equal(2, (int)row["cnt"]);
                 Assert.Equal(new[] { "c", "b" }, connection.Table<Sample>().OrderBy(s => s.ID).Select(s => s.Title));
@@ -93,7 +95,8 @@ namespace DrabeLix.Tests
 
             public TargetViewModel(string syncModeStr, string syncModeName, bool firstStep)
             {
-                Values = syncModeStr + "/" + syncModeName + "/" + firstStep;
+                // Read while the constructor runs, as the app's view models key their state by it.
+                Values = syncModeStr + "/" + syncModeName + "/" + firstStep + "/" + RequestedFromType.Name;
             }
 
             public string Values { get; private set; }
@@ -121,7 +124,7 @@ namespace DrabeLix.Tests
             new SourceViewModel().Go();
 
             var target = Assert.IsType<TargetViewModel>(dispatcher.Shown);
-            Assert.Equal("Full/All/True", target.Values);
+            Assert.Equal("Full/All/True/SourceViewModel", target.Values);
             Assert.Equal("bag", target.Bag.Note);
             Assert.Equal(typeof(SourceViewModel), target.RequestedFromType);
             Assert.Null(MvxSimpleIoCContainer.Current.TryResolveBagInstance<Bag>());

@@ -85,7 +85,8 @@ namespace Cirrious.MvvmCross.Plugins.Sqlite
         List<T> ExecuteQuery<T>() where T : new();
         IEnumerable<T> ExecuteDeferredQuery<T>() where T : new();
         /// <summary>Rows as dictionaries, each value typed by its column's declared type
-        /// (looked up in the named table for computed columns).</summary>
+        /// (looked up in the named table for computed columns); a name the table lacks comes
+        /// as SQLite gives it.</summary>
         List<Dictionary<string, object>> ExecuteQuery(string tableName);
         IEnumerable<Dictionary<string, object>> ExecuteDeferredQuery(string tableName);
         /// <summary>Rows as one object[] filled anew for every row.</summary>
@@ -278,7 +279,8 @@ namespace Cirrious.MvvmCross.Plugins.Sqlite
 
     internal class SQLiteCommandWrapper : ISQLiteCommand
     {
-        private const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
+        // Whole seconds, as the project's converters cut them: a cut value read back compares equal.
+        private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
         private readonly SQLiteConnectionWrapper connection;
         private readonly List<KeyValuePair<string, object>> bindings = new List<KeyValuePair<string, object>>();
 
@@ -406,10 +408,12 @@ namespace Cirrious.MvvmCross.Plugins.Sqlite
                 {
                     names[i] = raw.sqlite3_column_name(statement, i).utf8_to_string();
                     declared[i] = raw.sqlite3_column_decltype(statement, i).utf8_to_string();
-                    if (declared[i] == null && !string.IsNullOrEmpty(tableName))
+                    if (!string.IsNullOrEmpty(tableName))
                     {
+                        // A name the table lacks (an alias of another column) comes as SQLite gives it.
                         tableTypes = tableTypes ?? TableTypes(tableName);
-                        tableTypes.TryGetValue(names[i], out declared[i]);
+                        string tableType;
+                        declared[i] = tableTypes.TryGetValue(names[i], out tableType) ? declared[i] ?? tableType : null;
                     }
                 }
 

@@ -151,10 +151,13 @@ namespace Cirrious.MvvmCross.ViewModels
     }
 
     /// <summary>Constructs the view model of a request: the request's values go to the
-    /// constructor's parameters by position (callers name them otherwise), and the bag is
-    /// available to the new view model while it is being made.</summary>
+    /// constructor's parameters by position (callers name them otherwise), and the bag and the
+    /// requesting view model's type are available to the new view model while it is being made.</summary>
     public class MvxViewModelLoader : IMvxViewModelLoader
     {
+        [ThreadStatic]
+        internal static Type LoadingRequestedFromType;
+
         public IMvxViewModel LoadViewModel(MvxShowViewModelRequest request)
         {
             var constructor = request.ViewModelType.GetConstructors(BindingFlags.Public | BindingFlags.Instance)
@@ -165,17 +168,19 @@ namespace Cirrious.MvvmCross.ViewModels
                 .Select((parameter, i) => i < values.Count ? ConvertValue(values[i].Value, parameter.ParameterType) : DefaultValue(parameter))
                 .ToArray();
 
+            var previous = LoadingRequestedFromType;
+            LoadingRequestedFromType = request.RequestedFromType;
             using (MvxSimpleIoCContainer.Current.ProvideBag(request.Bag))
             {
                 try
                 {
-                    var viewModel = (IMvxViewModel)constructor.Invoke(arguments);
+                    var viewModel = (IMvxViewModel)constructor.Invoke(BindingFlags.DoNotWrapExceptions, null, arguments, null);
                     viewModel.RequestedFromType = request.RequestedFromType;
                     return viewModel;
                 }
-                catch (TargetInvocationException exception)
+                finally
                 {
-                    throw exception.InnerException;
+                    LoadingRequestedFromType = previous;
                 }
             }
         }
@@ -303,6 +308,12 @@ namespace Cirrious.MvvmCross.ViewModels
 
     public abstract class MvxViewModel : MvxApplicationObject, IMvxViewModel
     {
+        protected MvxViewModel()
+        {
+            // Made by the loader: the requesting view model's type is known while the constructor runs.
+            RequestedFromType = MvxViewModelLoader.LoadingRequestedFromType;
+        }
+
         public Type RequestedFromType { get; set; }
 
         protected virtual void BeforeClose()
