@@ -1,12 +1,18 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
 using Android.OS;
+using Android.Views;
 using Android.Widget;
+using Cirrious.MvvmCross.Binding.BindingContext;
+using Cirrious.MvvmCross.Binding.Droid.Views;
 using DrabeLix.Droid;
 using DrabeLix.Droid.Views;
 using Microsoft.AspNetCore.Builder;
@@ -114,6 +120,78 @@ namespace DrabeLix.Tests
 
             var main = WaitFor<MainView>();
             Assert.Equal("DEMO", main.ViewModel.HeaderCustomerName);
+        }
+
+        /// <summary>Every layout inflates; a screen's layout (the one its view's code loads) binds
+        /// views' properties to properties its view model has, and a list's row template to
+        /// properties of the list's items.</summary>
+        [Fact]
+        public void EveryLayoutInflatesAndBindsWhatItsViewModelHas()
+        {
+            var layouts = typeof(Resource.Layout).GetFields().Where(f => File.Exists(Path.Combine(ResourceTable.Directory, "layout", f.Name + ".xml")))
+                .ToDictionary(f => (int)f.GetValue(null), f => f.Name);
+            var faults = new List<string>();
+            var bound = new HashSet<string>();
+            XNamespace local = "http://schemas.android.com/apk/res-auto";
+
+            void Check(string layout, Type source)
+            {
+                bound.Add(layout);
+                foreach (var element in XDocument.Load(Path.Combine(ResourceTable.Directory, "layout", layout + ".xml")).Descendants())
+                {
+                    var view = LayoutInflater.FindViewType(element.Name.LocalName);
+                    var bind = (string)element.Attribute(local + "MvxBind");
+                    foreach (var binding in view == null || bind == null ? new List<MvxBindingDescription>() : MvxBindingDescription.Parse(bind))
+                    {
+                        var type = binding.SourcePath.Split('.').Aggregate(source, (t, name) => t?.GetProperty(name)?.PropertyType);
+                        var template = (string)element.Attribute(local + "MvxItemTemplate");
+                        if (view.GetProperty(binding.TargetName) == null && view.GetEvent(binding.TargetName) == null || type == null)
+                        {
+                            faults.Add(layout + ": " + view.Name + "." + binding.TargetName + " to " + source.Name + "." + binding.SourcePath);
+                        }
+                        else if (binding.TargetName == "ItemsSource" && template != null)
+                        {
+                            Check(template.Replace("@layout/", ""), type.GetInterfaces().Append(type).First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>)).GetGenericArguments()[0]);
+                        }
+                    }
+                }
+            }
+
+            foreach (var screen in typeof(Setup).Assembly.GetTypes())
+            {
+                var activity = screen.BaseType;
+                while (activity != null && !(activity.IsGenericType && activity.GetGenericTypeDefinition() == typeof(MvxBindingActivityView<>)))
+                {
+                    activity = activity.BaseType;
+                }
+
+                foreach (var il in activity == null ? new byte[0][] : screen.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Select(m => m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0]))
+                {
+                    // ldc.i4 <a layout id>
+                    for (var i = 0; i + 4 < il.Length; i++)
+                    {
+                        if (il[i] == 0x20 && layouts.TryGetValue(BitConverter.ToInt32(il, i + 1), out var layout))
+                        {
+                            Check(layout, activity.GetGenericArguments()[0]);
+                        }
+                    }
+                }
+            }
+
+            OnMain(() =>
+            {
+                foreach (var layout in layouts)
+                {
+                    LayoutInflater.From(new Application()).Inflate(layout.Key, null, false);
+                    var xml = File.ReadAllText(ResourceTable.LayoutFile(layout.Key));
+                    faults.AddRange(XDocument.Parse(xml).Descendants().Where(e => LayoutInflater.FindViewType(e.Name.LocalName) == null).Select(e => layout.Value + ": no view " + e.Name.LocalName));
+                    if (xml.Contains("MvxBind") && !bound.Contains(layout.Value))
+                    {
+                        faults.Add(layout.Value + ": no view model");
+                    }
+                }
+            });
+            Assert.Empty(faults);
         }
     }
 }

@@ -242,6 +242,7 @@ namespace DrabeLix.Droid.Views
             });
 
             upcTextField.Hint = Asset.UpcTitle();
+            this.upcTextField.Id = Resource.Id.upcEditText;
             this.upcTextField.Focusable = true;
             this.upcTextField.Clickable = true;
             this.upcTextField.FocusableInTouchMode = true;

@@ -23,5 +23,13 @@ namespace DrabeLix.Droid.Views
             ViewModel.SelectEmptySyncProfile();
             base.DoBack(animated);
         }
+
+        /// <summary>
+        /// The back key goes the same way as a back swipe.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            DoBack(false);
+        }
     }
 }
