@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Preferences;
+using Android.Views;
 using Android.Widget;
+using DrabeLix.Core.Interfaces;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Providers;
 using DrabeLix.Common.Entities.Dashboards;
@@ -43,11 +46,39 @@ namespace DrabeLix.Droid.Views
             ViewModel.DataBind();
         }
 
-        /// <summary>
-        /// The body is empty, so DataBind builds no charts on this screen.
-        /// </summary>
         private void CreateChart(DashboardComponentSettings setting, DefaultDashboardInfo dashboardInfo, Func<bool, DefaultChartInfo> dataHandler)
         {
+            AddChart(this, ChartsPlaceHolder, ViewModel, setting, dashboardInfo, dataHandler);
+        }
+
+        /// <summary>
+        /// Adds one chart under the place holder: its title, which expands or collapses the chart
+        /// and keeps that state, over a row per data item and the chart's short info. The data is
+        /// fetched on the calling thread (DataBind's worker), as the handler may wait on the server.
+        /// </summary>
+        public static void AddChart(Activity activity, LinearLayout placeHolder, IDashboardDataService dataService, DashboardComponentSettings setting, DefaultDashboardInfo dashboardInfo, Func<bool, DefaultChartInfo> dataHandler)
+        {
+            var chartInfo = dataHandler(false);
+            activity.RunOnUiThread(() =>
+            {
+                var title = new TextView(activity) { Text = setting.Title };
+                var body = new LinearLayout(activity) { Orientation = Orientation.Vertical };
+                foreach (var item in chartInfo?.Data ?? Enumerable.Empty<ChartDataItem>())
+                {
+                    body.AddView(new TextView(activity) { Text = string.Format("{0}: {1}", item.XValue is DateTime date ? date.ToShortDateString() : item.XValue, item.YValue) });
+                }
+
+                body.AddView(new TextView(activity) { Text = chartInfo?.GetShortInfo() });
+                body.Visibility = dataService.GetExpandedState(dashboardInfo.ComponentID) ? ViewStates.Visible : ViewStates.Gone;
+                title.Click += (s, e) =>
+                {
+                    var expanded = body.Visibility != ViewStates.Visible;
+                    body.Visibility = expanded ? ViewStates.Visible : ViewStates.Gone;
+                    dataService.SaveExpandedState(dashboardInfo.ComponentID, expanded);
+                };
+                placeHolder.AddView(title);
+                placeHolder.AddView(body);
+            });
         }
     }
 }

@@ -236,6 +236,7 @@ namespace DrabeLix.Droid.Views
             BtnFilter.Click += (s, e) => ShowActionsMenu(BtnFilter);
             BtnScan.Click += (s, e) => ViewModel.ScanUsingLastScannerType();
             BtnScan.LongClick += (s, e) => ShowSelectScannerTypeDialog();
+            ChartsLayout.Click += (s, e) => ShowCharts(ChartsPlaceHolder.Visibility != ViewStates.Visible);
             // The helper is created and not kept. It asks for the next page through the view model
             // whenever CanNavigateNext allows it.
             new PagingHelper(AssetList, ViewModel.DoNextCommand, () => ViewModel.CanNavigateNext);
@@ -527,6 +528,22 @@ namespace DrabeLix.Droid.Views
 
         void CreateChart(DashboardComponentSettings setting, DefaultDashboardInfo dashboardInfo, Func<bool, DefaultChartInfo> dataHandler)
         {
+            MainDashboardView.AddChart(this, ChartsPlaceHolder, ViewModel, setting, dashboardInfo, dataHandler);
+        }
+
+        /// <summary>
+        /// The charts take the asset list's place while shown, and are built anew from the local
+        /// store each time they are shown, so they count the reads made since.
+        /// </summary>
+        void ShowCharts(bool show)
+        {
+            ChartsPlaceHolder.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
+            AssetsLayout.Visibility = show ? ViewStates.Gone : ViewStates.Visible;
+            if (show)
+            {
+                ChartsPlaceHolder.RemoveAllViews();
+                ViewModel.ChartsDataBind();
+            }
         }
 
     }

@@ -664,10 +664,10 @@ namespace DrabeLix.Core.ViewModels
 
                 return asset;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportError(Resources.ErrorDuringUpdateLocalDatabase.Replace("$MESSAGE", ex.Message));
             }
-            ReportError(Resources.ErrorDuringUpdateLocalDatabase);
 
             return null;
         }

@@ -627,7 +627,7 @@ namespace DrabeLix.Core.ViewModels
 			else
 			{
 				// Ask user to create new tag
-				ShowDialog(Resources.AssetTagNotFoundCreateNew,
+				ShowDialog(Resources.AssetTagNotFoundCreateNew.Replace("$TAG2", tag.ID),
 						   () => { },
 						   Resources.No,
 						   () => DoAddAssetTag(string.Empty, string.Empty, tag.ID),
@@ -752,7 +752,7 @@ namespace DrabeLix.Core.ViewModels
 				else if(!isEpc)
 				{
 					// Ask user to create new tag
-					ShowDialog(Resources.AssetTagNotFoundCreateNew, 
+					ShowDialog(Resources.AssetTagNotFoundCreateNew.Replace("$TAG2", tagValue), 
 						() => { },
 						Resources.No, 
 						() => DoAddAssetTag(tagValue, string.Empty, string.Empty), 

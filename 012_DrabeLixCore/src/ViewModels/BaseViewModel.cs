@@ -1281,8 +1281,8 @@ namespace DrabeLix.Core.ViewModels
                     return;
                 }
             }
-            // A null or empty message still gets the generic text, with the message appended.
-            ReportError(Resources.ErrorOccuredDuringReadingBeaconDevices + " " + errorMessage,
+            // A null or empty message still gets the generic text, with the message in its place.
+            ReportError(Resources.ErrorOccuredDuringReadingBeaconDevices.Replace("$MESSAGE", errorMessage),
                 () =>
                 {
                     StopProgress();

@@ -1036,6 +1036,14 @@ namespace DrabeLix.Core.ViewModels
 					(left, right) => BeaconReaderFactory.Instance.UpdateFilterValue(left, right)));
 			}
 
+            LeftDrawerItems.Add(
+                new LeftDrawerViewModel(
+                    Resources.Help,
+                    DoHelpCommand,
+                    () => true,
+                    LeftDrawerViewModel.HelpImage,
+                    hideThisDrawerItemOnClick: false));
+
             // On restore, Initialize is run from RestoreInstanceState with the saved criteria.
             if (!IsRestoreInstanceState)
             {
@@ -1146,7 +1154,7 @@ namespace DrabeLix.Core.ViewModels
             GoogleAnalyticsTracker.TrackEvent("UI Action", "Alert dialog choice", GaResources.ResetChanges);
 			if (assetCount.UnSynced > 0 || assetCount.Unexpected > 0) 
             {
-                ShowDialog(Resources.UnexpectedTagsWarning,
+                ShowDialog(Resources.UnexpectedTagsWarning.Replace("$COUNTER", (assetCount.UnSynced + assetCount.Unexpected).ToString()),
 					() =>
 					{
 					},
@@ -1191,7 +1199,7 @@ namespace DrabeLix.Core.ViewModels
             GoogleAnalyticsTracker.TrackEvent("UI Action", "Button press", GaResources.CommitAndNextLocation);
             if (assetCount.UnSynced > 0 || assetCount.Unexpected > 0) 
             {
-                ShowDialog(Resources.UnexpectedTagsWarning,
+                ShowDialog(Resources.UnexpectedTagsWarning.Replace("$COUNTER", (assetCount.UnSynced + assetCount.Unexpected).ToString()),
                     () =>
                     {
                     },
@@ -1675,7 +1683,7 @@ namespace DrabeLix.Core.ViewModels
                 },
                 new            
                 {
-                    title = string.Format(Resources.LocationTitleTemplate, selectedLocation.CompactTitle),
+                    title = Resources.LocationTitleTemplate.Replace("$LOCATION", selectedLocation.CompactTitle),
                     locationId = selectedLocation.ID,
                 });
         }
@@ -1869,7 +1877,7 @@ namespace DrabeLix.Core.ViewModels
             catch (Exception ex)
             {
                 Log.Error("Cannot get asset by tag.", ex);
-                ReportError(Resources.ErrorDuringUpdateLocalDatabase);
+                ReportError(Resources.ErrorDuringUpdateLocalDatabase.Replace("$MESSAGE", ex.Message));
                 return null;
             }
         }
@@ -2678,7 +2686,7 @@ namespace DrabeLix.Core.ViewModels
             catch (Exception ex)
             {
                 Log.Error("Cannot commit changes.", ex);
-                ReportError(Resources.ErrorDuringUpdateLocalDatabase);
+                ReportError(Resources.ErrorDuringUpdateLocalDatabase.Replace("$MESSAGE", ex.Message));
             }
 		}
 
@@ -2744,7 +2752,7 @@ namespace DrabeLix.Core.ViewModels
     					{
     						transaction.Rollback();
                             Log.Error("Cannot process changed assets.", ex);
-                            ReportError(Resources.ErrorDuringUpdateLocalDatabase); 
+                            ReportError(Resources.ErrorDuringUpdateLocalDatabase.Replace("$MESSAGE", ex.Message)); 
     					}
     				}
     			}

@@ -1585,7 +1585,7 @@ namespace DrabeLix.Core.ViewModels
             {
                 if (location != null && !location.IsLeaf)
                 {
-                    this.ReportError(Resources.NonLeafLevelLocationInventory, () =>
+                    this.ReportError(Resources.NonLeafLevelLocationInventory.Replace("$LOCATION", location.CompactTitle), () =>
                     {
                         this.StartLocationInventory(location, restoreState, autoStartInventory);
                     });

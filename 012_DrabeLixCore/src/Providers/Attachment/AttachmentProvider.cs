@@ -125,7 +125,7 @@ namespace DrabeLix.Core.Providers.Attachment
 			actions.Add(Resources.Cancel, () => { });
 
 			this.GetService<IErrorReporter>()
-				.ShowActionSheet(Resources.DoYouWantToUploadThisFile, actions);
+				.ShowActionSheet(string.Format(Resources.DoYouWantToUploadThisFile, System.IO.Path.GetFileName(parameters.FilePath)), actions);
 		}
 
 		/// <summary>
