@@ -21,12 +21,8 @@ namespace DrabeLix.Droid.Views
             // The layout must be set before the lazy WebView property looks up the view.
             this.SetContentView(Resource.Layout.help_view);
             base.OnViewModelSet();
-            // Loads the view model's Url once, when the view model is set. With the help page out of
-            // reach the view model has reported it and holds no Url.
-            if (this.ViewModel.Url != null)
-            {
-                this.WebView.LoadUrl(this.ViewModel.Url.ToString());
-            }
+            // Loads the view model's Url once, when the view model is set.
+            this.WebView.LoadUrl(this.ViewModel.Url.ToString());
         }
     }
 }

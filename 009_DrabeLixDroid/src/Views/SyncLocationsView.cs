@@ -28,5 +28,13 @@ namespace DrabeLix.Droid.Views
         {
             ViewModel.DoBackOrUpCommand();
         }
+
+        /// <summary>
+        /// The back key goes the same way as a back swipe.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            DoBack(false);
+        }
     }
 }
