@@ -47,6 +47,11 @@ namespace AssetServer
                     var segments = (path ?? string.Empty).Split('/');
                     await Reply(context, services.Rest(service, segments, await Body(context), caller));
                 });
+            // Single sign-on: the options name this server's sign-in page, which returns the token.
+            app.MapPost("/VATServer/RestServices/AuthenticationRestService.svc/GetSamlSettings",
+                async (HttpContext context) => await Reply(context, services.GetSamlSettings(await Body(context), $"{context.Request.Scheme}://{context.Request.Host}")));
+            app.MapGet("/VATServer/Saml/SignIn", (HttpContext context) =>
+                services.SamlSignInPage(context.Request.Query["idp"]) is string page ? Results.Content(page, "text/html") : Results.NotFound());
             app.MapGet("/VATServer/handlers/ReplicationDatabaseHandler.ashx", services.DownloadHandler);
             app.MapPost("/VATServer/handlers/UploadDatabaseHandler.ashx", services.UploadHandler);
             app.MapGet("/VATServer/handlers/AttachmentsHandler.ashx", services.AttachmentHandler);

@@ -16,6 +16,7 @@ namespace AssetServer
     {
         private const string Unauthorized = "Authentication failed. Please sign in again.";
         private readonly Store store;
+        private readonly Dictionary<string, Caller> samlTokens = new Dictionary<string, Caller>();
         public Services(Store store)
         {
             this.store = store;
@@ -227,7 +228,6 @@ namespace AssetServer
                     switch (method)
                     {
                         case "Login": return Login(request);
-                        case "GetSamlSettings": return GetSamlSettings(request);
                         case "TestConnection": return caller != null ? new { Successful = true, ErrorMessage = (string)null } : new { Successful = false, ErrorMessage = Unauthorized };
                     }
                 }
@@ -286,8 +286,10 @@ namespace AssetServer
         private object Login(JObject request)
         {
             var customer = store.FindCustomer(Str(request, "Customer"));
-            var user = Store.FindUser(customer, Str(request, "Login"));
-            if (user == null || user.Password != Str(request, "Password"))
+            // A token from the SAML sign-in page stands for its user's login and password.
+            var saml = samlTokens.TryGetValue(Str(request, "SamlToken") ?? string.Empty, out var signedIn) && signedIn.Customer == customer ? signedIn.User : null;
+            var user = saml ?? Store.FindUser(customer, Str(request, "Login"));
+            if (user == null || (saml == null && user.Password != Str(request, "Password")))
             {
                 return new { Token = (string)null, IsSuccessful = false, AreCredentialsValid = false, IsLoginExpired = false, Id = (int?)null };
             }
@@ -328,15 +330,47 @@ namespace AssetServer
             return new { IsSuccessful = true, AreCredentialsValid = true, IsLoginExpired = false };
         }
 
-        private object GetSamlSettings(JObject request)
+        /// <summary>The customer's SAML options, each signing in at this server's sign-in page (selfUrl).</summary>
+        public object GetSamlSettings(JObject request, string selfUrl)
         {
-            var customer = store.FindCustomer(Str(request, "CustomerName"));
-            if (customer == null)
+            lock (store.Gate)
             {
-                return new { Success = false, Message = "Invalid customer name.", IsSamlLoginAllowed = false, SamlOptions = new object[0] };
+                var customer = store.FindCustomer(Str(request, "CustomerName"));
+                if (customer == null)
+                {
+                    return new { Success = false, Message = "Invalid customer name.", IsSamlLoginAllowed = false, SamlOptions = new object[0] };
+                }
+                var options = customer.SamlOptions.Select(o => new
+                {
+                    ID = (int)o["ID"],
+                    Description = (string)o["Description"],
+                    UrlId = (string)o["UrlId"],
+                    SignInUrlTemplate = selfUrl + "/VATServer/Saml/SignIn?idp={0}",
+                    UserNoPermissionsMessage = (string)o["UserNoPermissionsMessage"],
+                    ReturnUri = selfUrl + "/VATServer/Saml/SignIn"
+                }).ToList();
+                return new { Success = true, Message = string.Empty, IsSamlLoginAllowed = customer.SamlLoginAllowed && !Bool(request, "IsSupportAccount"), SamlOptions = options };
             }
-            // Single sign-on is not offered by this stand-in, so no options are listed.
-            return new { Success = true, Message = string.Empty, IsSamlLoginAllowed = customer.SamlLoginAllowed && !Bool(request, "IsSupportAccount"), SamlOptions = new object[0] };
+        }
+
+        /// <summary>
+        /// The sign-in page of a SAML option (by its UrlId): signs in the option's user and returns
+        /// the token the app signs in with, as "SamlToken":"...". Null for an unknown option.
+        /// </summary>
+        public string SamlSignInPage(string idp)
+        {
+            lock (store.Gate)
+            {
+                var customer = store.Seed.Customers.FirstOrDefault(c => c.SamlOptions.Any(o => (string)o["UrlId"] == idp));
+                var user = Store.FindUser(customer, (string)customer?.SamlOptions.First(o => (string)o["UrlId"] == idp)["Login"]);
+                if (user == null)
+                {
+                    return null;
+                }
+                var token = Guid.NewGuid().ToString("N");
+                samlTokens[token] = new Caller { Customer = customer, User = user };
+                return $"<html><head><title>Signed in</title></head><body><p>Signed in as {user.FullName}.</p><p>{{\"SamlToken\":\"{token}\"}}</p></body></html>";
+            }
         }
         #endregion
 

@@ -90,6 +90,8 @@ namespace AssetServer
         public string Name { get; set; }
         public List<string> Capabilities { get; set; } = new List<string>();
         public bool SamlLoginAllowed { get; set; }
+        /// <summary>Single sign-on options: ID, Description, UrlId, UserNoPermissionsMessage, and the Login its sign-in page signs in.</summary>
+        public List<JObject> SamlOptions { get; set; } = new List<JObject>();
         public List<SeedUser> Users { get; set; } = new List<SeedUser>();
         public List<JObject> Employees { get; set; } = new List<JObject>();
         public JObject AssetInfo { get; set; } = new JObject();

@@ -1,6 +1,6 @@
 // Stand-in for further parts of Mono.Android the app calls: fragments (added to their container
 // view when a transaction commits), date/time picker dialogs, preference screens (backed by the
-// default shared preferences), sound (silent), web views (keep their url), location (no fix:
+// default shared preferences), sound (silent), web views (pages over HTTP), location (no fix:
 // the host has no GPS), matrices and shaders, surface views, and Java security/json names.
 using System;
 using System.Collections.Generic;
@@ -906,10 +906,18 @@ namespace Android.Webkit
         public bool DomStorageEnabled { get; set; }
     }
 
-    /// <summary>A web view: keeps the url it is asked to load and tells its client the page finished.</summary>
+    /// <summary>
+    /// A web view: fetches the page over HTTP and tells its client when it has finished. Of
+    /// JavaScript it runs only a call of a registered interface's method
+    /// (javascript:window.Name.method(...)), which gets the page's HTML.
+    /// </summary>
     public class WebView : Android.Widget.AbsoluteLayout
     {
+        private static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient();
+        private static readonly System.Text.RegularExpressions.Regex InterfaceCall = new System.Text.RegularExpressions.Regex(@"^javascript:window\.(\w+)\.(\w+)\(");
+        private readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object>();
         private WebViewClient client;
+        private string html;
 
         public WebView(Context context)
             : base(context)
@@ -935,15 +943,52 @@ namespace Android.Webkit
         {
         }
 
-        public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName)
-        {
-        }
+        public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) => interfaces[interfaceName] = obj;
 
         public void LoadUrl(string url)
         {
+            var call = InterfaceCall.Match(url);
+            if (call.Success)
+            {
+                // As on a device, the interface's method runs on a thread of the web view's own.
+                var target = interfaces.TryGetValue(call.Groups[1].Value, out var found) ? found : null;
+                var method = target?.GetType().GetMethod(call.Groups[2].Value);
+                if (method != null && method.IsDefined(typeof(JavascriptInterfaceAttribute), false))
+                {
+                    var page = html;
+                    System.Threading.ThreadPool.QueueUserWorkItem(_ => method.Invoke(target, new object[] { page }));
+                }
+
+                return;
+            }
+
             Url = url;
             Console.WriteLine("[webview] " + url);
-            client?.OnPageFinished(this, url);
+            var main = new Handler(Looper.MainLooper);
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                string page;
+                try
+                {
+                    using (var response = await Http.GetAsync(url))
+                    {
+                        page = await response.Content.ReadAsStringAsync();
+                        url = response.RequestMessage.RequestUri.ToString();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("[webview] " + url + ": " + ex.Message);
+                    page = string.Empty;
+                }
+
+                main.Post(() =>
+                {
+                    Url = url;
+                    html = page;
+                    client?.OnPageFinished(this, url);
+                });
+            });
         }
 
         public void LoadData(string data, string mimeType, string encoding)
