@@ -1,7 +1,8 @@
 // Stand-in for Google Play services maps (Android.Gms.Maps) and the maps clustering library
 // (Com.Google.Maps.Android.Clustering): a map fragment whose map keeps its markers, camera and
-// type (there is no screen to draw tiles on), and a cluster manager that groups the items it is
-// given and hands marker taps to its listeners.
+// type (there is no screen to draw tiles on) and prints each marker it shows ("[map] m0: title
+// at lat, lon"), and a cluster manager that groups the items it is given and hands marker taps
+// to its listeners. GoogleMap.Tap taps a marker of the map on screen (the host's "marker").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +31,7 @@ namespace Android.Gms.Maps
         public void GetMapAsync(IOnMapReadyCallback callback)
         {
             map ??= new GoogleMap();
+            GoogleMap.Shown = map;
             new Handler(Looper.MainLooper).Post(() => callback.OnMapReady(map));
         }
     }
@@ -54,6 +56,10 @@ namespace Android.Gms.Maps
 
         private readonly List<Marker> markers = new List<Marker>();
         private IOnMarkerClickListener markerClickListener;
+        private int nextId;
+
+        /// <summary>The map last handed to a screen.</summary>
+        public static GoogleMap Shown { get; internal set; }
 
         public int MapType { get; set; } = MapTypeNormal;
 
@@ -66,11 +72,27 @@ namespace Android.Gms.Maps
 
         public event EventHandler<InfoWindowClickEventArgs> InfoWindowClick;
 
-        public Marker AddMarker(MarkerOptions options)
+        public Marker AddMarker(MarkerOptions options) => AddMarker(options, options.Title);
+
+        /// <summary>Puts a marker on the map and prints it: its id, what it shows, its position.</summary>
+        internal Marker AddMarker(MarkerOptions options, string shows)
         {
-            var marker = new Marker(this, options);
+            var marker = new Marker(this, options, "m" + nextId++);
             markers.Add(marker);
+            Console.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "[map] {0}: {1} at {2:0.######}, {3:0.######}", marker.Id, shows, marker.Position.Latitude, marker.Position.Longitude));
             return marker;
+        }
+
+        /// <summary>Taps the marker of that id (or title) on the map shown.</summary>
+        public static void Tap(string idOrTitle)
+        {
+            var marker = Shown?.markers.FirstOrDefault(m => m.Id == idOrTitle) ?? Shown?.markers.FirstOrDefault(m => m.Title == idOrTitle);
+            if (marker == null)
+            {
+                throw new InvalidOperationException("no marker " + idOrTitle + " on the map");
+            }
+
+            Shown.ClickMarker(marker);
         }
 
         internal void RemoveMarker(Marker marker) => markers.Remove(marker);
@@ -91,10 +113,10 @@ namespace Android.Gms.Maps
 
         public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => markerClickListener = listener;
 
-        /// <summary>A tap on a marker: the listener first, then its info window.</summary>
+        /// <summary>A tap on a marker: the listener first, then its info window (a marker with a title has one).</summary>
         public void ClickMarker(Marker marker)
         {
-            if (markerClickListener == null || !markerClickListener.OnMarkerClick(marker))
+            if ((markerClickListener == null || !markerClickListener.OnMarkerClick(marker)) && marker.Title != null)
             {
                 InfoWindowClick?.Invoke(this, new InfoWindowClickEventArgs(marker));
             }
@@ -226,13 +248,16 @@ namespace Android.Gms.Maps.Model
     {
         private readonly GoogleMap map;
 
-        internal Marker(GoogleMap map, MarkerOptions options)
+        internal Marker(GoogleMap map, MarkerOptions options, string id)
         {
             this.map = map;
+            Id = id;
             Position = options.Position;
             Title = options.Title;
             Snippet = options.Snippet;
         }
+
+        public string Id { get; }
 
         public LatLng Position { get; set; }
 
@@ -341,7 +366,8 @@ namespace Com.Google.Maps.Android.Clustering
                 if (group.Count() >= Math.Max(1, Renderer.MinClusterSize) && group.Count() > 1)
                 {
                     var cluster = new Cluster(group.Cast<Java.Lang.Object>().ToList());
-                    shown[map.AddMarker(new MarkerOptions().SetPosition(cluster.Position).SetTitle(cluster.Size.ToString()))] = cluster;
+                    var titles = group.Select(i => i.Title);
+                    shown[map.AddMarker(new MarkerOptions().SetPosition(cluster.Position), $"cluster of {cluster.Size}: {string.Join(", ", titles)}")] = cluster;
                 }
                 else
                 {
