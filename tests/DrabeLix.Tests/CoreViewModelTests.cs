@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Resources;
+using System.Threading;
 using Cirrious.MvvmCross.Interfaces.Plugins;
 using Cirrious.MvvmCross.Interfaces.ViewModels;
 using Cirrious.MvvmCross.Interfaces.Views;
@@ -9,6 +11,7 @@ using Cirrious.MvvmCross.IoC;
 using Cirrious.MvvmCross.Plugins;
 using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Common.Entities;
+using DrabeLix.Common.Entities.Gps;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core;
 using DrabeLix.Core.ApplicationObjects;
@@ -40,6 +43,12 @@ namespace DrabeLix.Tests
             public void ViewStop(object view) { }
             public void TrackUserSignIn(string customerName, int userId, string userName) { }
             public void TrackEvent(string eventCategory, string eventAction, string eventLabel) { }
+        }
+
+        private class Device : DrabeLix.Plugins.DeviceUID.IDeviceUID
+        {
+            public string GetDeviceUID() { return "core-tests"; }
+            public string GetDeviceInfo() { return "test device"; }
         }
 
         private static TestDispatcher Setup()
@@ -99,6 +108,25 @@ namespace DrabeLix.Tests
             dialog.FirstButtonClick();
 
             Assert.Equal("AB12CD", scanned.Barcode);
+        }
+
+        [Fact]
+        public void MapClusterOpensTheListOfItsAssets()
+        {
+            var dispatcher = Setup();
+            MvxServiceRegistry.RegisterInstance<DrabeLix.Plugins.DeviceUID.IDeviceUID>(new Device());
+            Cirrious.MvvmCross.Plugins.ThreadUtils.PluginLoader.Instance.EnsureLoaded();
+            AssetsMapViewModel map;
+            using (MvxSimpleIoCContainer.Current.ProvideBag(new AssetsMapViewModel.ViewModelBag { LocationId = 10 }))
+            {
+                map = new AssetsMapViewModel();
+            }
+
+            map.DoOpenAssetListViewModel(new List<AssetWithGpsLocation> { new AssetWithGpsLocation { Id = 1001, Upc = "A-1001" }, new AssetWithGpsLocation { Id = 1002 } });
+            Assert.True(SpinWait.SpinUntil(() => dispatcher.Requests.Count > 0, 5000));
+            var details = (ClusterDetailsViewModel)new MvxViewModelLoader().LoadViewModel(dispatcher.Requests[0]);
+
+            Assert.Equal(new[] { "A-1001", "N/A" }, details.ListViewItems.Select(i => i.Name));
         }
 
         [Fact]
