@@ -184,7 +184,7 @@ namespace DrabeLix.Tests
                 {
                     LayoutInflater.From(new Application()).Inflate(layout.Key, null, false);
                     var xml = File.ReadAllText(ResourceTable.LayoutFile(layout.Key));
-                    faults.AddRange(XDocument.Parse(xml).Descendants().Where(e => LayoutInflater.FindViewType(e.Name.LocalName) == null).Select(e => layout.Value + ": no view " + e.Name.LocalName));
+                    faults.AddRange(XDocument.Parse(xml).Descendants().Where(e => e.Name.LocalName != "fragment" && LayoutInflater.FindViewType(e.Name.LocalName) == null).Select(e => layout.Value + ": no view " + e.Name.LocalName));
                     if (xml.Contains("MvxBind") && !bound.Contains(layout.Value))
                     {
                         faults.Add(layout.Value + ": no view model");
