@@ -609,8 +609,14 @@ namespace Android.App
         {
         }
 
+        /// <summary>Creates the service if needed and starts it; an intent naming no service starts nothing.</summary>
         internal static ComponentName StartService(Context context, Intent intent)
         {
+            if (intent.Component == null)
+            {
+                return null;
+            }
+
             new Handler(Looper.MainLooper).Post(() =>
             {
                 Service service;
@@ -664,7 +670,7 @@ namespace Android.App
             Service service;
             lock (Running)
             {
-                if (!Running.TryGetValue(intent.Component, out service))
+                if (intent.Component == null || !Running.TryGetValue(intent.Component, out service))
                 {
                     return false;
                 }
@@ -878,8 +884,15 @@ namespace Android.App
         private EventHandler<DialogClickEventArgs> itemHandler;
         private bool singleChoice;
 
+        /// <summary>Adds the button; one without a text is not shown.</summary>
         internal void AddButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
         {
+            if (text == null)
+            {
+                buttons.Remove(which);
+                return;
+            }
+
             var button = new Android.Widget.Button(Context) { Text = text };
             button.Click += (s, e) =>
             {

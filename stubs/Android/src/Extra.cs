@@ -575,9 +575,14 @@ namespace Android.Preferences
         {
         }
 
-        protected virtual View OnCreateDialogView() => null;
+        /// <summary>The dialog's content: its DialogLayoutResource inflated, or none.</summary>
+        protected virtual View OnCreateDialogView() => DialogLayoutResource == 0 ? null : LayoutInflater.From(Context).Inflate(DialogLayoutResource, null);
 
         protected virtual void OnBindDialogView(View view)
+        {
+        }
+
+        protected virtual void OnPrepareDialogBuilder(Android.App.AlertDialog.Builder builder)
         {
         }
 
@@ -600,23 +605,45 @@ namespace Android.Preferences
                 builder.SetView(view);
             }
 
-            Dialog = builder.SetPositiveButton("OK", (s, e) => OnDialogClosed(true))
-                .SetNegativeButton("Cancel", (s, e) => OnDialogClosed(false))
-                .Show();
+            builder.SetPositiveButton("OK", (s, e) => OnDialogClosed(true))
+                .SetNegativeButton("Cancel", (s, e) => OnDialogClosed(false));
+            OnPrepareDialogBuilder(builder);
+            Dialog = builder.Show();
         }
     }
 
+    /// <summary>A text setting: its dialog holds an edit text (id edit); OK saves what it holds.</summary>
     public class EditTextPreference : DialogPreference
     {
         public EditTextPreference(Context context, IAttributeSet attrs)
             : base(context, attrs)
         {
+            EditText = new Android.Widget.EditText(context) { Id = Android.Resource.Id.Edit };
         }
+
+        public Android.Widget.EditText EditText { get; }
 
         public string Text
         {
             get => GetPersistedString(null);
             set => PersistString(value);
+        }
+
+        protected override View OnCreateDialogView()
+        {
+            (EditText.Parent as ViewGroup)?.RemoveView(EditText);
+            return EditText;
+        }
+
+        protected override void OnBindDialogView(View view) => EditText.Text = Text;
+
+        protected override void OnDialogClosed(bool positiveResult)
+        {
+            var value = EditText.Text;
+            if (positiveResult && CallChangeListener(value))
+            {
+                Text = value;
+            }
         }
     }
 
@@ -648,6 +675,21 @@ namespace Android.Preferences
         public void SetEntryValues(string[] entryValues) => EntryValues = entryValues;
 
         public void SetValueIndex(int index) => Value = EntryValues[index];
+
+        /// <summary>The dialog lists the entries, the current value checked; picking one saves its entry value and closes it.</summary>
+        protected override void OnPrepareDialogBuilder(Android.App.AlertDialog.Builder builder)
+        {
+            builder.SetSingleChoiceItems(Entries, Array.IndexOf(EntryValues, Value), (s, e) =>
+            {
+                ((Android.App.Dialog)s).Dismiss();
+                var value = EntryValues[e.Which];
+                if (CallChangeListener(value))
+                {
+                    Value = value;
+                }
+            });
+            builder.SetPositiveButton(null, null);
+        }
     }
 
     public class PreferenceScreen : Preference
@@ -1080,6 +1122,16 @@ namespace Android.Widget
         private IOnSeekBarChangeListener seekBarChangeListener;
 
         public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener listener) => seekBarChangeListener = listener;
+
+        /// <summary>The user drags the thumb to that progress.</summary>
+        public void PerformDrag(int progress)
+        {
+            seekBarChangeListener?.OnStartTrackingTouch(this);
+            Progress = Math.Max(0, Math.Min(progress, Max));
+            seekBarChangeListener?.OnProgressChanged(this, Progress, true);
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, true));
+            seekBarChangeListener?.OnStopTrackingTouch(this);
+        }
 
         public interface IOnSeekBarChangeListener : Android.Runtime.IJavaObject
         {

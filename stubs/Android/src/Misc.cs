@@ -771,6 +771,11 @@ namespace Android
             public const int StatePressed = 16842919;
         }
 
+        public static class Id
+        {
+            public const int Edit = 16908291;
+        }
+
         public static class Layout
         {
             public const int SimpleListItem1 = 17367043;

@@ -113,6 +113,8 @@ namespace Android.Views
 
         string TitleFormatted { get; }
 
+        bool IsVisible { get; }
+
         IMenuItem SetVisible(bool visible);
 
         IMenuItem SetTitle(string title);
@@ -245,6 +247,8 @@ namespace Android.Views
         public bool Clickable { get; set; }
 
         public bool LongClickable { get; set; }
+
+        public bool HasOnClickListeners => Click != null || clickListener != null;
 
         public bool Selected { get; set; }
 
@@ -425,6 +429,8 @@ namespace Android.Views
         public void Measure(int widthMeasureSpec, int heightMeasureSpec)
         {
         }
+
+        public void Layout(int l, int t, int r, int b) => OnLayout(true, l, t, r, b);
 
         public void BringToFront()
         {

@@ -152,7 +152,19 @@ namespace Android.Widget
 
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
 
-        public event EventHandler<EditorActionEventArgs> EditorAction;
+        /// <summary>As in Mono.Android, the event and SetOnEditorActionListener share the view's one listener: the last set wins.</summary>
+        public event EventHandler<EditorActionEventArgs> EditorAction
+        {
+            add
+            {
+                editorActionListener = null;
+                editorAction += value;
+            }
+
+            remove => editorAction -= value;
+        }
+
+        private EventHandler<EditorActionEventArgs> editorAction;
 
         private IOnEditorActionListener editorActionListener;
 
@@ -218,17 +230,22 @@ namespace Android.Widget
 
         public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
 
-        public void SetOnEditorActionListener(IOnEditorActionListener listener) => editorActionListener = listener;
+        public void SetOnEditorActionListener(IOnEditorActionListener listener)
+        {
+            editorAction = null;
+            editorActionListener = listener;
+        }
 
-        /// <summary>The keyboard's action key (Done, Search, ...), as pressing it does.</summary>
+        /// <summary>The keyboard's action key (Done, Search, ...), as pressing it does: it comes with its Enter key event.</summary>
         public bool OnEditorAction(ImeAction actionCode)
         {
-            var args = new EditorActionEventArgs(false, actionCode, null);
-            EditorAction?.Invoke(this, args);
+            var key = new KeyEvent(KeyEventActions.Down, Keycode.Enter);
+            var args = new EditorActionEventArgs(false, actionCode, key);
+            editorAction?.Invoke(this, args);
             var handled = args.Handled;
             if (editorActionListener != null)
             {
-                handled |= editorActionListener.OnEditorAction(this, actionCode, null);
+                handled |= editorActionListener.OnEditorAction(this, actionCode, key);
             }
 
             return handled;
@@ -412,6 +429,10 @@ namespace Android.Widget
                 isChecked = value;
                 CheckedChange?.Invoke(this, new CheckedChangeEventArgs(this, value));
                 listener?.OnCheckedChanged(this, value);
+                if (value && this is RadioButton && Parent is RadioGroup group)
+                {
+                    group.Check(Id);
+                }
             }
         }
 
@@ -479,6 +500,15 @@ namespace Android.Widget
         public RadioButton(Context context, IAttributeSet attrs)
             : base(context, attrs)
         {
+        }
+
+        /// <summary>A tap checks it; a checked radio button stays checked.</summary>
+        public override void Toggle()
+        {
+            if (!Checked)
+            {
+                base.Toggle();
+            }
         }
     }
 
@@ -840,6 +870,17 @@ namespace Android.Widget
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
+        /// <summary>A radio button added checked becomes the group's checked one.</summary>
+        public override void AddView(View child, int index)
+        {
+            base.AddView(child, index);
+            if (child is RadioButton button && button.Checked)
+            {
+                Check(button.Id);
+            }
+        }
+
+        /// <summary>Checks the radio button of that id and unchecks the others, then raises CheckedChange.</summary>
         public void Check(int id)
         {
             if (CheckedRadioButtonId == id)
@@ -848,6 +889,14 @@ namespace Android.Widget
             }
 
             CheckedRadioButtonId = id;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                if (GetChildAt(i) is RadioButton button)
+                {
+                    button.Checked = button.Id == id;
+                }
+            }
+
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(this, id));
         }
 
@@ -1121,8 +1170,8 @@ namespace Android.Widget
 
         public long GetItemIdAtPosition(int position) => RawAdapter?.GetItemId(position) ?? -1;
 
-        /// <summary>The item's view, made by the adapter.</summary>
-        public View GetItemView(int position) => RawAdapter.GetView(position, null, this);
+        /// <summary>The item's view: its row when the list lays its rows out, else made by the adapter.</summary>
+        public View GetItemView(int position) => this is AbsListView ? GetChildAt(position) : RawAdapter.GetView(position, null, this);
 
         /// <summary>A tap on the item: raises ItemClick and the item click listener.</summary>
         public bool PerformItemClick(View view, int position, long id)
@@ -1250,6 +1299,7 @@ namespace Android.Widget
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
         private readonly HashSet<int> checkedPositions = new HashSet<int>();
+        private IListAdapter adapter;
 
         protected AbsListView(Context context)
             : base(context)
@@ -1264,6 +1314,50 @@ namespace Android.Widget
         protected AbsListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
             : base(javaReference, transfer)
         {
+        }
+
+        /// <summary>The adapter; the list lays its rows out as its children, again whenever the adapter's data change.</summary>
+        public override IListAdapter Adapter
+        {
+            get => adapter;
+            set
+            {
+                if (adapter is BaseAdapter old)
+                {
+                    old.DataSetChanged -= OnDataSetChanged;
+                }
+
+                adapter = value;
+                if (adapter is BaseAdapter changing)
+                {
+                    changing.DataSetChanged += OnDataSetChanged;
+                }
+
+                OnDataSetChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>A change of the data lays the rows out again on the main thread, as the layout pass it asks for does.</summary>
+        private void OnDataSetChanged(object sender, EventArgs e)
+        {
+            if (!Android.OS.Looper.MainLooper.IsCurrentThread)
+            {
+                Post(() => OnDataSetChanged(sender, e));
+                return;
+            }
+
+            Layout(0, 0, 0, 0);
+        }
+
+        /// <summary>Lays out a row per item as its children, handing the adapter the old rows to reuse.</summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            var old = Enumerable.Range(0, ChildCount).Select(GetChildAt).ToList();
+            RemoveAllViews();
+            for (int position = 0, count = Count; position < count; position++)
+            {
+                AddView(adapter.GetView(position, position < old.Count ? old[position] : null, this));
+            }
         }
 
         public ChoiceMode ChoiceMode { get; set; }
@@ -1568,15 +1662,23 @@ namespace Android.Widget
         public void Show()
         {
             Shown = this;
-            Console.WriteLine("[menu] " + string.Join(" | ", Enumerable.Range(0, Menu.Size()).Select(i => Menu.GetItem(i).TitleFormatted)));
+            Console.WriteLine("[menu] " + string.Join(" | ", Enumerable.Range(0, Menu.Size()).Select(Menu.GetItem).Where(i => i.IsVisible).Select(i => i.TitleFormatted)));
         }
 
         public void Dismiss()
         {
+            if (Shown == this)
+            {
+                Shown = null;
+            }
         }
 
-        /// <summary>Picks a menu item, as a tap does.</summary>
-        public void ClickItem(IMenuItem item) => MenuItemClick?.Invoke(this, new MenuItemClickEventArgs(true, item));
+        /// <summary>Picks a menu item, as a tap does; the menu closes.</summary>
+        public void ClickItem(IMenuItem item)
+        {
+            Dismiss();
+            MenuItemClick?.Invoke(this, new MenuItemClickEventArgs(true, item));
+        }
 
         public class MenuItemClickEventArgs : EventArgs
         {
@@ -1598,7 +1700,7 @@ namespace Android.Widget
 
         public int Size() => items.Count;
 
-        public bool HasVisibleItems => items.Count > 0;
+        public bool HasVisibleItems => items.Any(i => i.IsVisible);
 
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
@@ -1641,7 +1743,13 @@ namespace Android.Widget
                 return this;
             }
 
-            public IMenuItem SetVisible(bool visible) => this;
+            public bool IsVisible { get; private set; } = true;
+
+            public IMenuItem SetVisible(bool visible)
+            {
+                IsVisible = visible;
+                return this;
+            }
 
             public IMenuItem SetEnabled(bool enabled) => this;
 
