@@ -1331,16 +1331,15 @@ namespace Android.Views
 
         private sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder
         {
-            public void AddCallback(ISurfaceHolderCallback callback)
-            {
-            }
         }
     }
 
     public static class SurfaceHolderExtensions
     {
+        /// <summary>The surface exists once the screen is laid out: the callback hears so on the main thread.</summary>
         public static void AddCallback(this ISurfaceHolder holder, ISurfaceHolderCallback callback)
         {
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => callback.SurfaceCreated(holder));
         }
     }
 }
