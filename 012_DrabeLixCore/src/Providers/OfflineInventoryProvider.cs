@@ -33,7 +33,7 @@ namespace DrabeLix.Core.Providers
             };
             // A missing barcode still reports Success with no Asset, so callers must test the
             // Asset for null rather than rely on Success.
-            Asset asset = AssetManager.GetByUpc(eBarcode, Common.Configuration.ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.MultipleAssetTagsSupport ?? false);
+            Asset asset = AssetManager.GetAssetByUpcEpcOrBeaconId(eBarcode, Common.Configuration.ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.MultipleAssetTagsSupport ?? false);
             if (asset != null)
             {
                 result.Asset = AssetConverter.ToCompact(asset);
