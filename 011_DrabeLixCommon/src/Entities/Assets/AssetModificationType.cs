@@ -30,7 +30,7 @@ namespace DrabeLix.Common.Entities.Assets
     Operation = Inventoried,
     Created = New,
     Name = UpdatedFields,
-    Asset = UpdatedFields,
+    Asset = Inventoried,
     Association = UpdatedFields,
     AssociationOwner = UpdatedFields,
     AssetSys = UpdatedFields,
