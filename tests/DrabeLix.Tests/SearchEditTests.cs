@@ -2,6 +2,7 @@ using System;
 using Cirrious.MvvmCross.IoC;
 using DrabeLix.Client;
 using DrabeLix.Common.CustomEntities.Asset;
+using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Synchronization;
 using DrabeLix.Common.Entities.Synchronization.Data;
 using DrabeLix.Common.Managers;
@@ -27,7 +28,7 @@ namespace DrabeLix.Tests
         }
 
         [Fact]
-        public void SearchFindsASynchronisedAssetByItsUpc()
+        public void SearchAndSpotInventoryFindASynchronisedAssetByItsTags()
         {
             // The File plug-in, which the Android setup loads for the app.
             Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
@@ -52,6 +53,11 @@ namespace DrabeLix.Tests
 
             CoreWiringTests.Wait(() => search.AssetNames?.Count == 1);
             Assert.Equal(1001, search.Assets[0].ID);
+
+            // Spot inventory looks the sled's read tag, an EPC, up in the same store.
+            AssetResult read = null;
+            new DrabeLix.Core.Providers.OfflineInventoryProvider().GetAsset("300833B2DDD9014000001001", result => read = result);
+            Assert.Equal(1001, read.Asset?.ID);
         }
     }
 }
