@@ -25,7 +25,7 @@ namespace DrabeLix.Tests
 {
     public class CoreViewModelTests
     {
-        private class TestDispatcher : IMvxViewDispatcher, IMvxViewDispatcherProvider
+        internal class TestDispatcher : IMvxViewDispatcher, IMvxViewDispatcherProvider
         {
             public readonly List<MvxShowViewModelRequest> Requests = new List<MvxShowViewModelRequest>();
             public IMvxViewDispatcher Dispatcher => this;

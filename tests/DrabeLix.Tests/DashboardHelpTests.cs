@@ -4,10 +4,8 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Cirrious.MvvmCross.Interfaces.ViewModels;
 using Cirrious.MvvmCross.Interfaces.Views;
 using Cirrious.MvvmCross.IoC;
-using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid.Views;
 using Xunit;
@@ -22,15 +20,6 @@ namespace DrabeLix.Tests
     public class DashboardHelpTests : IDisposable
     {
         private readonly CoreWiringTests wiring = new CoreWiringTests();
-
-        private class Navigations : IMvxViewDispatcher, IMvxViewDispatcherProvider
-        {
-            public readonly List<MvxShowViewModelRequest> Requests = new List<MvxShowViewModelRequest>();
-            public IMvxViewDispatcher Dispatcher => this;
-            public bool RequestNavigate(MvxShowViewModelRequest request) { Requests.Add(request); return true; }
-            public bool RequestClose(IMvxViewModel whichViewModel) { return true; }
-            public bool RequestMainThreadAction(Action action) { action(); return true; }
-        }
 
         private class TopActivity : Cirrious.MvvmCross.Droid.Interfaces.IMvxAndroidCurrentTopActivity
         {
@@ -72,7 +61,7 @@ namespace DrabeLix.Tests
         [Fact]
         public void TheInventoryScreensDrawerOpensTheHelpAtItsInventorySection()
         {
-            var navigations = new Navigations();
+            var navigations = new CoreViewModelTests.TestDispatcher();
             MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(navigations);
             // The inventory screen's progress display, which the Android setup provides.
             DrabeLix.Droid.Utils.InventoryProcessDisplayer.Setup();
