@@ -155,6 +155,29 @@ namespace DrabeLix.Tests
         }
 
         [Fact]
+        public void AHeldTriggerReadsAgainUntilItIsReleased()
+        {
+            var service = LoadPlugin();
+            var reader = Connect(service);
+            var find = new FindParameters();
+            find.RfidParameters.EpcList = new[] { Epcs[1] };
+            find.RfidParameters.AllowRfidTags = true;
+            reader.BeginFind(service.GetDefaultFindParametersFor1128Reader(find, new Settings { EnableFilter = true }));
+            var rssi = new List<double?>();
+            var released = new ManualResetEventSlim();
+            reader.TagsRead += (s, e) => { lock (rssi) rssi.AddRange(e.Tags.Select(t => ((RfidTag)t).Rssi)); };
+            reader.ActionEnded += (s, e) => released.Set();
+
+            ThreadPool.QueueUserWorkItem(_ => CyneniaSled.SledDevice.Current.PullTrigger(false, TimeSpan.FromSeconds(1)));
+            Thread.Sleep(500);
+            File.WriteAllText(sledFile, Epcs[1] + " -48");
+
+            Assert.True(released.Wait(5000), "the trigger was not released");
+            Assert.Equal(-61, rssi.First());
+            Assert.Equal(-48, rssi.Last());
+        }
+
+        [Fact]
         public void FilterSettingsBecomeTheSelect()
         {
             var service = LoadPlugin();

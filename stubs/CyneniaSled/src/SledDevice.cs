@@ -3,11 +3,13 @@
 //   E2801160600002040000A1B2 -55     a tag: EPC (hex) and optional RSSI
 //   barcode 5012345678900           a barcode
 //   battery 80                      the battery level (default 100)
-// Lines starting with # are comments. Without the setting no sled is paired.
+// Lines starting with # are comments. Without the setting no sled is paired. A held trigger repeats
+// its press action every 100 ms (the app sets no repeat interval), reading the file again each pass.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace CyneniaSled
@@ -15,6 +17,7 @@ namespace CyneniaSled
     public sealed class SledDevice
     {
         public const string FileSetting = "DRABELIX_SLED_FILE";
+        static readonly TimeSpan RepeatDelay = TimeSpan.FromMilliseconds(100);
 
         readonly Action<string> output;
         readonly string file;
@@ -110,26 +113,35 @@ namespace CyneniaSled
 
         /// <summary>
         /// A trigger pull: the switch is reported (when asynchronous reporting is on), the press
-        /// action runs over what the file lists, and the release is reported.
+        /// action runs over what the file lists, again every 100 ms while the trigger is held,
+        /// and the release is reported.
         /// </summary>
-        public void PullTrigger(bool doublePress)
+        public void PullTrigger(bool doublePress, TimeSpan hold = default)
         {
             bool report = switchAction.TryGetValue("a", out string a) && a == "on";
             if (report)
                 output("SW: " + (doublePress ? "double" : "single"));
             string action = switchAction.TryGetValue(doublePress ? "d" : "s", out string act) ? act : "off";
-            if (action == "iv")
+            DateTime release = DateTime.UtcNow + hold;
+            while (true)
             {
-                output("CS: .iv");
-                Inventory();
-                output("OK:");
-            }
-            else if (action == "bc")
-            {
-                output("CS: .bc");
-                foreach (string barcode in Read().Barcodes)
-                    output("BC: " + barcode);
-                output("OK:");
+                if (action == "iv")
+                {
+                    output("CS: .iv");
+                    Inventory();
+                    output("OK:");
+                }
+                else if (action == "bc")
+                {
+                    output("CS: .bc");
+                    foreach (string barcode in Read().Barcodes)
+                        output("BC: " + barcode);
+                    output("OK:");
+                }
+                TimeSpan left = release - DateTime.UtcNow;
+                if (left <= TimeSpan.Zero)
+                    break;
+                Thread.Sleep(left < RepeatDelay ? left : RepeatDelay);
             }
             if (report)
                 output("SW: off");
