@@ -265,8 +265,10 @@ namespace AssetServer
             var refresh = (int?)component["RefreshInterval"] ?? 0;
             if (method == "GetLocationsChartData")
             {
+                // A row is labelled with the location's full path only when the chart asks for it.
+                var fullName = (bool?)Find("AssetsByLocationsChart")?.Attribute("ShowFullLocationName") ?? false;
                 var perLocation = (locations.Count > 0 ? locations : customer.Locations.Where(l => (int?)l["ParentID"] == 0).Select(l => (int)l["ID"]).ToList())
-                    .Select(id => new { ItemID = id, XValue = (object)customer.FullName(id), YValue = (object)assets.Count(a => customer.Subtree(new[] { id }).Contains((int?)a["LocationID"] ?? -1)) }).ToList();
+                    .Select(id => new { ItemID = id, XValue = (object)(fullName ? customer.FullName(id) : (string)customer.Location(id)?["Name"]), YValue = (object)assets.Count(a => customer.Subtree(new[] { id }).Contains((int?)a["LocationID"] ?? -1)) }).ToList();
                 return new { ComponentID = componentId, IsConfigured = true, RefreshInterval = refresh, ActualDateTimeUtc = DateTime.UtcNow, Data = perLocation, CountByFilter = assets.Count };
             }
             var classes = Numbers("AssetClasses");

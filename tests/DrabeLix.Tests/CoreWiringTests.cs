@@ -9,12 +9,15 @@ using Cirrious.MvvmCross.IoC;
 using Cirrious.MvvmCross.Plugins;
 using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Client;
+using DrabeLix.Common;
 using DrabeLix.Common.Configuration;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Assets;
+using DrabeLix.Common.Entities.Synchronization;
 using DrabeLix.Common.Managers;
 using DrabeLix.Core;
 using DrabeLix.Core.Synchronization;
+using DrabeLix.Core.Synchronization.Interfaces;
 using DrabeLix.Core.ViewModels;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
@@ -23,7 +26,8 @@ namespace DrabeLix.Tests
 {
     /// <summary>
     /// Core (012) as App joins it: the sign-in against the asset server stand-in starts the
-    /// connection probe and background synchronisation, and a new App keeps the capabilities.
+    /// connection probe and background synchronisation, a new App keeps the capabilities, and a
+    /// synchronisation leaves the store its log.
     /// </summary>
     public class CoreWiringTests : IDisposable
     {
@@ -53,6 +57,8 @@ namespace DrabeLix.Tests
             // AssetServerTests uses too.
             Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", "http://127.0.0.1:5191");
             MvxServiceRegistry.RegisterInstance<IMvxPluginManager>(new MvxPluginManager());
+            // The file store, which the Android setup loads before the App.
+            Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
             server = AssetServer.Program.Build(new[] { "--port", "5191" });
             server.StartAsync().GetAwaiter().GetResult();
             new App();
@@ -104,6 +110,25 @@ namespace DrabeLix.Tests
             new App();
 
             Assert.Contains("DrabeLix.MapSupport.v1.0", AppServiceInfo.Instance.AssetCenterClient.Capabilities);
+        }
+
+        [Fact]
+        public void AfterASyncTheStoreKeepsTheErrorsTheAppLogs()
+        {
+            SignIn();
+            Wait(() => AppServiceInfo.Instance.AssetCenterClient.Capabilities?.Count > 0);
+            var navigations = new CoreViewModelTests.TestDispatcher();
+            MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(navigations);
+
+            // Search Assets: the first step ends at the list picker, whose choice starts the second.
+            var sync = new SyncViewModel(SyncMode.FreshDownload.ToString(), "Search Assets", true.ToString());
+            Wait(() => navigations.Requests.Exists(request => request.ViewModelType == typeof(SyncAssetsListsViewModel)));
+            sync.SharedState.SelectedAssetListsIds = new List<int> { 1 };
+            ((ISyncViewModel)sync).AssetListSelected();
+            Wait(() => sync.SharedState == null);
+
+            LogManager.GetLogger(typeof(SyncViewModel)).Error("Logged after the sync");
+            Assert.Contains(new DiagnosticManager().Get(0, 50), entry => entry.Message == "Logged after the sync");
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace DrabeLix.Tests
             Assert.Equal(ViewStates.Gone, body.Visibility);
             Looper.MainLooper.Invoke(() => title.PerformClick());
             Assert.Equal(ViewStates.Visible, body.Visibility);
-            Assert.Equal("Acme Ltd / Head Office: 4", ((TextView)body.GetChildAt(0)).Text);
+            Assert.Equal("Head Office: 4", ((TextView)body.GetChildAt(0)).Text);
             Assert.True(new MainDashboardViewModel().GetExpandedState(1));
         }
 
