@@ -13,6 +13,13 @@ using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Binding.Droid.Views;
+using Cirrious.MvvmCross.Interfaces.Views;
+using Cirrious.MvvmCross.IoC;
+using Cirrious.MvvmCross.ViewModels;
+using DrabeLix.Common.Configuration.DataAccess;
+using DrabeLix.Common.CustomEntities;
+using DrabeLix.Common.CustomEntities.Asset;
+using DrabeLix.Core.ViewModels;
 using DrabeLix.Droid;
 using DrabeLix.Droid.Views;
 using Microsoft.AspNetCore.Builder;
@@ -26,6 +33,8 @@ namespace DrabeLix.Tests
     /// </summary>
     public class DroidAppTests : IDisposable
     {
+        /// <summary>The app sets itself up once a process, so its data stay in one folder.</summary>
+        private static readonly string Data = Path.Combine(Path.GetTempPath(), "drabelix-app-" + Guid.NewGuid().ToString("N"));
         private readonly WebApplication server;
         private readonly BlockingCollection<Activity> resumed = new BlockingCollection<Activity>();
 
@@ -34,9 +43,8 @@ namespace DrabeLix.Tests
             server = AssetServer.Program.Build(new[] { "--port", "5191" });
             server.StartAsync().GetAwaiter().GetResult();
             System.Environment.SetEnvironmentVariable("DRABELIX_APPHUB_URL", "http://127.0.0.1:5191");
-            var data = Path.Combine(Path.GetTempPath(), "drabelix-app-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            System.Environment.SetEnvironmentVariable("DRABELIX_DATA", data);
+            Directory.CreateDirectory(Data);
+            System.Environment.SetEnvironmentVariable("DRABELIX_DATA", Data);
 
             ResourceTable.AppAssembly = typeof(Setup).Assembly;
             ResourceTable.Directory = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -90,16 +98,42 @@ namespace DrabeLix.Tests
             throw new TimeoutException("no dialog button " + label);
         }
 
+        /// <summary>Starts the app from the launcher, with no screen left from an earlier test.</summary>
+        private static void Launch() => OnMain(() =>
+        {
+            foreach (var screen in ActivityThread.Activities)
+            {
+                screen.Finish();
+            }
+
+            foreach (var dialog in Dialog.Showing.ToList())
+            {
+                dialog.Dismiss();
+            }
+
+            var application = new Application();
+            Application.Context = application;
+            application.OnCreate();
+            application.StartActivity(new Intent(Intent.ActionMain) { Component = typeof(SplashScreenActivity) }.AddCategory(Intent.CategoryLauncher));
+        });
+
+        /// <summary>Launches the app and waits for its first screen (terms or sign-in), then opens
+        /// the screen of the request.</summary>
+        private T Open<T>(MvxShowViewModelRequest request) where T : Activity
+        {
+            Launch();
+            while (WaitFor<Activity>() is SplashScreenActivity)
+            {
+            }
+
+            OnMain(() => MvxServiceRegistry.Resolve<IMvxViewDispatcherProvider>().Dispatcher.RequestNavigate(request));
+            return WaitFor<T>();
+        }
+
         [Fact]
         public void FirstRunShowsTermsThenSignInReachesMainScreen()
         {
-            OnMain(() =>
-            {
-                var application = new Application();
-                Application.Context = application;
-                application.OnCreate();
-                application.StartActivity(new Intent(Intent.ActionMain) { Component = typeof(SplashScreenActivity) }.AddCategory(Intent.CategoryLauncher));
-            });
+            Launch();
 
             var terms = WaitFor<TermsAndConditions>();
             Tap(terms, Resource.Id.btnAccept);
@@ -120,6 +154,54 @@ namespace DrabeLix.Tests
 
             var main = WaitFor<MainView>();
             Assert.Equal("DEMO", main.ViewModel.HeaderCustomerName);
+        }
+
+        /// <summary>The asset tags screen's Add dialog: a Save the screen refuses (nothing entered)
+        /// leaves the dialog open to fill in; Cancel closes it.</summary>
+        [Fact]
+        public void TagsAddDialogStaysOpenWhenItsSaveIsRefused()
+        {
+            // The asset configuration a synchronisation brings: the UPC shown on the device.
+            AssetContext.Instance.AssetConfiguration = new DynamicAssetConfiguration { Upc = new StringFieldConfiguration(50) { VisibleOnMobileDevice = true } };
+            var tags = Open<AssetTagsView>(new MvxShowViewModelRequest
+            {
+                ViewModelType = typeof(AssetTagsViewModel),
+                RequestedFromType = typeof(AssociationEditViewModel),
+                Bag = new AssetTagsViewModel.ViewModelBag { AssetId = 1001 }
+            });
+
+            Tap(tags, Resource.Id.btnTagAdd);
+            TapDialogButton("Save");
+            TapDialogButton("OK");
+            Assert.Contains(Dialog.Showing, d => d.Title == "Add asset tag");
+            TapDialogButton("Cancel");
+            Assert.DoesNotContain(Dialog.Showing, d => d.Title == "Add asset tag");
+        }
+
+        /// <summary>The map with "show my location" on puts the device's position on it.</summary>
+        [Fact]
+        public void MapShowsTheDevicesPositionWhenAsked()
+        {
+            System.Environment.SetEnvironmentVariable("DRABELIX_GPS", "51.5007,-0.1246");
+            try
+            {
+                var map = Open<AssetsMapView>(new MvxShowViewModelRequest { ViewModelType = typeof(AssetsMapViewModel), RequestedFromType = typeof(OfflineLocationsViewModel), Bag = new AssetsMapViewModel.ViewModelBag { LocationId = 10 } });
+                Tap(map, Resource.Id.btn_map_settings);
+                var settings = WaitFor<MapSettingsView>();
+                OnMain(() => settings.Preferences.First(p => p.Title == "Show my location").PerformClick());
+                OnMain(settings.OnBackPressed);
+
+                var shown = false;
+                CoreWiringTests.Wait(() =>
+                {
+                    OnMain(() => shown = Android.Gms.Maps.GoogleMap.Shown.Markers.Any(m => m.Title == "Current Location" && m.Position.Latitude == 51.5007 && m.Position.Longitude == -0.1246));
+                    return shown;
+                });
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("DRABELIX_GPS", null);
+            }
         }
 
         /// <summary>Every layout inflates; a screen's layout (the one its view's code loads) binds

@@ -867,7 +867,8 @@ namespace Android.App
         {
         }
 
-        /// <summary>The button (Positive -1, Negative -2, Neutral -3); a click runs its handler and dismisses.</summary>
+        /// <summary>The button (Positive -1, Negative -2, Neutral -3); a click runs its handler and dismisses,
+        /// unless a click listener set on it replaces that.</summary>
         public Android.Widget.Button GetButton(int whichButton) => buttons.TryGetValue(whichButton, out var button) ? button : null;
 
         /// <summary>Picks a list item, as a tap on it would.</summary>
@@ -893,13 +894,36 @@ namespace Android.App
                 return;
             }
 
-            var button = new Android.Widget.Button(Context) { Text = text };
-            button.Click += (s, e) =>
+            buttons[which] = new DialogButton(this, which, handler) { Text = text };
+        }
+
+        /// <summary>A dialog button: a tap runs its handler and dismisses, unless a click listener set on
+        /// it since replaces that (then the dialog stays open unless the listener dismisses it).</summary>
+        private class DialogButton : Android.Widget.Button
+        {
+            private readonly AlertDialog dialog;
+            private readonly int which;
+            private readonly EventHandler<DialogClickEventArgs> handler;
+
+            public DialogButton(AlertDialog dialog, int which, EventHandler<DialogClickEventArgs> handler)
+                : base(dialog.Context)
             {
-                handler?.Invoke(this, new DialogClickEventArgs(which));
-                Dismiss();
-            };
-            buttons[which] = button;
+                this.dialog = dialog;
+                this.which = which;
+                this.handler = handler;
+            }
+
+            public override bool PerformClick()
+            {
+                if (HasOnClickListeners)
+                {
+                    return base.PerformClick();
+                }
+
+                handler?.Invoke(dialog, new DialogClickEventArgs(which));
+                dialog.Dismiss();
+                return true;
+            }
         }
 
         public override View FindViewById(int id) => view?.FindViewById(id) ?? base.FindViewById(id);

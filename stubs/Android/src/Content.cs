@@ -105,6 +105,7 @@ namespace Android.Content
                         VibratorService => new Vibrator(),
                         WindowService => new Android.Views.WindowManager(),
                         BluetoothService => new Android.Bluetooth.BluetoothManager(),
+                        LocationService => new Android.Locations.LocationManager(),
                         _ => null
                     };
                     SystemServices[name] = service;

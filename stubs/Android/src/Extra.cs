@@ -1,7 +1,7 @@
 // Stand-in for further parts of Mono.Android the app calls: fragments (added to their container
 // view when a transaction commits), date/time picker dialogs, preference screens (backed by the
-// default shared preferences), sound (silent), web views (pages over HTTP), location (no fix:
-// the host has no GPS), matrices and shaders, surface views, and Java security/json names.
+// default shared preferences), sound (silent), web views (pages over HTTP), location (the fix in
+// DRABELIX_GPS), matrices and shaders, surface views, and Java security/json names.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1247,27 +1247,74 @@ namespace Android.Locations
         public string Name { get; set; }
     }
 
-    /// <summary>The host has no GPS or network location: providers are off and there is no fix.</summary>
+    /// <summary>The device's position: every provider is on and gives the fix "lat,lon[,accuracy]" in
+    /// DRABELIX_GPS while it is set, handed to listeners on the main thread every minTime (a second at
+    /// least); without it the providers are off and there is no fix.</summary>
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
         public const string PassiveProvider = "passive";
 
-        public bool IsProviderEnabled(string provider) => false;
+        private readonly Dictionary<ILocationListener, System.Threading.Timer> listeners = new Dictionary<ILocationListener, System.Threading.Timer>();
 
-        public LocationProvider GetProvider(string name) => null;
+        private static string Gps => System.Environment.GetEnvironmentVariable("DRABELIX_GPS");
 
-        public string GetBestProvider(Criteria criteria, bool enabledOnly) => enabledOnly ? null : GpsProvider;
+        public bool IsProviderEnabled(string provider) => !string.IsNullOrEmpty(Gps);
 
-        public Location GetLastKnownLocation(string provider) => null;
+        public LocationProvider GetProvider(string name) => new LocationProvider { Name = name };
+
+        public string GetBestProvider(Criteria criteria, bool enabledOnly) => enabledOnly && !IsProviderEnabled(GpsProvider) ? null : GpsProvider;
+
+        public Location GetLastKnownLocation(string provider)
+        {
+            var parts = (Gps ?? string.Empty).Split(',');
+            if (parts.Length < 2)
+            {
+                return null;
+            }
+
+            return new Location(provider)
+            {
+                Latitude = double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture),
+                Longitude = double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture),
+                Accuracy = parts.Length > 2 ? float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : 0,
+                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+            };
+        }
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
+            RemoveUpdates(listener);
+            var handler = new Handler(Looper.MainLooper);
+            lock (listeners)
+            {
+                listeners[listener] = new System.Threading.Timer(_ => handler.Post(() =>
+                {
+                    var location = GetLastKnownLocation(provider);
+                    bool listening;
+                    lock (listeners)
+                    {
+                        listening = listeners.ContainsKey(listener);
+                    }
+
+                    if (listening && location != null)
+                    {
+                        listener.OnLocationChanged(location);
+                    }
+                }), null, Math.Max(minTime, 1000), Math.Max(minTime, 1000));
+            }
         }
 
         public void RemoveUpdates(ILocationListener listener)
         {
+            lock (listeners)
+            {
+                if (listeners.Remove(listener, out var timer))
+                {
+                    timer.Dispose();
+                }
+            }
         }
     }
 }
