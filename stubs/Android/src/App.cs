@@ -767,7 +767,7 @@ namespace Android.App
         {
         }
 
-        protected virtual string Describe() => Title;
+        public virtual string Describe() => Title;
 
         public virtual void Show()
         {
@@ -928,7 +928,7 @@ namespace Android.App
 
         public override View FindViewById(int id) => view?.FindViewById(id) ?? base.FindViewById(id);
 
-        protected override string Describe()
+        public override string Describe()
         {
             var text = (Title == null ? string.Empty : Title + ": ") + Message;
             if (Items != null)
