@@ -1,25 +1,40 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using Cirrious.MvvmCross.Droid.Interfaces;
 using Cirrious.MvvmCross.Interfaces.Plugins;
+using Cirrious.MvvmCross.Interfaces.Views;
 using Cirrious.MvvmCross.IoC;
 using Cirrious.MvvmCross.Plugins;
+using Cirrious.MvvmCross.Plugins.ThreadUtils;
+using Cirrious.MvvmCross.ViewModels;
+using CytaNo.Components.Beacon;
+using CytaNo.Components.TagReader;
 using DrabeLix.Client;
 using DrabeLix.Client.Activation;
 using DrabeLix.Client.Authentication;
 using DrabeLix.Common.Configuration;
+using DrabeLix.Common.CustomEntities.Asset;
+using DrabeLix.Common.CustomEntities.Location;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Entities.Configuration;
 using DrabeLix.Common.Entities.Synchronization;
 using DrabeLix.Common.Entities.Synchronization.Data;
 using DrabeLix.Common.Managers;
 using DrabeLix.Common.Utils;
+using DrabeLix.Core.Devices;
+using DrabeLix.Core.Devices.Ble;
 using DrabeLix.Core.Synchronization;
+using DrabeLix.Core.ViewModels;
+using DrabeLix.Droid.Providers.Ble;
 using DrabeLix.Plugins.DeviceUID;
 using DrabeLix.Plugins.RestSharp;
 using DrabeLix.Plugins.RestSharp.Droid;
 using Microsoft.AspNetCore.Builder;
+using Plugin.BLE;
 using Xunit;
 using SyncReplicationManager = DrabeLix.Core.Synchronization.Managers.ReplicationManager;
 
@@ -59,6 +74,8 @@ namespace DrabeLix.Tests
         {
             app.StopAsync().GetAwaiter().GetResult();
             SyncConnectionProbe.Instance.Active = false;
+            // The platform's thread pool again, should a test have run the queued work at once.
+            MvxServiceRegistry.RegisterInstance<IThreadFactory>(new Cirrious.MvvmCross.Plugins.ThreadUtils.Droid.ThreadFactory());
         }
 
         internal static T Wait<T>(Action<Action<T>> call)
@@ -85,6 +102,39 @@ namespace DrabeLix.Tests
             new DatabaseManager().TryToRestoreDatabase();
             return Wait<AuthenticationResultEventArgs>(done => AppServiceInfo.Instance.Restore(
                 address.ServerUrl, "demo", "admin", password, null, PasswordHelper.ComputePasswordHash(password), null, (s, e) => done(e))).Result;
+        }
+
+        /// <summary>The work a screen queues runs at once, so what it throws reaches the test.</summary>
+        private class InlineThreads : Cirrious.MvvmCross.Plugins.ThreadUtils.Droid.ThreadFactory, IThreadFactory
+        {
+            void IThreadFactory.QueueUserWorkItem(Action<object> action) => action(null);
+        }
+
+        /// <summary>Signs in and takes the head office profile's database down, as a fresh synchronisation does.</summary>
+        private void TakeHeadOffice()
+        {
+            Assert.True(SignIn("admin").IsSuccessful);
+            for (var i = 0; i < 100 && AppServiceInfo.Instance.AssetCenterClient.Capabilities == null; i++)
+            {
+                Thread.Sleep(50);
+            }
+            var deviceId = MvxSimpleIoCContainer.Current.Resolve<IDeviceUID>().GetDeviceUID();
+            Wait<ReplicationResult>(done => AppServiceInfo.Instance.AssetCenterClient.ReplicationManager.AddOrUpdateHandheldSettings(new HandheldSettingsRequest { Settings = new HandheldSettings { ID = deviceId, SyncProfile = 1 } }, done));
+            var replication = new SyncReplicationManager();
+            Wait<BeginSessionResult>(done => replication.BeginSession(ReplicationMode.FullSyncToRadiant, done));
+            Wait<BeginCreateDatabaseResult>(done => replication.BeginCreateDatabase(deviceId, 5000, done));
+            Wait<CreateDatabaseStatusResult>(done => replication.GetCreateDatabaseStatus(deviceId, done));
+            var batch = Wait<GetDatabaseInBatchResult>(done => replication.GetDatabaseInBatch(1024000, 0, done));
+            new DatabaseManager(false).WriteDatabase(batch.Data, 0, batch.Length);
+            replication.DecompressDatabase();
+            Wait<ReplicationResult>(done => replication.EndReplicationSession(done));
+            // Then it takes the entities' schemas and drops the beacon devices it had cached.
+            var client = AppServiceInfo.Instance.AssetCenterClient;
+            ConfigurationManager.Instance.ApplicationConfiguration.AssetConfiguration = Wait<DynamicAssetConfiguration>(done => client.GetDynamicAssetConfiguration(done, false));
+            ConfigurationManager.Instance.ApplicationConfiguration.LocationConfiguration = Wait<DynamicLocationConfiguration>(done => client.GetDynamicLocationConfiguration(done, false));
+            DrabeLix.Common.Configuration.DataAccess.ConfigurationManager.Instance.ConfigureDynamicAsset(ConfigurationManager.Instance.ApplicationConfiguration.AssetConfiguration, client.Capabilities);
+            DrabeLix.Common.Configuration.DataAccess.ConfigurationManager.Instance.ConfigureDynamicLocation(ConfigurationManager.Instance.ApplicationConfiguration.LocationConfiguration, client.Capabilities);
+            BeaconsCache.Instance.Resset();
         }
 
         [Fact]
@@ -159,6 +209,69 @@ namespace DrabeLix.Tests
             Assert.Throws<SnapshotNotFoundException>(() => new RestFulClientFactory().GetDatabaseInBatch(
                 $"{server}/VATServer/handlers/ReplicationDatabaseHandler.ashx?authToken={token}&sessionId={Guid.NewGuid()}&offset=0&length=10",
                 0, 10, null, null, (b, c) => { }, null));
+        }
+
+        [Fact]
+        public async Task StockSeedsBeaconsAreHeardAsTheDeskAndAsRoom102sLocationBeacon()
+        {
+            TakeHeadOffice();
+            var file = Path.GetTempFileName();
+            // iBeacon advertisements: the Desk's (major 2, minor 1003) and Room 102's (major 1, minor 13).
+            File.WriteAllLines(file, new[]
+            {
+                "D1:00:00:00:10:03;Desk;-55;0201061AFF4C000215F7826DA64FA24E988024BC5B71E0893E000203EBC5",
+                "D1:00:00:00:00:13;Room 102;-60;0201061AFF4C000215B9407F30F5F8466EAFF925556B57FE6D0001000DC5",
+            });
+            Environment.SetEnvironmentVariable(CrossBluetoothLE.FileVariable, file);
+            var heard = new List<IBeaconDevice>();
+            BleEventReceiver.Instance.SetEventConsumers(e => { heard.Add(new NativeBleDeviceDataExtractor().GetNativeDevice(e.Device, false)); return Task.CompletedTask; }, null, null);
+            try
+            {
+                CrossBluetoothLE.Current.Adapter.ScanTimeout = 200;
+                await CrossBluetoothLE.Current.Adapter.StartScanningForDevicesAsync();
+            }
+            finally
+            {
+                BleEventReceiver.Instance.ReleaseEventConsumers();
+                Environment.SetEnvironmentVariable(CrossBluetoothLE.FileVariable, null);
+                File.Delete(file);
+            }
+
+            var tags = BeaconReaderFactory.ToTags(heard, null, null);
+            Assert.Equal(2, tags.Count);
+            // The BLE reader passes a beacon only when its UUID is among the customer's beacon devices.
+            Assert.All(tags, tag => Assert.NotNull(BeaconsCache.Instance.GetBeaconDevice(tag.ID)));
+            Assert.Equal(1003, new AssetsManager().GetAssetByUpcEpcOrBeaconId(tags[0].ID, false)?.ID);
+            // Room 102's beacon is a location beacon, as its tags screen checks on every save.
+            var room = new LocationsManager().Get(13);
+            Assert.Equal(room.VatBeaconID, tags[1].ID);
+            Assert.True(BeaconReaderFactory.BeaconTag.IsLocationTag(room.VatBeaconID));
+        }
+
+        [Fact]
+        public void MyAssetsSearchAnswersAfterABeaconPickedTheLocation()
+        {
+            new DrabeLix.Core.App();
+            TakeHeadOffice();
+            MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(new CoreViewModelTests.TestDispatcher());
+            MvxServiceRegistry.RegisterInstance<IMvxAndroidCurrentTopActivity>(new DashboardHelpTests.TopActivity());
+            MvxServiceRegistry.RegisterInstance<IThreadFactory>(new InlineThreads());
+            // My Assets as the main screen opens it for a customer with AutodetectLocationBasedOnBle on.
+            var locations = (OfflineLocationsViewModel)new MvxViewModelLoader().LoadViewModel(new MvxShowViewModelRequest
+            {
+                ViewModelType = typeof(OfflineLocationsViewModel),
+                Bag = new OfflineLocationsViewModel.ViewModelBag(OfflineLocationsViewModel.ViewModelBag.LoadMode.AutoselectLocationBasedOnBle),
+                RequestedFromType = typeof(MainViewModel),
+            });
+
+            // Room 102's beacon, heard while My Assets waits for one with its list empty.
+            locations.OnTagsReadShared(new List<ITag> { BeaconReaderFactory.ToTag(new CytaNo.Components.Beacon.BeaconDevice(1, 13, 0, -60, Proximity.Near, "B9407F30-F5F8-466E-AFF9-25556B57FE6D")) });
+            CoreWiringTests.Wait(() => locations.LocationItems.Count == 1);
+            Assert.Equal("Room 102", locations.LocationItems[0].LocationName);
+
+            locations.FilterText = "Room";
+            locations.DoSearchCommand();
+            Assert.Equal(2, locations.LocationItems.Count);
         }
     }
 }

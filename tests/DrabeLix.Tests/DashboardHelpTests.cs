@@ -21,7 +21,7 @@ namespace DrabeLix.Tests
     {
         private readonly CoreWiringTests wiring = new CoreWiringTests();
 
-        private class TopActivity : Cirrious.MvvmCross.Droid.Interfaces.IMvxAndroidCurrentTopActivity
+        internal class TopActivity : Cirrious.MvvmCross.Droid.Interfaces.IMvxAndroidCurrentTopActivity
         {
             public Activity Activity { get; } = new Activity();
         }

@@ -1070,6 +1070,7 @@ namespace DrabeLix.Core.ViewModels
                         ShowRootLocationsVisible = true;
                         // Beacon results are appended to the list, and the "show root" option is
                         // offered to return to the full list.
+                        locationPaginationInfo = new LocationPaginationInfo { TotalLocations = LocationItems.Count + foundLocations.Count, CurrentLocationsCount = LocationItems.Count + foundLocations.Count };
                         this.DisplayLocations(foundLocations, true);
                     }
                 }
