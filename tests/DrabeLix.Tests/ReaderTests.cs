@@ -140,16 +140,22 @@ namespace DrabeLix.Tests
             Assert.Equal(new[] { "5012345678900" }, PullTrigger(reader).Select(t => t.ID).ToArray());
         }
 
-        [Fact]
-        public void FindingOneTagSelectsItOnTheSled()
+        /// <summary>Starts finding the second tag, as the asset's find readout does.</summary>
+        private IReader FindOneTag()
         {
             var service = LoadPlugin();
             var reader = Connect(service);
             var find = new FindParameters();
             find.RfidParameters.EpcList = new[] { Epcs[1] };
             find.RfidParameters.AllowRfidTags = true;
-
             reader.BeginFind(service.GetDefaultFindParametersFor1128Reader(find, new Settings { EnableFilter = true }));
+            return reader;
+        }
+
+        [Fact]
+        public void FindingOneTagSelectsItOnTheSled()
+        {
+            var reader = FindOneTag();
 
             Assert.Equal(new[] { Epcs[1] }, PullTrigger(reader).Select(t => t.ID).ToArray());
         }
@@ -157,12 +163,7 @@ namespace DrabeLix.Tests
         [Fact]
         public void AHeldTriggerReadsAgainUntilItIsReleased()
         {
-            var service = LoadPlugin();
-            var reader = Connect(service);
-            var find = new FindParameters();
-            find.RfidParameters.EpcList = new[] { Epcs[1] };
-            find.RfidParameters.AllowRfidTags = true;
-            reader.BeginFind(service.GetDefaultFindParametersFor1128Reader(find, new Settings { EnableFilter = true }));
+            var reader = FindOneTag();
             var rssi = new List<double?>();
             var released = new ManualResetEventSlim();
             reader.TagsRead += (s, e) => { lock (rssi) rssi.AddRange(e.Tags.Select(t => ((RfidTag)t).Rssi)); };
