@@ -118,6 +118,12 @@ namespace DrabeLix.Tests
             {
                 Thread.Sleep(50);
             }
+            TakeHeadOfficeDatabase();
+        }
+
+        /// <summary>The head office profile's database comes down, as a fresh synchronisation brings it.</summary>
+        internal static void TakeHeadOfficeDatabase()
+        {
             var deviceId = MvxSimpleIoCContainer.Current.Resolve<IDeviceUID>().GetDeviceUID();
             Wait<ReplicationResult>(done => AppServiceInfo.Instance.AssetCenterClient.ReplicationManager.AddOrUpdateHandheldSettings(new HandheldSettingsRequest { Settings = new HandheldSettings { ID = deviceId, SyncProfile = 1 } }, done));
             var replication = new SyncReplicationManager();
