@@ -377,6 +377,7 @@ namespace CytaNo.Components.Beacon.Android
 	    public void EndCommand()
 	    {
 	        this.StopReading();
+	        this.StopRegionsMonitoring();
 	        lock (this.lockObject)
 	        {
 	            if (this.isCommandExecuting)
