@@ -220,7 +220,7 @@ namespace TagReader.Cynenia1128.Android
 
                 thread.Start();
                 // If the join times out, the polling thread keeps running until the commander
-                // reports connected.
+                // reports connected or is torn down.
                 thread.Join(5000);
 
                 // This check decides success, because Join returning does not mean the link came
@@ -290,6 +290,8 @@ namespace TagReader.Cynenia1128.Android
                 // rejected even while this one is still configuring.
                 isCommandExecuting = true;
                 mode = Mode.Read;
+                try
+                {
                 readParameters = new CustomReadParameters();
                 parameters.AssignTo(readParameters);
 
@@ -304,6 +306,13 @@ namespace TagReader.Cynenia1128.Android
                 SetInventoryCommandParameters(command, rfidParameters, true);
 
                 ExecuteCommand(command);
+                }
+                catch (System.Exception)
+                {
+                    isCommandExecuting = false;
+                    mode = Mode.None;
+                    throw;
+                }
             }
         }
 
@@ -320,6 +329,8 @@ namespace TagReader.Cynenia1128.Android
             {
                 isCommandExecuting = true;
                 mode = Mode.Find;
+                try
+                {
                 findParameters = new CustomFindParameters();
                 parameters.AssignTo(findParameters);
 
@@ -353,6 +364,13 @@ namespace TagReader.Cynenia1128.Android
                     }
 
                     ExecuteCommand(command);
+                }
+                }
+                catch (System.Exception)
+                {
+                    isCommandExecuting = false;
+                    mode = Mode.None;
+                    throw;
                 }
             }
         }
@@ -625,7 +643,7 @@ namespace TagReader.Cynenia1128.Android
 
         private void WaitUntilConnected(AsciiCommander asciiCommander)
         {
-            while (!asciiCommander.IsConnected)
+            while (asciiCommander == commander && !asciiCommander.IsConnected)
             {
                 Thread.Sleep(100);
             }
