@@ -95,7 +95,9 @@ namespace DrabeLix.Droid.Controls
                 selectedIndex = source.IndexOf(selectedListItem);
             }
 
+            listItems.Clear();
             listItems.AddRange(source);
+            initialCall = true;
 
             var adapter = new SpinAdapter(view.Context, Resource.Layout.grid_control, listItems);
             adapter.SetDropDownViewResource(Resource.Layout.grid_control_dropdown);
