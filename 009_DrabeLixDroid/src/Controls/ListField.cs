@@ -162,6 +162,7 @@ namespace DrabeLix.Droid.Controls
 			if (selected != null)
 				position = items.IndexOf(selected);
 			// The adapter shares this list, so later SetValues calls change it in place.
+			listItems.Clear();
 			listItems.AddRange(items);
 
 			var adapter = new SpinAdapter(view.Context, Resource.Layout.simple_spinner_item, listItems);
