@@ -18,7 +18,7 @@ namespace DrabeLix.Droid.Controls
 		private IDynamicPropertyEditor editor;
 
 		/// <summary>
-		/// Without an editor, OnCreateView fails on editor.Title.
+		/// Without an editor, OnCreateView creates no view.
 		/// </summary>
 		public StringField()
 		{
@@ -35,6 +35,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return null;
+
 			var view = inflater.Inflate(Resource.Layout.string_field_fragment, container, false);
 
 			SetTitle(view, editor.Title);
