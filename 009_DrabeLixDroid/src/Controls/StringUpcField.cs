@@ -112,7 +112,7 @@ namespace DrabeLix.Droid.Controls
                     }
                 }
 
-                var editText = view.FindViewById<EditText>(Resource.Id.asset_upc_control);
+                var editText = control;
                 if (editText != null)
                 {
                     editText.RequestFocus();
@@ -155,7 +155,7 @@ namespace DrabeLix.Droid.Controls
         protected void TextChanged(object sender, EventArgs e)
         {
             // With no StringFieldConfiguration or a Length of 0, the text is not limited.
-            var config = editor.FieldConfiguration as StringFieldConfiguration;
+            var config = editor?.FieldConfiguration as StringFieldConfiguration;
             int length = config == null ? 0 : config.Length;
 
             var s = (EditText)sender;
@@ -168,7 +168,10 @@ namespace DrabeLix.Droid.Controls
             }
 
             this.value = s.Text;
-            editor.Value = s.Text;
+            if (editor != null)
+            {
+                editor.Value = s.Text;
+            }
         }
 
         protected void FocusChange(object sender, View.FocusChangeEventArgs e)
@@ -246,7 +249,7 @@ namespace DrabeLix.Droid.Controls
 
         private void ShowKeyboard(View view)
         {
-            var editText = view.FindViewById<EditText>(Resource.Id.asset_upc_control);
+            var editText = control;
             if (editText != null)
             {
                 keyboardShown = true;
