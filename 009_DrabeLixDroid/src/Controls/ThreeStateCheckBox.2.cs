@@ -14,9 +14,9 @@ namespace DrabeLix.Droid.Controls
 	public class ThreeStateCheckBox : CheckBox
 	{
 		/// <summary>
-		/// Defaults to Checked, the enum's zero value.
+		/// Starts as Unchecked, matching the base checked flag.
 		/// </summary>
-		private CheckState _state;
+		private CheckState _state = CheckState.Unchecked;
 
 		public ThreeStateCheckBox(Context ctx) : base(ctx)
 		{
@@ -57,14 +57,14 @@ namespace DrabeLix.Droid.Controls
 			// values.
 			var normalDrawable = new Bitmap[]
 			{
-				 BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_off_holo),
 				 BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_on_holo_dark),
+				 BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_off_holo),
 				 BitmapFactory.DecodeResource(Resources, Resource.Drawable.indeterminate_holo_dark)
 			};
 			var disabledDrawable = new Bitmap[]
 			{
-				BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_off_disable_holo_light),
 				BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_on_disable_holo),
+				BitmapFactory.DecodeResource(Resources, Resource.Drawable.check_off_disable_holo_light),
 				BitmapFactory.DecodeResource(Resources, Resource.Drawable.indeterminate_disable_holo)
 			};
 
