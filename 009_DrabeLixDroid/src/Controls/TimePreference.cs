@@ -126,6 +126,11 @@ namespace DrabeLix.Droid.Controls
 			return a.GetString(index);
 		}
 
+		protected override void OnSetInitialValue(bool restorePersistedValue, Java.Lang.Object defaultValue)
+		{
+			OnSetInitialValue(restorePersistedValue, (object)defaultValue);
+		}
+
 		protected void OnSetInitialValue(bool restoreValue, object defaultValue)
 		{
 			string time;
