@@ -12,8 +12,8 @@ namespace DrabeLix.Droid.Utils
     public class BatteryNotificationHelper
     {
         /// <summary>
-        /// The flags are never reset in this code, so each warning shows at most once per process,
-        /// even after recharging.
+        /// The flags are reset while charging or full, so each warning shows at most once per
+        /// discharge.
         /// </summary>
         private static bool bateryPercentage50IsShow;
         private static bool bateryPercentage30IsShow;
@@ -24,6 +24,10 @@ namespace DrabeLix.Droid.Utils
         {
             if (args.Status == BatteryStatus.Charging || args.Status == BatteryStatus.Full)
             {
+                bateryPercentage50IsShow = false;
+                bateryPercentage30IsShow = false;
+                bateryPercentage20IsShow = false;
+                bateryPercentage10IsShow = false;
                 return;
             }
 
