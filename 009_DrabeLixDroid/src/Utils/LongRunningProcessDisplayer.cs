@@ -86,6 +86,29 @@ namespace DrabeLix.Droid.Utils
                             ViewStates.Invisible : ViewStates.Visible;
                     }
 
+                    ClearTimer();
+                    CancelableHandler = args.CancelableHandler;
+
+                    if (args.CancelableHandler != null)
+                    {
+                        if (cancelableButton != null)
+                        {
+                            cancelableButton.Text = args.CancelableText;
+                        }
+
+                        if (args.TimeoutSeconds > 0)
+                        {
+                            handler = new Handler();
+                            handler.PostDelayed(() =>
+                            {
+                                Action<bool, Action, Action> cHandler = CancelableHandler;
+                                CancelableHandler = null;
+
+                                cHandler?.Invoke(true, null, null);
+                            }, (long)TimeSpan.FromSeconds(args.TimeoutSeconds).TotalMilliseconds);
+                        }
+                    }
+
                     prevCaption = args.Caption;
                     return;
                 }
@@ -155,23 +178,23 @@ namespace DrabeLix.Droid.Utils
                                 cHandler?.Invoke(true, null, null);
                             }, (long)TimeSpan.FromSeconds(args.TimeoutSeconds).TotalMilliseconds);
                         }
-
-                        cancelableButton.Click += (s, e) =>
-                        {
-                            // The timer is stopped first so a tap and the timeout cannot both fire
-                            // the handler.
-                            ClearTimer();
-
-                            // Taps while the button is hidden are ignored.
-                            if (cancelableButton.Visibility == ViewStates.Visible)
-                            {
-                                Action<bool, Action, Action> cHandler = CancelableHandler;
-                                CancelableHandler = null;
-
-                                cHandler?.Invoke(false, null, null);
-                            }
-                        };
                     }
+
+                    cancelableButton.Click += (s, e) =>
+                    {
+                        // The timer is stopped first so a tap and the timeout cannot both fire
+                        // the handler.
+                        ClearTimer();
+
+                        // Taps while the button is hidden are ignored.
+                        if (cancelableButton.Visibility == ViewStates.Visible)
+                        {
+                            Action<bool, Action, Action> cHandler = CancelableHandler;
+                            CancelableHandler = null;
+
+                            cHandler?.Invoke(false, null, null);
+                        }
+                    };
                 }
                 catch (Exception ex)
                 {
