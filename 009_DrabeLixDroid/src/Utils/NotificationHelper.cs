@@ -11,8 +11,11 @@ namespace DrabeLix.Droid.Utils
         public static Notification SendNotification(Context context, string contentText, string tickerText, string contentTitle,
             bool playSound, bool showProgress, int notifivcationId, int icon)
         {
-            // Every notification uses the same channel, whose name is the first caller's title.
-            string channelId = CreateNotificationChannel(context, "drabelix.droid.utils.NotificationHelper", contentTitle);
+            // Notifications with sound share one channel and silent ones share another; each channel's
+            // name is the first caller's title.
+            string channelId = playSound
+                ? CreateNotificationChannel(context, "drabelix.droid.utils.NotificationHelper", contentTitle)
+                : CreateSilentNotificationChannel(context, "drabelix.droid.utils.NotificationHelper.Silent", contentTitle);
             NotificationCompat.Builder builder = new NotificationCompat.Builder(context, channelId);
 
             builder.SetContentTitle(contentTitle);
@@ -62,6 +65,24 @@ namespace DrabeLix.Droid.Utils
             }
 
             // Before Android 8 channels do not exist; the empty id returned is ignored there.
+            return string.Empty;
+        }
+
+        private static string CreateSilentNotificationChannel(Context context, string channelId, string channelName)
+        {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
+            {
+                var channel = new NotificationChannel(channelId, channelName, NotificationImportance.Low)
+                {
+                    LockscreenVisibility = NotificationVisibility.Private
+                };
+
+                var manager = context.GetSystemService(Context.NotificationService) as NotificationManager;
+                manager?.CreateNotificationChannel(channel);
+
+                return channelId;
+            }
+
             return string.Empty;
         }
     }
