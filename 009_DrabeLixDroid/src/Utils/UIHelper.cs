@@ -146,9 +146,8 @@ namespace DrabeLix.Droid.Utils
         /// <returns>Pixels</returns>
         public static int DipToPixels(this int dip, Context context)
         {
-            // Density is cast to int before multiplying, so a 1.5 density counts as 1 and 2.625 as
-            // 2.
-            return (int) context.Resources.DisplayMetrics.Density*dip;
+            // Density is multiplied by dip first, and the product is then cast to int.
+            return (int) (context.Resources.DisplayMetrics.Density*dip);
         }
     }
 }
