@@ -70,6 +70,14 @@ namespace DrabeLix.Droid.Views
             base.OnPause();
         }
 
+        protected override void OnDestroy()
+        {
+            Stop();
+            beepThread?.Join();
+            audioTrack?.Release();
+            base.OnDestroy();
+        }
+
         protected override void OnViewModelSet()
         {
             SetContentView(Resource.Layout.asset_details_view);
@@ -121,8 +129,11 @@ namespace DrabeLix.Droid.Views
 
         public void Start()
         {
-            // A new AudioTrack and thread are created on each start; Stop only halts the track, so
-            // a track or thread from an earlier start stays in place.
+            // A new AudioTrack and thread are created on each start; the thread from an earlier
+            // start is ended and its track released first.
+            beepGeneratorThreadIsRun = false;
+            beepThread?.Join();
+            audioTrack?.Release();
             beepGeneratorThreadIsRun = true;
             // The sample rate is 8000 Hz with 16-bit mono; 8000 bytes is the stream buffer size.
             audioTrack = new AudioTrack(Stream.Music, 8000, ChannelOut.Mono, Encoding.Pcm16bit, 8000, AudioTrackMode.Stream);
