@@ -197,10 +197,10 @@ namespace DrabeLix.Droid.Views
 				{
 					if (index >= 0)
 					{
-						// GetChildAt counts only the rows now on screen, so for a scrolled list
-						// this index may not be the item's row; a null child means no menu is
+						// GetChildAt counts only the rows now on screen, so the index is offset
+						// by the first visible position; a null child means no menu is
 						// shown.
-						var childView = AssetList.GetChildAt(index);
+						var childView = AssetList.GetChildAt(index - AssetList.FirstVisiblePosition);
 						if (childView != null)
 						{
 							var popupButton = childView.FindViewById(Resource.Id.btnPopup) as ImageButton;
