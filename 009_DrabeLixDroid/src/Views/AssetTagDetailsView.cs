@@ -77,6 +77,12 @@ namespace DrabeLix.Droid.Views
             base.OnPause();
         }
 
+        protected override void OnDestroy()
+        {
+            this.Stop();
+            base.OnDestroy();
+        }
+
         protected override void OnViewModelSet()
         {
             this.SetContentView(Resource.Layout.AssetTagDetails);
@@ -132,10 +138,14 @@ namespace DrabeLix.Droid.Views
 
         public void Stop()
         {
-            // The flag ends the generator loop on its next pass; the track is stopped but not
-            // released.
+            // The flag ends the generator loop on its next pass; once the thread has finished,
+            // the track is stopped and released.
             this.beepGeneratorThreadIsRun = false;
+            this.beepThread?.Join();
+            this.beepThread = null;
             this.audioTrack?.Stop();
+            this.audioTrack?.Release();
+            this.audioTrack = null;
         }
 
         /// <summary>
