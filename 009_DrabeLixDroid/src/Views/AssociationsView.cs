@@ -181,6 +181,10 @@ namespace DrabeLix.Droid.Views
 				HideKeyboard(TxtSearch);
 				ViewModel.DoSearchCommand();
 			}
+			else
+			{
+				e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
+			}
 		}
 	}
 }
