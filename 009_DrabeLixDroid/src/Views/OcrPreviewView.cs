@@ -76,6 +76,12 @@ namespace DrabeLix.Droid.Views
                 return recognizer.SetFocus(id);
             }
 
+            public override void Release()
+            {
+                recognizer.Release();
+                base.Release();
+            }
+
             /// <summary>
             /// Any failure while cropping falls back to running OCR on the full frame, so a bad
             /// crop never loses a frame.
@@ -226,6 +232,12 @@ namespace DrabeLix.Droid.Views
         {
             BtnStopOcrProcessing.Click -= BtnStopOcrProcessingOnClick;
             base.OnPause();
+        }
+
+        protected override void OnDestroy()
+        {
+            cameraSource?.Release();
+            base.OnDestroy();
         }
 
         private void DoDoneCommand()
