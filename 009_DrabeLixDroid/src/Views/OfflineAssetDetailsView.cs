@@ -126,6 +126,9 @@ namespace DrabeLix.Droid.Views
 
 		public void Start()
 		{
+			beepGeneratorThreadIsRun = false;
+			beepThread?.Join();
+			audioTrack?.Release();
 			beepGeneratorThreadIsRun = true;
 			// 8000 Hz mono 16-bit; the 8000-byte buffer holds half a second of sound.
 			audioTrack = new AudioTrack(Android.Media.Stream.Music, 8000,
@@ -146,6 +149,15 @@ namespace DrabeLix.Droid.Views
 		{
 			beepGeneratorThreadIsRun = false;
 			audioTrack?.Stop();
+		}
+
+		protected override void OnDestroy()
+		{
+			Stop();
+			beepThread?.Join();
+			audioTrack?.Release();
+			audioTrack = null;
+			base.OnDestroy();
 		}
 
 		bool beepGeneratorThreadIsRun;
