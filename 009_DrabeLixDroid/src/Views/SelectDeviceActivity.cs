@@ -180,6 +180,7 @@ namespace DrabeLix.Droid.Views
 
                     drabeLixSettingManager.TagReaderMacAddressSettings(address);
 
+                    SetResult(Result.Ok);
                     Finish();
                 }
             }
