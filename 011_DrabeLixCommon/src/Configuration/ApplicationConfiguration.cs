@@ -80,8 +80,7 @@ namespace DrabeLix.Common.Configuration
 
                 return paginationSize;
             }
-            // An unparsable value makes the global size 50, but the raw string is still stored and
-            // will throw on the next read.
+            // An unparsable value makes the global size 50, and "50" is stored in its place.
             set
             {
                 try
@@ -91,6 +90,7 @@ namespace DrabeLix.Common.Configuration
                 catch
                 {
                     PaginationInfo.PaginationSize = Convert.ToInt32(50);
+                    value = "50";
                 }
                 paginationSize = value;
             }
