@@ -27,6 +27,12 @@ namespace DrabeLix.Common.Configuration.DataAccess.CustomEntities
 
         if (requireColumnExists)
         {
+          if (!columnsWereModified)
+          {
+            databaseManager.ExecuteScript(beforeUpdateScript);
+            columnsWereModified = true;
+          }
+
           // Each missing column is added both to the target table and to AssociatedAssets,
           // whatever tableName was passed in.
           databaseManager.AddColumn(requiredColumn.TableName, requiredColumn.ColumnName, requiredColumn.ColumnType);
