@@ -24,7 +24,7 @@ Visible, SyncState, UnAssociatedAssetsCount, TotalAssetsCount, SortOrder, VatLat
 values (@ID, @Name, @CompactTitle, @ParentID, @Level, @Upc, @Epc, @VatBeaconID, @IsLeaf, @IsWarehouse, @Visible, @SyncState, 
 @UnAssociatedAssetsCount, @TotalAssetsCount, @SortOrder, @VatLatitude, @VatLongitude [Parameters])";
 
-        private const string UpdateSqlTemplate = @"update [TableName] set Name = @Name, CompactTitle = @CompactTitle, CompactTitle = @CompactTitle,
+        private const string UpdateSqlTemplate = @"update [TableName] set Name = @Name, CompactTitle = @CompactTitle, ParentID = @ParentID,
 Level = @Level, Upc = @Upc, Epc = @Epc, VatBeaconID = @VatBeaconID, IsLeaf = @IsLeaf, IsWarehouse = @IsWarehouse,
 Visible = @Visible, SyncState = @SyncState, UnAssociatedAssetsCount = @UnAssociatedAssetsCount, 
 TotalAssetsCount = @TotalAssetsCount, SortOrder = @SortOrder, VatLatitude = @VatLatitude, VatLongitude = @VatLongitude [ColumnsValues] where ID = @ID";
