@@ -35,10 +35,14 @@ namespace DrabeLix.Common.Configuration
             lock (lockObject)
             {
                 haveInstanceStates = manager.HaveInstanceState;
-                // When no state remains, the old key list is kept as it is, not cleared.
+                // When no state remains, the key list is replaced with an empty one.
                 if (haveInstanceStates)
                 {
                     instanceKeys = manager.GetAllKey();
+                }
+                else
+                {
+                    instanceKeys = new List<string>();
                 }
             }
             // Raised outside the lock, so handlers can call back into this class without
