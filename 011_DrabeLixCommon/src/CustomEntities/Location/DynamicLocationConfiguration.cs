@@ -54,12 +54,19 @@ namespace DrabeLix.Common.CustomEntities.Location
         public bool AssetsInAnyLocationLevelAllowed { get; set; }
 
         /// <summary>
-        /// This typed overload skips the base Fields and AssetsInAnyLocationLevelAllowed, which the
-        /// object overload compares. It throws on a null argument. Callers get different results
-        /// depending on the static type they pass.
+        /// This typed overload compares the same members as the object overload and returns false
+        /// for a null argument.
         /// </summary>
         public bool Equals(DynamicLocationConfiguration dynamicLocationConfiguration)
         {
+            if (ReferenceEquals(dynamicLocationConfiguration, null))
+            {
+                return false;
+            }
+            if (!base.Equals((object)dynamicLocationConfiguration))
+            {
+                return false;
+            }
             if (!Object.Equals(this.upc, dynamicLocationConfiguration.upc))
             {
                 return false;
@@ -69,6 +76,10 @@ namespace DrabeLix.Common.CustomEntities.Location
                 return false;
             }
             if (!Object.Equals(this.vatBeaconID, dynamicLocationConfiguration.vatBeaconID))
+            {
+                return false;
+            }
+            if (!Object.Equals(this.AssetsInAnyLocationLevelAllowed, dynamicLocationConfiguration.AssetsInAnyLocationLevelAllowed))
             {
                 return false;
             }
