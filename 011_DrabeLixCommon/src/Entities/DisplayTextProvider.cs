@@ -186,16 +186,16 @@ namespace DrabeLix.Common.Entities
                 assetClassFormatItemIndex =  Convert.ToInt32(AssetContext.Instance.NameFormat.Substring(assetClassIdFormatItemIndex - 3, 3));
             }
 
-            var assigneeIdFormatItemIndex = AssetContext.Instance.NameFormat.IndexOf(string.Format("({0})", "Assignee"), StringComparison.OrdinalIgnoreCase);
+            var assigneeIdFormatItemIndex = nameFormat.IndexOf(string.Format("({0})", "Assignee"), StringComparison.OrdinalIgnoreCase);
 
             var assigneeIdFormatItemIndex0 = 0;
 
             if (assigneeIdFormatItemIndex > 0)
             {
-                // Each Remove starts again from the unedited format, so when both tags are present
-                // only the assignee removal is kept.
-                nameFormat = AssetContext.Instance.NameFormat.Remove(assigneeIdFormatItemIndex, string.Format("({0})", "Assignee").Length);
-                assigneeIdFormatItemIndex0 = Convert.ToInt32(AssetContext.Instance.NameFormat.Substring(assigneeIdFormatItemIndex - 3, 3));
+                // This Remove works on the already edited format, so when both tags are present
+                // both removals are kept.
+                nameFormat = nameFormat.Remove(assigneeIdFormatItemIndex, string.Format("({0})", "Assignee").Length);
+                assigneeIdFormatItemIndex0 = Convert.ToInt32(nameFormat.Substring(assigneeIdFormatItemIndex - 3, 3));
             }
 
 
