@@ -83,7 +83,7 @@ namespace DrabeLix.Common.Managers
             {
                 using (ISQLiteConnection connection = GetConnection())
                 {
-                    var command = connection.CreateCommand("select count(*) from Assets where GuidID = @assetGuid");
+                    var command = connection.CreateCommand("select count(*) from Assets where GuidID = @assetGuid COLLATE NOCASE");
                     command.Bind("@assetGuid", guid.ToString());
 
                     return DBValueToInt(command.ExecuteScalar<int>()) != 0;
@@ -1929,6 +1929,11 @@ Sys_InventoryTime=@InventoryTime";
                 object beaconID = row["BeaconID"];
                 item.BeaconID = beaconID == null ? null : Convert.ToString(beaconID);
             }
+            if (row.ContainsKey("VatInventoryType"))
+            {
+                object value = row["VatInventoryType"];
+                item.VatInventoryType = value == null ? default(InventoryType) : (InventoryType)Convert.ToInt32(value);
+            }
             if (row.ContainsKey("VatGpsLatitude"))
             {
                 object value = row["VatGpsLatitude"];
@@ -2387,8 +2392,8 @@ WHERE ID IN ({0})
                 {
                     // The column name comes from the field configuration and is formatted into the
                     // SQL. The value is bound and compared as text, and the asset itself is
-                    // excluded by GUID.
-                    string commandText = "select count(*) from Assets where GuidID!=@GuidID AND " + fieldConfiguration.Column + "=@ColumnValue";
+                    // excluded by GUID, ignoring case.
+                    string commandText = "select count(*) from Assets where GuidID!=@GuidID COLLATE NOCASE AND " + fieldConfiguration.Column + "=@ColumnValue";
                     var command = connection.CreateCommand(commandText);
                     command.Bind("@GuidID", asset.GuidID.ToString());
                     command.Bind("@ColumnValue", value.ToString());
@@ -2407,14 +2412,20 @@ WHERE ID IN ({0})
             HashSet<int> modifiedLocationsIds = new HashSet<int>();
 
             // Collects both the current and the previous location of pending assets. The HashSet
-            // removes duplicates. A null location would make the int cast throw.
+            // removes duplicates. A null location is skipped.
             var command = connection.CreateCommand("select LocationID, PrevLocationID from Assets where Sys_ModificationType <> @NoneModificationType");
             command.Bind("@NoneModificationType", AssetModificationType.None);
 
             foreach (Dictionary<string, object> dictionary in command.ExecuteDeferredQuery("Assets"))
             {
-                modifiedLocationsIds.Add((int)dictionary["LocationID"]);
-                modifiedLocationsIds.Add((int)dictionary["PrevLocationID"]);
+                if (dictionary["LocationID"] != null)
+                {
+                    modifiedLocationsIds.Add((int)dictionary["LocationID"]);
+                }
+                if (dictionary["PrevLocationID"] != null)
+                {
+                    modifiedLocationsIds.Add((int)dictionary["PrevLocationID"]);
+                }
             }
 
             return modifiedLocationsIds.ToList();
