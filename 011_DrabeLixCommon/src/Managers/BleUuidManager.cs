@@ -33,19 +33,23 @@ namespace DrabeLix.Common.Managers
         }
 
         /// <summary>
-        /// Replaces every device with the incoming set. Clear() opens its own connection under
-        /// DbLocker and commits before the insert runs, so a failed insert leaves the table empty.
+        /// Replaces every device with the incoming set. The delete and the insert run in one
+        /// transaction on the passed connection, so a failed insert leaves the old devices.
         /// BeaconsCache is not reset here.
         /// </summary>
         public void ApplyIncrementalChanges(Cirrious.MvvmCross.Plugins.Sqlite.ISQLiteConnection connection)
         {
-            Clear();
-            var query = @"INSERT OR REPLACE INTO BeaconDevices 
+            using (var transaction = new Cirrious.MvvmCross.Plugins.Sqlite.SqlTransaction(connection))
+            {
+                connection.CreateCommand("delete from BeaconDevices").ExecuteNonQuery();
+                var query = @"INSERT OR REPLACE INTO BeaconDevices 
 (ID,UUID,BleAdvertisingProtocol,Sensor1ColumnName,Sensor2ColumnName,Sensor1CriticalValue) 
 SELECT 
 ID,UUID,BleAdvertisingProtocol,Sensor1ColumnName,Sensor2ColumnName,Sensor1CriticalValue
 FROM inc_db.BeaconDevices";
-            connection.CreateCommand(query).ExecuteNonQuery();
+                connection.CreateCommand(query).ExecuteNonQuery();
+                transaction.Commit();
+            }
         }
     }
 }
