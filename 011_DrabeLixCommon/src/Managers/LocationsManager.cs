@@ -1525,6 +1525,11 @@ where VatLatitude is not null and VatLongitude is not null {0} and (Visible = @S
 
         public void CreateIndexes()
         {
+            var dbManager = new DatabaseManager();
+            // VatBeaconID is added before the indexes, so the index on it finds the column on
+            // older databases.
+            dbManager.AddColumn("Locations", "VatBeaconID", "nvarchar(44)");
+
             lock (DbLocker)
             {
                 using (var connection = GetConnection())
@@ -1548,11 +1553,6 @@ where VatLatitude is not null and VatLongitude is not null {0} and (Visible = @S
                     cmd6.ExecuteNonQuery();
                 }
             }
-
-            var dbManager = new DatabaseManager();
-            // VatBeaconID is added after the indexes, so the index on it needs the column to
-            // already exist on older databases.
-            dbManager.AddColumn("Locations", "VatBeaconID", "nvarchar(44)");
         }
 
         /// <summary>
@@ -1714,9 +1714,9 @@ where VatLatitude is not null and VatLongitude is not null {0} and (Visible = @S
 
                         List<int> locationIdsFilter = new List<int>();
 
-                        // Only for the root is the search limited to visible top-level locations
-                        // and all their descendants. For any other parent the list stays empty and
-                        // falls back to the single ID 0.
+                        // For the root the search is limited to visible top-level locations and
+                        // all their descendants. For any other parent it covers that parent's
+                        // descendants.
                         if (parentId == 0)
                         {
                             var locationIds = GetLocationIds(0, true);
@@ -1725,6 +1725,10 @@ where VatLatitude is not null and VatLongitude is not null {0} and (Visible = @S
                             {
                                 locationIdsFilter.AddRange(GetThisAndChildIds(locationId));
                             }
+                        }
+                        else
+                        {
+                            locationIdsFilter.AddRange(GetThisAndChildIds(parentId).Where(id => id != parentId));
                         }
                         
                         // IN () with no values is invalid SQL, so ID 0 is bound as a placeholder
