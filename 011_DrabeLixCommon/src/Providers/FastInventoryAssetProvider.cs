@@ -263,8 +263,9 @@ namespace DrabeLix.Common.Providers
 
                             if (isMached)
                             {
+                                bool isNewChunk = !assetChunksDictionary.ContainsKey(id);
                                 assetChunksDictionary[id] = chunk;
-                                if (isInitialize)
+                                if (isInitialize && isNewChunk)
                                 {
                                     // Counts include only assets that passed the current criteria.
                                     this.UpdateAssetsCount(assetCount, locationId, prevLocationId, inventoryTime);
