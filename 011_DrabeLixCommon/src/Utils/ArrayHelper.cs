@@ -7,7 +7,7 @@ namespace DrabeLix.Common.Utils
     public static class ArrayHelper
     {
         /// <summary>
-        /// Compares items in order. Int64 values are narrowed to Int32 first, so a long and an int
+        /// Compares items in order. Int64 values within Int32 range are narrowed first, so a long and an int
         /// holding the same number compare equal.
         /// </summary>
         public static bool Equals(IList arrayA, IList arrayB)
@@ -21,13 +21,13 @@ namespace DrabeLix.Common.Utils
                 object a = arrayA[i];
                 object b = arrayB[i];
 
-                if (a is Int64)
+                if (a is Int64 && (long)a >= int.MinValue && (long)a <= int.MaxValue)
                 {
-                    // Convert.ToInt32 throws OverflowException when the long is outside int range.
+                    // Only longs inside int range are narrowed, as Convert.ToInt32 would throw otherwise.
                     a = Convert.ToInt32(a);
                 }
 
-                if (b is Int64)
+                if (b is Int64 && (long)b >= int.MinValue && (long)b <= int.MaxValue)
                 {
                     b = Convert.ToInt32(b);
                 }
