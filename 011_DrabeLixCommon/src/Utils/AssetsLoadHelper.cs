@@ -19,7 +19,7 @@ namespace DrabeLix.Common.Utils
         {
             var result = new StringBuilder();
 
-            var columns = SearchProvider.SearchableColumns.Where(c => c.Item1 != "Department" && c.Item1 != "InspectionDate" && c.Item1 != "Inspector").ToList();
+            var columns = SearchProvider.SearchableColumns.Where(c => c.Item1 != "Department" && c.Item1 != "InspectionDate" && c.Item1 != "Inspector" && c.Item1 != "GpsDeviceID").ToList();
 
             for (int i = 0; i < columns.Count; i++)
             {
@@ -29,8 +29,8 @@ namespace DrabeLix.Common.Utils
                 string columnName = columns[i].Item1;
                 CompactPropertyType propertyType = columns[i].Item2;
 
-                // GpsDeviceID is skipped here and not in the filter above. If it is the last
-                // column, the previous " OR " is left dangling.
+                // GpsDeviceID is left out by the filter above as well, so no " OR " is left
+                // dangling.
                 if (columnName != "Department" && columnName != "InspectionDate" && columnName != "Inspector" && columnName != "GpsDeviceID")
                 {
                     // List and class columns store IDs, so they are matched through their lookup
@@ -69,7 +69,7 @@ namespace DrabeLix.Common.Utils
         {
             var result = new StringBuilder();
 
-            var columns = SearchProvider.SearchableColumns.Where(column => column.Item1 != "Department" && column.Item1 != "InspectionDate" && column.Item1 != "Inspector").ToList();
+            var columns = SearchProvider.SearchableColumns.Where(column => column.Item1 != "Department" && column.Item1 != "InspectionDate" && column.Item1 != "Inspector" && column.Item1 != "GpsDeviceID").ToList();
 
             if (columns.Count == 0)
                 return null;
