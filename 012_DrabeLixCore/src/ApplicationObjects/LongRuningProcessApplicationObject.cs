@@ -103,15 +103,21 @@ namespace DrabeLix.Core.ApplicationObjects
 
 		/// <summary>
 		/// Runs the action synchronously on the calling thread between Start and Stop. If the
-		/// action throws, Stop is skipped and the indicator stays up.
+		/// action throws, Stop is still called and the exception propagates.
 		/// </summary>
 		public void Process(Action action)
 		{
 			if (action != null)
 			{
 				Start(null, null, false);
-				action();
-				Stop();
+				try
+				{
+					action();
+				}
+				finally
+				{
+					Stop();
+				}
 			}
 		}
 	}
