@@ -430,14 +430,15 @@ namespace DrabeLix.Core.Devices
             {
                 this.EndCommand();
                 this.Reader.Disconnect();
-                // When Disconnect throws, isInitialized stays true, so later Connect calls return
-                // early.
+                // isInitialized is cleared even when Disconnect throws, so a later Connect tries
+                // again.
                 this.isInitialized = false;
             }
             catch (Exception e)
             {
 
                 Log.Error("TagReader. Error occured during disconnect process.: " + e.Message, e);
+                this.isInitialized = false;
             }
         }
 
