@@ -372,7 +372,7 @@ namespace DrabeLix.Core.Devices
         /// </summary>
         public void Connect(string address)
         {
-            if (this.isConnected)
+            if (this.isConnected && this.Reader.IsConnected)
             {
                 return;
             }
