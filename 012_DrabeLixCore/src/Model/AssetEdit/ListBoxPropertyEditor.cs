@@ -40,14 +40,14 @@ namespace DrabeLix.Core.Model.AssetEdit
 		public bool Hidden { get; set; }
 
 		/// <summary>
-		/// Unlike AssetClassListBoxPropertyEditor, an optional null value is invalid here and is
+		/// Unlike AssetClassListBoxPropertyEditor, an optional null value is valid here and is
 		/// not replaced with 0.
 		/// </summary>
 		public ValidationResult Validate()
 		{
 			// Required values must convert to an int above zero. Convert.ToInt32 throws for values
 			// such as non-numeric strings.
-			return new ValidationResult((!IsRequired && Value != null) || (IsRequired && Value != null && Convert.ToInt32(Value) > 0));
+			return new ValidationResult(!IsRequired || (Value != null && Convert.ToInt32(Value) > 0));
 		}
 	}
 }
