@@ -539,9 +539,9 @@ namespace DrabeLix.Core.Providers
                             var property = this.GetEditBox(oldFieldConfiguration.Column) ?? this.GetReadonlyBox(oldFieldConfiguration.Column);
                             if (property != null)
                             {
-                                // The value comes from OriginalAsset by configuration position, so
-                                // OriginalAsset must be set when the class changes.
-                                property.Value = this.OriginalAsset.Fields[position];
+                                // The value comes from OriginalAsset by configuration position. A
+                                // new asset has no original, so the value is cleared.
+                                property.Value = this.OriginalAsset?.Fields[position];
                                 property.Hidden = true;
                             }
                         }
