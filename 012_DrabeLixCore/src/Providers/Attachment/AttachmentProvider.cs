@@ -21,7 +21,7 @@ namespace DrabeLix.Core.Providers.Attachment
 		/// <summary>
 		/// Gets the flag indicating that application can manage attachments.
 	    /// </summary>
-		public static bool CanManageAttachments = SupportsOfflineMode || AppServiceInfo.Instance.VatServerAvaliabe();
+		public static bool CanManageAttachments => SupportsOfflineMode || AppServiceInfo.Instance.VatServerAvaliabe();
 
 		/// <summary>
 		/// Gets the flag indicating that DrabeLix server is available.
