@@ -7,6 +7,7 @@ using DrabeLix.Common;
 using DrabeLix.Common.Log;
 using DrabeLix.Client;
 using DrabeLix.Common.Entities.Assets;
+using DrabeLix.Core.Interfaces;
 using static DrabeLix.Common.Managers.AssociatedAttachmentManager;
 
 namespace DrabeLix.Core.Providers.Attachment
@@ -16,7 +17,8 @@ namespace DrabeLix.Core.Providers.Attachment
 	/// in each file name.
 	/// </summary>
 	public class OfflineAttachementsProvider :
-		IMvxServiceConsumer<IMvxSimpleFileStoreService>
+		IMvxServiceConsumer<IMvxSimpleFileStoreService>,
+		IMvxServiceConsumer<IErrorReporter>
 	{
 		private static readonly ILog Log = LogManager.GetLogger(typeof(OfflineAttachementsProvider));
 
@@ -25,6 +27,7 @@ namespace DrabeLix.Core.Providers.Attachment
 
 		public void StoreImageLocally(AttachmentParameters parameters, ImageQuality imageQuality)
 		{
+			bool compressed = false;
 			try
 			{
 				var id = Guid.NewGuid();
@@ -40,6 +43,7 @@ namespace DrabeLix.Core.Providers.Attachment
 						newFileName,
 						this.GetService<IMvxSimpleFileStoreService>().EnvironmentFolderPath,
 						imageQuality);
+				compressed = true;
 
 				// Runs only when compressing succeeds. An exception thrown by the handler is
 				// caught and logged.
@@ -48,10 +52,13 @@ namespace DrabeLix.Core.Providers.Attachment
 			catch (Exception ex)
 			{
 				Log.Error("Unable to attach image.", ex);
+				// A failed compress is reported, and the original file is kept for another try.
+				if (!compressed)
+					this.GetService<IErrorReporter>().ReportError(string.Format("Unable to attach image. {0}", ex.Message), null);
 			}
 			finally
 			{
-				if (parameters.RemoveOriginalFile)
+				if (parameters.RemoveOriginalFile && compressed)
 				{
 					RemoveFile(parameters.FilePath);
 				}
