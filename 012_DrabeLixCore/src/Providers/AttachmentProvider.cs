@@ -72,9 +72,11 @@ namespace DrabeLix.Core.Providers
         /// <param name="attachmentId">The attachment id.</param>
         public void BeginLoadAttachment(int attachmentId)
         {
-            // Only records the identifier; offset and buffered bytes are not reset here, so a
-            // previous download's state carries over unless it ended in an error.
+            // Records the identifier and resets offset and buffered bytes so each download
+            // starts from zero.
             this.currentAttachmentId = attachmentId;
+            this.totalOffset = 0;
+            this.totalBytes = new byte[0];
         }
 
         /// <summary>
