@@ -554,7 +554,7 @@ namespace DrabeLix.Core.Providers.Ble
 
         /// <summary>
         /// The 2-second pause comes between disconnecting and disposing. If the token is cancelled
-        /// during it, the exception is swallowed and foundDevice stays set.
+        /// during it, the pause ends early and the device is still disposed and cleared.
         /// </summary>
         private async Task EnsureDisconnected()
         {
@@ -564,7 +564,13 @@ namespace DrabeLix.Core.Providers.Ble
                 if(device != null)
                 {
                     await CrossBluetoothLE.Current.Adapter.DisconnectDeviceAsync(device);
-                    await Task.Delay(TimeSpan.FromSeconds(2), this.cancellationToken);
+                    try
+                    {
+                        await Task.Delay(TimeSpan.FromSeconds(2), this.cancellationToken);
+                    }
+                    catch(OperationCanceledException)
+                    { }
+
                     device.Dispose();
                     this.foundDevice = null;
                 }
