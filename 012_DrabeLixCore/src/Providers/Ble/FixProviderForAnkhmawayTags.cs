@@ -155,7 +155,7 @@ namespace DrabeLix.Core.Providers.Ble {
 				if (baconState == null
 				    || baconState.Length == 0
 					|| (baconState.Length != 0 && baconState[0] != BaconStateCommand[0])) {
-					await beaconStateCharacterisitc.WriteAsync(TapSwitchedModeCommand, this.cancellationToken);
+					await tapSwitchedModeCharacterisitc.WriteAsync(TapSwitchedModeCommand, this.cancellationToken);
 					var major = await majorCharacterisitc.ReadAsync(this.cancellationToken);
 					var minor = await minorCharacterisitc.ReadAsync(this.cancellationToken);
 
