@@ -388,8 +388,8 @@ namespace DrabeLix.Core.Providers.DualTagging
                 var assetTags = new List<AssetTagViewModel>();
 
                 // The final UPC test includes every case with a UPC, so this saves when a UPC is
-                // present or at least two tags are. An EPC or BeaconID on its own saves nothing
-                // and returns true.
+                // present or at least two tags are. An EPC or BeaconID on its own, or no tag,
+                // adds nothing, and a stored record is then deleted.
                 if (!string.IsNullOrEmpty(this.Upc) && !string.IsNullOrEmpty(this.Epc) ||
                     !string.IsNullOrEmpty(this.Upc) && !string.IsNullOrEmpty(this.BeaconID) ||
                     !string.IsNullOrEmpty(this.Epc) && !string.IsNullOrEmpty(this.BeaconID) ||
@@ -426,6 +426,11 @@ namespace DrabeLix.Core.Providers.DualTagging
                         assetTags.Add(new AssetTagViewModel(null, newAssetTag) { ModificationType = AssetTagViewModel.AssetTagModificationType.Added });
                     }
 
+                    return assetTagsProvider.TryToSaveAssetTags(assetTags, out message);
+                }
+                else if (this.assetTag != null)
+                {
+                    assetTags.Add(new AssetTagViewModel(null, this.assetTag) { ModificationType = AssetTagViewModel.AssetTagModificationType.Deleted });
                     return assetTagsProvider.TryToSaveAssetTags(assetTags, out message);
                 }
             }
