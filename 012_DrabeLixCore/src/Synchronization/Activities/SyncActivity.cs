@@ -155,11 +155,19 @@ namespace DrabeLix.Core.Synchronization.Activities
             failsCount++;
             Log.Error("Error in activity " + ToString() + ": " + e.Message);
             // A retry calls OnExecute directly, not Execute, so OnExecuting is not raised again
-            // and the exception handling in Execute does not wrap the retry.
+            // and the retry handles its own exceptions.
             if (ShouldRetryOnFail && failsCount <= maxFailsCount)
             {
                 Log.Warn("Retrying activity " + ToString());
-                OnExecute();
+                try
+                {
+                    OnExecute();
+                }
+                catch (Exception ex)
+                {
+                    Log.Error("Error in activity " + ToString() + ": " + ex.Message, ex);
+                    InvokeOnError(new ExceptionCatchedEventArgs(ex.Message));
+                }
                 return;
             }
 
