@@ -143,24 +143,39 @@ namespace DrabeLix.Core.Synchronization
             }
             catch (AssetLimitExceededException)
             {
+                if (RunInSyncMode)
+                {
+                    completionResetEvent.Set();
+                }
                 if (OnError != null)
                 {
                     OnError(this, new ExceptionCatchedEventArgs(Resources.AssetLimitExceeded));
                 }
+                Collect();
             }
             catch (SnapshotNotFoundException ex)
             {
+                if (RunInSyncMode)
+                {
+                    completionResetEvent.Set();
+                }
                 if (OnError != null)
                 {
                     OnError(this, new ExceptionCatchedEventArgs(ex.Message));
                 }
+                Collect();
             }
             catch (Exception ex)
             {
+                if (RunInSyncMode)
+                {
+                    completionResetEvent.Set();
+                }
                 if (OnError != null)
                 {
                     OnError(this, new ExceptionCatchedEventArgs(ex.Message));
                 }
+                Collect();
             }
         }
 
