@@ -254,6 +254,7 @@ namespace DrabeLix.Core.Synchronization
 
             this.activities.Clear();
             lastActivity = null;
+            Reset();
         }
     }
 }
