@@ -91,6 +91,7 @@ namespace DrabeLix.Core.Synchronization.Threading
 
                 // A period of -1 ms disables repeats, making the timer fire only once.
                 this.timer = new TimerWrapper(this.TimerCallbackFunc, null, this.period, new TimeSpan(0, 0, 0, 0, -1));
+                this.active = true;
             }
         }
 
