@@ -146,7 +146,14 @@ namespace DrabeLix.Core.Synchronization.Threading
             {
                 if (this.active)
                 {
-                    this.ExecuteThread();
+                    if (this.thread.Active)
+                    {
+                        this.Restart();
+                    }
+                    else
+                    {
+                        this.ExecuteThread();
+                    }
                 }
             }
         }
