@@ -185,6 +185,7 @@ namespace DrabeLix.Core.Utils
 
             private TimeSpan period = new TimeSpan(0, 0, 0, 0, 1);
             private DateTime fireTime = DateTime.MinValue;
+            private DateTime? pausedAt;
 
             private TimerWrapper timer;
 
@@ -212,6 +213,7 @@ namespace DrabeLix.Core.Utils
                 lock (syncLockObj)
                 {
                     CancelInternal();
+                    pausedAt = null;
                     fireTime = DateTime.Now + Period;
                     // A period of -1 ms disables repetition, so the timer fires once.
                     timer = new TimerWrapper(TimerCallbackFunc, null, Period, new TimeSpan(0, 0, 0, 0, -1));
@@ -220,24 +222,32 @@ namespace DrabeLix.Core.Utils
 
             public void Pause()
             {
-                // Due time and period of -1 stop the timer without discarding it. fireTime is kept
-                // for Resume.
+                // Due time and period of -1 stop the timer without discarding it. fireTime and the
+                // pause start are kept for Resume.
                 lock (syncLockObj)
+                {
                     timer?.Change(-1, -1);
+                    if (timer != null && !pausedAt.HasValue)
+                        pausedAt = DateTime.Now;
+                }
             }
 
             public void Resume()
             {
                 lock (syncLockObj)
                 {
-                    // If the due time passed while paused, nothing is rescheduled and the
-                    // countdown never fires. Reset or a new tag read starts it again.
+                    // The paused time is added to the due time, so only the remaining time is
+                    // scheduled. A due time already passed fires at once.
                     if (timer != null)
-                        if (DateTime.Now < fireTime)
+                    {
+                        if (pausedAt.HasValue)
                         {
-                            var delay = fireTime - DateTime.Now;
-                            timer.Change(delay, new TimeSpan(0, 0, 0, 0, -1));
+                            fireTime += DateTime.Now - pausedAt.Value;
+                            pausedAt = null;
                         }
+                        var delay = DateTime.Now < fireTime ? fireTime - DateTime.Now : TimeSpan.Zero;
+                        timer.Change(delay, new TimeSpan(0, 0, 0, 0, -1));
+                    }
                 }
             }
 
