@@ -275,17 +275,19 @@ namespace DrabeLix.Core.ViewModels
                 Location physicalLocation = provider.Get(compactAsset.LocationID);
                 Location expectedLocation = provider.Get(compactAsset.PrevLocationID);
 
-                // Unlike the compact version, the UPC, EPC and beacon entries are dereferenced
-                // without null or visibility checks, so each must be configured whenever it is
-                // reached.
-                dynamicItems.Add(new AssetFieldViewModel(dynamicAssetInfo.Upc.Column, dynamicAssetInfo.Upc.Title, compactAsset.Upc, true, dynamicAssetInfo.Upc.Position));
+                // Unlike the compact version, the UPC, EPC and beacon entries are added without
+                // visibility checks; an entry missing from the configuration is skipped.
+                if (dynamicAssetInfo.Upc != null)
+                {
+                    dynamicItems.Add(new AssetFieldViewModel(dynamicAssetInfo.Upc.Column, dynamicAssetInfo.Upc.Title, compactAsset.Upc, true, dynamicAssetInfo.Upc.Position));
+                }
                 
-                if (dynamicAssetInfo.RfidSupport) 
+                if (dynamicAssetInfo.RfidSupport && dynamicAssetInfo.Epc != null) 
                 {
                     dynamicItems.Add(new AssetFieldViewModel(dynamicAssetInfo.Epc.Column, dynamicAssetInfo.Epc.Title, compactAsset.Epc, true, dynamicAssetInfo.Epc.Position));
                 }
 
-                if (dynamicAssetInfo.BeaconDevicesSupport)
+                if (dynamicAssetInfo.BeaconDevicesSupport && dynamicAssetInfo.BeaconID != null)
                 {
                     dynamicItems.Add(new AssetFieldViewModel(dynamicAssetInfo.BeaconID.Column, dynamicAssetInfo.BeaconID.Title, compactAsset.BeaconIDFormated, true, dynamicAssetInfo.BeaconID.Position));
                 }
