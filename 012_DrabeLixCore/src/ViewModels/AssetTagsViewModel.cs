@@ -800,6 +800,7 @@ namespace DrabeLix.Core.ViewModels
 
 		private void DisplayAssetTags(bool clearSelection = true)
 		{
+			var selected = SelectedAssetTag;
 			if (clearSelection)
 			{
 				SelectedAssetTag = null;
@@ -823,6 +824,11 @@ namespace DrabeLix.Core.ViewModels
                                                                   || (t.BeaconID != null && t.BeaconID.StartsWith(FilterText, StringComparison.InvariantCultureIgnoreCase))
 				                                                ).ToList();
 				}
+			}
+
+			if (!clearSelection && selected != null && ListViewAssetTags.Contains(selected))
+			{
+				SelectedAssetTag = selected;
 			}
 		}
 	}
