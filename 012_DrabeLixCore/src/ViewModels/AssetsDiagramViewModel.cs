@@ -88,16 +88,16 @@ namespace DrabeLix.Core.ViewModels
                                 if (locationDiagram?.LocationAreas != null)
                                 {
                                     // Each area ID is counted with its own query; a repeated area
-                                    // ID makes Add throw.
+                                    // ID keeps a single entry.
                                     Dictionary<int, int> assets = new Dictionary<int, int>();
                                     foreach (var locationArea in locationDiagram?.LocationAreas)
                                     {
                                         var count = assetsManager.GetCount(new List<int> { locationArea.LocationId });
-                                        assets.Add(locationArea.LocationId, count);
-                                        // Assigned inside the loop, so bindings can see the
-                                        // dictionary while it is still filling.
-                                        AssetsCount = assets;
+                                        assets[locationArea.LocationId] = count;
                                     }
+                                    // Assigned after the loop, so bindings only see the
+                                    // completed dictionary.
+                                    AssetsCount = assets;
                                 }
                             }
                         }
