@@ -595,11 +595,16 @@ namespace DrabeLix.Core.ViewModels
                                              using (new LongMethodUserFeedback(viewModel))
                                              {
                                                  // This changes the loaded asset only in memory.
-                                                 // ProcessAsset with force=true then takes it as the
-                                                 // new parent; nothing is saved until commit.
+                                                 // It is then set directly as the new parent with
+                                                 // its own children; nothing is saved until commit.
                                                  asset.ParentAssetGuidID = null;
                                                  this.viewModel.Dirty = true;
-                                                 this.ProcessAsset(asset, true);
+                                                 this.viewModel.ParentAsset = new AssetItemViewModel(this.viewModel, asset);
+                                                 var ownChildren = this.assetsManager.GetChildren(asset.GuidID);
+                                                 lock (locker)
+                                                 {
+                                                     this.viewModel.Children = ownChildren?.Select(c => new AssetItemViewModel(this.viewModel, c)).ToList() ?? new List<AssetItemViewModel>();
+                                                 }
                                              }
                                          });
                                     }, Resources.Yes,
