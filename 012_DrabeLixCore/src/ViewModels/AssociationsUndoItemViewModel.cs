@@ -65,9 +65,13 @@ namespace DrabeLix.Core.ViewModels
 
             set
             {
+                if (checkedState == value)
+                {
+                    return;
+                }
+
                 checkedState = value;
-                // The count is changed on every set, even when the value is unchanged. Setting
-                // true twice therefore adds two.
+                // The count is changed only when the value actually changes.
                 this.UpdateSelectedItemsCount(value);
                 this.RaisePropertyChanged("CheckedState");
             }
