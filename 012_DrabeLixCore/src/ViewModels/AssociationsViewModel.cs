@@ -906,9 +906,10 @@ namespace DrabeLix.Core.ViewModels
 				}
 			}
 
-			// The transmit power and trigger items are added on every Reset without a caption
-			// check. Their visibility callbacks hide them while an item captioned TransmitPower is
-			// already present.
+			// The transmit power and trigger items are added together only while no item
+			// captioned TransmitPower is present, and are shown while the reader is connected.
+			if (LeftDrawerItems != null && LeftDrawerItems.All(item => item.Caption != Resources.TransmitPower))
+			{
 			LeftDrawerItems?.Add(new LeftDrawerSliderViewModel(Resources.TransmitPower, ReaderFactory.Instance.MinTransmitPower, ReaderFactory.Instance.MaxTransmitPower, ReaderFactory.Instance.CurrentTransmitPower, Resources.TransmitPowerDisplayFormat, () =>
 			{
 				return ReaderFactory.Instance.CurrentTransmitPower;
@@ -917,7 +918,7 @@ namespace DrabeLix.Core.ViewModels
 				ReaderFactory.Instance.SaveTransmitPower(value, this);
 			}, () =>
 			{
-				return ReaderFactory.Instance.IsConnected && LeftDrawerItems.All(item => item.Caption != Resources.TransmitPower);
+				return ReaderFactory.Instance.IsConnected;
 			}, true));
 
             LeftDrawerItems?.Add(new LeftDrawerViewModel(Resources.ScanBarcodeOnSingleTriggerPull, () =>
@@ -925,8 +926,9 @@ namespace DrabeLix.Core.ViewModels
                 return new ReaderSettingsManager().GetTriggerPullModeForAssociation(ReaderFactory.Instance.ReaderType);
             }, ReaderFactory.Instance.ChangeTriggerPullModeForAssociation, "TagReadIcon.png", () =>
             {
-                return ReaderFactory.Instance.IsConnected && LeftDrawerItems.All(item => item.Caption != Resources.TransmitPower);
+                return ReaderFactory.Instance.IsConnected;
             }, true));
+			}
 
             DataBind();
 		}
