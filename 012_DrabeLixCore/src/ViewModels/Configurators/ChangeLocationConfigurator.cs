@@ -22,9 +22,9 @@ namespace DrabeLix.Core.ViewModels.Configurators
         public void Configure(OfflineLocationsViewModel viewModel)
         {
             viewModel.OKButtonHandler = OkButtonHandler;
-            // The resolved provider is not assigned to viewModel.LocationsProvider, so the picker
-            // keeps whatever provider it already had.
-            OnlineOfflineProviderReolver.Resolve<ILocationsProvider>(
+            // The resolved provider is assigned to viewModel.LocationsProvider, replacing whatever
+            // provider the picker already had.
+            viewModel.LocationsProvider = OnlineOfflineProviderReolver.Resolve<ILocationsProvider>(
                                             () =>
                                             ConfigurationManager.Instance.ApplicationConfiguration.
                                                 AllowOnlineModeForAssociation && SyncConnectionProbe.Instance.Available,
