@@ -174,7 +174,7 @@ namespace DrabeLix.Core.ViewModels
 
                     // The inventory type of the asset alone is enough to mark a tag kind as
                     // assigned, even when the per-tag flag is false.
-                    IsUpcAssigned = asset.IsUpcAssigned || asset.VatInventoryType == InventoryType.Both;
+                    IsUpcAssigned = asset.IsUpcAssigned || asset.VatInventoryType == InventoryType.Upc;
                     IsEpcAssigned = asset.IsEpcAssigned || asset.VatInventoryType == InventoryType.Rfid; 
                     IsBeaconIdAssigned = asset.IsBeaconIDAssigned || asset.VatInventoryType == InventoryType.Ble;
                     InventoryType = asset.VatInventoryType;
