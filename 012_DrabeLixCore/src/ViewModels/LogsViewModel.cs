@@ -20,6 +20,7 @@ namespace DrabeLix.Core.ViewModels
         private List<LogItemViewModel> listViewLogs;
         private const int PageSize = 50;
         private bool canNavigateNext;
+        private readonly object pageLoadLock = new object();
 
         public List<LogItemViewModel> ListViewLogs
         {
@@ -85,8 +86,11 @@ namespace DrabeLix.Core.ViewModels
             {
                 using (new LongMethodUserFeedback(this))
                 {
-                    CurrentPageNumber++;
-                    LoadPage();
+                    lock (pageLoadLock)
+                    {
+                        CurrentPageNumber++;
+                        LoadPage();
+                    }
                 }
             });
         }
@@ -103,14 +107,16 @@ namespace DrabeLix.Core.ViewModels
         /// </summary>
         private void LoadPage()
         {
+            var pageNumber = CurrentPageNumber;
             ThreadPool.QueueUserWorkItem(wait =>
             {
+                lock (pageLoadLock)
                 using (new LongMethodUserFeedback(this))
                 {
                     var items = new List<LogItemViewModel>();
                     items.AddRange(ListViewLogs);
                     var newItems = diagnosticManager.Get(
-                        CurrentPageNumber * PageSize, PageSize);
+                        pageNumber * PageSize, PageSize);
                     items.AddRange(
                         newItems.Select(
                             logEntity => new LogItemViewModel(this, logEntity))
