@@ -209,6 +209,7 @@ namespace DrabeLix.Core.ViewModels
 			{
 				beaconCriticalBatteryLevel = value;
 				RaisePropertyChanged(() => BeaconCriticalBatteryLevel);
+				RaisePropertyChanged(() => LowBeaconBattery);
 			}
 		}
 
@@ -224,6 +225,7 @@ namespace DrabeLix.Core.ViewModels
 				beaconBatteryLevel = value;
 				UpdateBeaconBatteryLevelImageIndex(value);
 				RaisePropertyChanged(() => BeaconBatteryLevel);
+				RaisePropertyChanged(() => LowBeaconBattery);
 			}
 		}
 
@@ -333,7 +335,7 @@ namespace DrabeLix.Core.ViewModels
 				if (asset != null && configuration?.MultipleAssetTagsSupport == true)
 				{
 					// load them if they are not loaded yet
-					if (asset.AssetTags?.Count == 0)
+					if (asset.AssetTags == null || asset.AssetTags.Count == 0)
 					{
 						// If loading the tags fails, the item is treated as not findable rather
 						// than letting the error reach the binding.
