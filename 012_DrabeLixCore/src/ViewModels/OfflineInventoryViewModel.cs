@@ -3452,8 +3452,8 @@ namespace DrabeLix.Core.ViewModels
 
             viewAsset.Asset.InventoryTime = inventoryDate;
             // The inventory type is only stored when the server capability list has the
-            // save-inventory-type capability. Capabilities must not be null here.
-            if (AppServiceInfo.Instance.AssetCenterClient.Capabilities.Contains("DrabeLix.SaveInventoryType.v1.0")) 
+            // save-inventory-type capability. A missing capability list means it is not stored.
+            if (AppServiceInfo.Instance.AssetCenterClient.Capabilities?.Contains("DrabeLix.SaveInventoryType.v1.0") == true) 
             {
                 viewAsset.Asset.VatInventoryType = inventoryType;
             }
