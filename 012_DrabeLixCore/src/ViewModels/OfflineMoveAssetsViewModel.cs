@@ -47,6 +47,10 @@ namespace DrabeLix.Core.ViewModels
 			{
 				assets = Bag.InventoryData.AssetsToMove;
 			}
+			else
+			{
+				assets = new List<Asset>();
+			}
 
 			foreach (var asset in assets)
 			{
