@@ -477,7 +477,7 @@ namespace DrabeLix.Core.ViewModels {
 
                 // The slot is assigned before the result is checked. A failed or empty lookup
                 // therefore clears any asset that was loaded on this side before.
-                FirstComactAsset =  result?.Asset;
+                FirstComactAsset =  (result != null && result.Success) ? result.Asset : null;
 
                 // This runs after the slot is filled, so an edit screen that was open before a
                 // state restore can reopen once its asset is loaded again.
@@ -518,7 +518,7 @@ namespace DrabeLix.Core.ViewModels {
                         FirstComactAsset != null ? FirstComactAsset.GuidID : Guid.Empty,
                         assetGuidId);
 
-                SecondComactAsset = result?.Asset;
+                SecondComactAsset = (result != null && result.Success) ? result.Asset : null;
 
                 RestoreChildView();
 
@@ -553,7 +553,7 @@ namespace DrabeLix.Core.ViewModels {
             // the replacement slot is emptied, so only the asset just scanned as the second one
             // can be dropped here.
             if (FirstComactAsset != null && SecondComactAsset != null &&
-                ((!String.IsNullOrWhiteSpace(FirstComactAsset.Epc) && !String.IsNullOrWhiteSpace(SecondComactAsset.Epc) && FirstComactAsset.Epc == SecondComactAsset.Epc) || FirstComactAsset.Upc == SecondComactAsset.Upc)) {
+                !CanReplaceAsset) {
                 SecondComactAsset = null;
                 ReportError(Resources.AssetAreSame, AllowTagReading);
             } else {
