@@ -231,7 +231,7 @@ namespace DrabeLix.Core.ViewModels
         /// When the filter text differs from the one last searched, Next is allowed and starts a
         /// new search from page 0 instead of paging.
         /// </summary>
-        public bool CanNavigateNext => prevFilter != Filter || PagingHelper.NextPageExist(TotalRecords, PageSize, Page);
+        public bool CanNavigateNext => prevFilter != Filter?.Trim() || PagingHelper.NextPageExist(TotalRecords, PageSize, Page);
 
         public int SelectedAssetId { get; set; }
 
@@ -617,7 +617,7 @@ namespace DrabeLix.Core.ViewModels
 
             // A changed filter restarts at page 0 instead of adding the next page of a different
             // query.
-            if (prevFilter != Filter)
+            if (prevFilter != Filter?.Trim())
             {
                 SearchAsset(0, false);
             }
