@@ -34,6 +34,7 @@ namespace DrabeLix.Core.ViewModels
         private readonly PaginationInfo paginationInfo;
         private bool canNavigateNext;
         private readonly Object locker = new Object();
+        private readonly Object searchLocker = new Object();
         private string employeesCount;
         
         private List<ShortEmployeeDataViewModel> listViewEmployees;
@@ -94,9 +95,9 @@ namespace DrabeLix.Core.ViewModels
         public string EmployeesCount
         {
             get { return employeesCount; }
-            // This raises "AssetsCount" rather than "EmployeesCount", so bindings to
-            // EmployeesCount are not told of the change by this setter.
-            set { employeesCount = value; RaisePropertyChanged("AssetsCount"); }
+            // This raises "EmployeesCount" so bindings to EmployeesCount are told of the change;
+            // "AssetsCount" is raised as well.
+            set { employeesCount = value; RaisePropertyChanged("EmployeesCount"); RaisePropertyChanged("AssetsCount"); }
         }
 
         public bool EmployeesPresent
@@ -192,8 +193,11 @@ namespace DrabeLix.Core.ViewModels
             // new page is appended to the rows already shown.
             Utils.ThreadPool.QueueUserWorkItem(wait =>
             {
-                paginationInfo.CurrentPageNumber++;
-                UpdateEmployeesList(true);
+                lock (searchLocker)
+                {
+                    paginationInfo.CurrentPageNumber++;
+                    UpdateEmployeesList(true);
+                }
             });
         }
 
@@ -226,6 +230,7 @@ namespace DrabeLix.Core.ViewModels
             GoogleAnalyticsTracker.TrackEvent("UI Action", "Button press", GoogleAnalytics.GaResources.Search);
             Utils.ThreadPool.QueueUserWorkItem(wait => 
             {
+                lock (searchLocker)
                 using (new LongMethodUserFeedback(this))
                 {
 
