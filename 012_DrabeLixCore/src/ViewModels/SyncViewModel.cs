@@ -257,6 +257,8 @@ namespace DrabeLix.Core.ViewModels
                             currentProcessor.Cancel();
                         }
 
+                        BackgroundSyncPerformer.Instance.Active = backgroundSyncActive;
+
                         DoClose(true);
                     },
                 Resources.Yes);
@@ -378,6 +380,8 @@ namespace DrabeLix.Core.ViewModels
 
         private void OnCanceled(object sender, ActivityExecutedEventArgs e)
         {
+            BackgroundSyncPerformer.Instance.Active = backgroundSyncActive;
+
             Collect();
             
             DoClose(true);
@@ -537,6 +541,8 @@ namespace DrabeLix.Core.ViewModels
         
         void ISyncViewModel.AssetListSelected()
         {
+            SharedState.IsLocationsSelected = true;
+
             currentProcessor = GetOperationProcessor(syncFlowBuilder.GetStep2Activities(SharedState, syncMode), SharedState, false);
             currentProcessor.OnStarted += OnStarted;
             currentProcessor.OnCompleted += SecondStepCompleted;
@@ -556,6 +562,8 @@ namespace DrabeLix.Core.ViewModels
 
         public void Close()
         {
+            BackgroundSyncPerformer.Instance.Active = backgroundSyncActive;
+
             Collect();
 
             DoClose(true);
@@ -597,6 +605,7 @@ namespace DrabeLix.Core.ViewModels
                         if (SharedState.AssetLists.Count == 1)
                         {
                             SharedState.SelectedAssetListsIds = SharedState.AssetLists.Select(n => n.ID).ToArray();
+                            SharedState.IsLocationsSelected = true;
 
                             currentProcessor = GetOperationProcessor(syncFlowBuilder.GetStep2Activities(SharedState, syncMode), SharedState, false);
                             currentProcessor.OnStarted += OnStarted;
