@@ -124,12 +124,21 @@ namespace DrabeLix.Plugins.Camera.Droid
             var loader = this.GetService<IMvxAndroidCurrentTopActivity>().Activity;
             var cursor = loader.ContentResolver.Query(contentURI, null, null, null, null);
 
-            cursor.MoveToFirst();
+            try
+            {
+                if (!cursor.MoveToFirst())
+                    return null;
 
-            int column_index = cursor.GetColumnIndex(projection[0]);
-            var result = cursor.GetString(column_index);
-            cursor.Close();
-            return result;
+                int column_index = cursor.GetColumnIndex(projection[0]);
+                if (column_index < 0)
+                    return null;
+                var result = cursor.GetString(column_index);
+                return result;
+            }
+            finally
+            {
+                cursor.Close();
+            }
         }
 
         private void CreateDirectoryForPictures()
