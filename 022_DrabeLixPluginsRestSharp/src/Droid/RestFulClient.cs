@@ -33,7 +33,7 @@ namespace DrabeLix.Plugins.RestSharp.Droid
         /// Builds a fresh instance carrying this one's base URL, authenticator, certificates and
         /// relogin handler, so settings made here stay out of builders already handed out.
         /// </summary>
-        public override IRequestBuilder CreateRequest(string resource, MethodEnum method = MethodEnum.Get)
+        public override IRequestBuilder CreateRequest(string resource, MethodEnum method = MethodEnum.Post)
         {
             var restFulClient = new RestFulClient
             {
