@@ -164,6 +164,7 @@ namespace DrabeLix.Droid.Controls
 			// The adapter shares this list, so later SetValues calls change it in place.
 			listItems.Clear();
 			listItems.AddRange(items);
+			initialCall = true;
 
 			var adapter = new SpinAdapter(view.Context, Resource.Layout.simple_spinner_item, listItems);
 			adapter.SetDropDownViewResource(Resource.Layout.simple_spinner_dropdown_item);
