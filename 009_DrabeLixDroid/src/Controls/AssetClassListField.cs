@@ -40,6 +40,10 @@ namespace DrabeLix.Droid.Controls
         /// </summary>
         Boolean initialCall = true;
 
+        public AssetClassListField()
+        {
+        }
+
         public AssetClassListField(IDynamicPropertyEditor editor, Action<int, int> updateViewModelHandler)
         {
             this.editor = editor;
@@ -48,6 +52,9 @@ namespace DrabeLix.Droid.Controls
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (editor == null)
+                return base.OnCreateView(inflater, container, savedInstanceState);
+
             view = inflater.Inflate(Resource.Layout.custom_field_aclistview, container, false);
             SetTitle(view, editor.Title);
             ConfigField(view);
