@@ -13,6 +13,10 @@ namespace DrabeLix.Droid.Controls
 	{
 		private IDynamicPropertyEditor editor;
 
+		public BooleanField()
+		{
+		}
+
 		public BooleanField(IDynamicPropertyEditor editor) : base()
 		{
 			this.editor = editor;
@@ -20,6 +24,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			var view = inflater.Inflate(Resource.Layout.Control_BoolField, container, false);
 
 			var caption = view.FindViewById<TextView>(Resource.Id.Content);
