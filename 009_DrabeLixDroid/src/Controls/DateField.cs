@@ -15,6 +15,10 @@ namespace DrabeLix.Droid.Controls
 		private IDynamicPropertyEditor editor;
 		private DateTime date;
 		
+		public DateField()
+		{
+		}
+
 		public DateField(IDynamicPropertyEditor editor)
 			: base()
 		{
@@ -23,6 +27,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			var view = inflater.Inflate(Resource.Layout.date_picker_fragment, container, false);
 
 			SetTitle(view, editor.Title);
