@@ -21,6 +21,10 @@ namespace DrabeLix.Droid.Controls
 		DateTime buferedDate;
         AlertDialog.Builder dialog;
 
+		public DateTimeField()
+		{
+		}
+
 		public DateTimeField(IDynamicPropertyEditor editor)
 			: base()
 		{
@@ -29,6 +33,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			var view = inflater.Inflate(Resource.Layout.date_time_picker_fragment, container, false);
 
 			SetTitle(view, editor.Title);
