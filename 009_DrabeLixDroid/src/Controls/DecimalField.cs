@@ -13,6 +13,10 @@ namespace DrabeLix.Droid.Controls
 	{
 		private IDynamicPropertyEditor editor;
 
+		public DecimalField()
+		{
+		}
+
 		public DecimalField(IDynamicPropertyEditor editor) : base()
 		{
 			this.editor = editor;
@@ -20,6 +24,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			var view = inflater.Inflate(Resource.Layout.control_decimal_field, container, false);
 
 			SetTitle(view, editor.Title);
