@@ -14,6 +14,10 @@ namespace DrabeLix.Droid.Controls
 	{
 		private IDynamicPropertyEditor editor;
 
+		public IntegerField()
+		{
+		}
+
 		public IntegerField(IDynamicPropertyEditor editor) : base(editor)
 		{
 			this.editor = editor;
@@ -21,6 +25,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			var view = inflater.Inflate(Resource.Layout.control_integer_field, container, false);
 
 			SetTitle(view, editor.Title);
