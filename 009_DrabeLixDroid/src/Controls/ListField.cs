@@ -82,6 +82,10 @@ namespace DrabeLix.Droid.Controls
 			}
 		}
 
+		public ListField()
+		{
+		}
+
 		public ListField(IDynamicPropertyEditor editor, Action<string, int> updateViewModelHandler)
 			: base()
 		{
@@ -94,6 +98,9 @@ namespace DrabeLix.Droid.Controls
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (editor == null)
+				return base.OnCreateView(inflater, container, savedInstanceState);
+
 			view = inflater.Inflate(Resource.Layout.spinner_fragment, container, false);
 
 			SetTitle(view, editor.Title);
