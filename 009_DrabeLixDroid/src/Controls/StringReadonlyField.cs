@@ -44,6 +44,10 @@ namespace DrabeLix.Droid.Controls
 		private readonly bool isSystem;
 
 
+		public StringReadonlyField()
+		{
+		}
+
 		public StringReadonlyField(string title, string value, bool isSystem)
 		{
 			this.Title = title;
