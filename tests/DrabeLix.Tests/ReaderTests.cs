@@ -210,6 +210,36 @@ namespace DrabeLix.Tests
         }
 
         [Fact]
+        public void RegionMonitoringStartsAgainAfterTheCommandEnds()
+        {
+            var reader = new BeaconReaderFactory(Application.Context).CreateReader(null);
+            var began = 0;
+            reader.ActionBegan += (s, e) => began++;
+            var parameters = new CytaNo.Components.Beacon.ReadParameters
+            {
+                BeaconReadParameters = new BeaconReadParameters(new List<IBeaconRegion> { new BeaconRegion { UUID = "2f234454-cf6d-4a0f-adf2-f4911ba9ffa6" } }),
+            };
+            try
+            {
+                reader.Connect(null);
+                SpinWait.SpinUntil(() => reader.IsConnected, 5000);
+                reader.InitializeForRead(parameters);
+                reader.StartRegionsMonitoring();
+                reader.EndCommand();
+
+                reader.InitializeForRead(parameters);
+                reader.StartRegionsMonitoring();
+
+                Assert.Equal(2, began);
+            }
+            finally
+            {
+                reader.EndCommand();
+                reader.Disconnect();
+            }
+        }
+
+        [Fact]
         public void BeaconReadingReportsTheBeaconsInTheFile()
         {
             var beacons = Path.GetTempFileName();
