@@ -204,6 +204,25 @@ namespace DrabeLix.Tests
             }
         }
 
+        [Fact]
+        public void AListFieldShowsEachItemOnceWhenItsViewIsMadeAgain()
+        {
+            var editor = new DrabeLix.Core.Model.AssetEdit.ListBoxPropertyEditor
+            {
+                Title = "Colour",
+                IsRequired = true,
+                FieldConfiguration = new ListFieldConfiguration("Colours"),
+                DataSource = new List<DrabeLix.Common.Entities.ListFieldItem> { new DrabeLix.Common.Entities.ListFieldItem(1, "Colours", "Red", "Red") },
+            };
+            var field = new DrabeLix.Droid.Controls.ListField(editor, null);
+            var inflater = LayoutInflater.From(new Application());
+
+            field.OnCreateView(inflater, null, null);
+            var view = field.OnCreateView(inflater, null, null);
+
+            Assert.Equal(2, view.FindViewById<Spinner>(Resource.Id.DropDownList).Adapter.Count);
+        }
+
         /// <summary>Every layout inflates; a screen's layout (the one its view's code loads) binds
         /// views' properties to properties its view model has, and a list's row template to
         /// properties of the list's items.</summary>
