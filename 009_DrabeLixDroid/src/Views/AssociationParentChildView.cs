@@ -99,7 +99,7 @@ namespace DrabeLix.Droid.Views
         #region Private Methods
         /// <summary>
         /// Opens the menu anchored on the button of the row at the given index; index is a position
-        /// among the list's current child views.
+        /// in the list, offset by the first visible position to find the row's child view.
         /// </summary>
         private void ShowItemMenu(AssetItemViewModel item, bool isParent, int index)
         {
@@ -111,9 +111,10 @@ namespace DrabeLix.Droid.Views
                 var listView = isParent ? ParentAssetsView : ChildAssetsView;
                 if (listView != null && index >= 0)
                 {
-                    // GetChildAt only covers rows currently on screen, so an index that is
-                    // scrolled off gives null and no menu is shown.
-                    var v = listView.GetChildAt(index);
+                    // GetChildAt only covers rows currently on screen, so the index is offset by
+                    // the first visible position; a row scrolled off gives null and no menu is
+                    // shown.
+                    var v = listView.GetChildAt(index - listView.FirstVisiblePosition);
                     if (v != null)
                     {
                         ImageButton imageButton = v.FindViewById<ImageButton>(Resource.Id.dynamicListItemImageButton);
