@@ -74,7 +74,7 @@ namespace DrabeLix.Droid.Views
 
 
         /// <summary>
-        /// Opens the item's popup menu on the main thread. index is used as a visible-child
+        /// Opens the item's popup menu on the main thread. index is offset by the first visible
         /// position, so a row that is not on screen gives no view and no menu opens.
         /// </summary>
         private void ShowItemMenu(AssetItemViewModel item, bool isParent, int index)
@@ -84,7 +84,7 @@ namespace DrabeLix.Droid.Views
                 var assetBindableList = this.ParentChildAssetsView;
                 if (assetBindableList != null && index >= 0)
                 {
-                    var view = assetBindableList.GetChildAt(index);
+                    var view = assetBindableList.GetChildAt(index - assetBindableList.FirstVisiblePosition);
                     if (view != null)
                     {
                         var ibAssetMenu = view.FindViewById(Resource.Id.btnAssetMenu) as ImageButton;
