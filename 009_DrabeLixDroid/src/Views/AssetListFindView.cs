@@ -183,6 +183,10 @@ namespace DrabeLix.Droid.Views
 				HideKeyboard(TxtSearch);
 				ViewModel.DoSearchCommand();
 			}
+			else
+			{
+				e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
+			}
 
 			// Focus goes back to the hidden RFID field after any editor action, so the next reader
 			// input lands there.
