@@ -358,6 +358,10 @@ namespace DrabeLix.Droid.Views
                 this.HideKeyboard(this.TxtSearch);
                 this.ViewModel.DoSearchCommand();
             }
+            else
+            {
+                e.Handled = this.OnEditorAction(this.TxtSearch, e.ActionId, e.Event);
+            }
             // Focus goes back to the mock RFID field after every editor action so the next wedge
             // scan lands there.
             this.MockRfidReplace.RequestFocus();
