@@ -69,8 +69,8 @@ namespace DrabeLix.Droid.Views
 			base.OnViewModelSet ();
 
 			TxtSearch.SetOnEditorActionListener(this);
-			// Both the listener and the EditorAction event are attached, so the IME Search action
-			// and hardware Enter or Tab each reach a handler.
+			// The EditorAction event replaces the listener, so EditorAction hands any action other
+			// than IME Search on to OnEditorAction.
 			TxtSearch.EditorAction += EditorAction;
 
 			ListViewLocations.PostItemClick += (s, e) => {
@@ -87,6 +87,10 @@ namespace DrabeLix.Droid.Views
 			{
 				HideKeyboard(TxtSearch);
 				ViewModel.DoSearchCommand();
+			}
+			else
+			{
+				e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
 			}
 		}
 	}
