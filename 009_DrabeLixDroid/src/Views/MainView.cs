@@ -618,6 +618,10 @@ namespace DrabeLix.Droid.Views
                 this.HideKeyboard(TxtSearch);
                 this.ViewModel.DoSearchCommand(false, TxtSearch.Text);
             }
+            else
+            {
+                e.Handled = this.OnEditorAction(TxtSearch, e.ActionId, e.Event);
+            }
         }
 
         /// <summary>
