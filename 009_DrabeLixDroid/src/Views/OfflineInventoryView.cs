@@ -225,8 +225,9 @@ namespace DrabeLix.Droid.Views
             // only by which box holds text, not by the sender.
             TxtSearch.SetOnEditorActionListener(this);
             MockRfidReplace.SetOnEditorActionListener(this);
-            // The search box also gets the EditorAction event. This path handles the IME Search
-            // action and then moves focus back to the mock RFID box.
+            // The search box also gets the EditorAction event, which replaces its listener. This
+            // path handles the IME Search action, hands other actions on to OnEditorAction and
+            // then moves focus back to the mock RFID box.
             TxtSearch.EditorAction += EditorAction;
 
             AssetList.OnItemLongClickListener = this;
@@ -436,6 +437,10 @@ namespace DrabeLix.Droid.Views
                 ViewModel.FilterText = TxtSearch.Text;
                 HideKeyboard(TxtSearch);
                 ViewModel.DoSearchCommand();
+            }
+            else
+            {
+                e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
             }
 
             // Focus goes back to the mock RFID box after every editor action, not only after a
