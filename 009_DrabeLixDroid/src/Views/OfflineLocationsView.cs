@@ -257,6 +257,10 @@ namespace DrabeLix.Droid.Views
                 HideKeyboard(TxtSearch);
                 ViewModel.DoSearchCommand();
             }
+            else
+            {
+                e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
+            }
             MockRfidReplace.RequestFocus();
         }
 
