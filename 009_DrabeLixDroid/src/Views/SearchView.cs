@@ -172,6 +172,10 @@ namespace DrabeLix.Droid.Views
 
                 ViewModel.DoSearchAsset();
             }
+            else
+            {
+                e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
+            }
         }
 
         private void SearchStarted(object sender, EventArgs e)
