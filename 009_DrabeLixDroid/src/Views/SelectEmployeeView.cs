@@ -144,6 +144,10 @@ namespace DrabeLix.Droid.Views
                 HideKeyboard(TxtSearch);
                 ViewModel.DoSearchCommand();
             }
+            else
+            {
+                e.Handled = OnEditorAction(TxtSearch, e.ActionId, e.Event);
+            }
         }
 
         void SearchStarted(object sender, EventArgs e)
