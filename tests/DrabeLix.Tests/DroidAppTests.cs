@@ -178,6 +178,17 @@ namespace DrabeLix.Tests
             Assert.DoesNotContain(Dialog.Showing, d => d.Title == "Add asset tag");
         }
 
+        /// <summary>Enter in the search box (a hardware key or a scanner wedge) starts the search, as
+        /// the keyboard's Search key does.</summary>
+        [Fact]
+        public void EnterInTheSearchBoxStartsTheSearch()
+        {
+            var search = Open<SearchView>(new MvxShowViewModelRequest { ViewModelType = typeof(SearchAssetsViewModel), RequestedFromType = typeof(MainViewModel) });
+            Type(search, Resource.Id.txtSearch, "A-1001");
+            OnMain(() => search.FindViewById<EditText>(Resource.Id.txtSearch).OnEditorAction(Android.Views.InputMethods.ImeAction.Unspecified));
+            Assert.Equal("A-1001", search.ViewModel.Filter);
+        }
+
         /// <summary>The map with "show my location" on puts the device's position on it.</summary>
         [Fact]
         public void MapShowsTheDevicesPositionWhenAsked()
