@@ -76,8 +76,7 @@ namespace DrabeLix.Common.Configuration.DataAccess.CustomEntities
           requiredColums.Add(column);
         }
       }
-      // The disable script is passed in as beforeUpdateScript. Only the enable script is ever
-      // referenced by the maintainer, and only behind a flag it never sets.
+      // The disable script runs before the first added column, the enable script after the last.
       new TableSchemaMaintainer().MaintainSchema(AssetsTable, requiredColums, Resources.SqlAssetConstraintsDisable, Resources.SqlAssetConstraintsEnable);
     }
   }
