@@ -208,6 +208,29 @@ namespace DrabeLix.Tests
         }
 
         [Fact]
+        public void InventoryOfAnAssetNeverMovedRecountsItsLocations()
+        {
+            TakeHeadOffice();
+            // The Desk, with no previous location (as the seed lists it), is read in Room 101.
+            using (var connection = new DatabaseManager().GetConnection())
+            {
+                connection.CreateCommand("update Assets set PrevLocationID = null, Sys_LocationID = 12, Sys_InventoryTime = '2026-12-01T10:00:00.000', Sys_ModificationType = 1 where ID = 1003").ExecuteNonQuery();
+            }
+
+            new AssetsManager().CalculateUnassociatedAssetsForModifiedLocations();
+        }
+
+        [Fact]
+        public void LocationSearchInsideALocationFindsItsDescendants()
+        {
+            TakeHeadOffice();
+
+            var found = new LocationsManager().GetChildLocations(11, "Room", true).Locations;
+
+            Assert.Equal(new[] { 12, 13 }, found.Select(l => l.ID));
+        }
+
+        [Fact]
         public void DownloadOfAnUnknownSessionReportsAMissingSnapshot()
         {
             Assert.True(SignIn("admin").IsSuccessful);
