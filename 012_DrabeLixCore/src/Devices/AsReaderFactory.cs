@@ -390,9 +390,9 @@ namespace DrabeLix.Core.Devices
             // a command is running.
             this.EndCommand();
 
-            // Once a connection has succeeded, further Connect calls do nothing until Disconnect
-            // resets the flag.
-            if (this.isInitialized)
+            // Once a connection has succeeded, further Connect calls do nothing while the reader
+            // still reports itself connected; a dropped link connects again.
+            if (this.isInitialized && this.Reader.IsConnected)
             {
                 return;
             }
