@@ -198,8 +198,8 @@ namespace DrabeLix.Core.Providers.Ble {
 		}
 
 		/// <summary>
-		/// The device is disposed after disconnecting. The two-second wait gives the disconnect
-		/// time to settle first. The reference is kept, so a later call disconnects and disposes it
+		/// The device is disposed after disconnecting, even when the wait is cancelled. The
+		/// two-second wait gives the disconnect time to settle first. The reference is kept, so a later call disconnects and disposes it
 		/// again.
 		/// </summary>
 		private async Task EnsureDisconnected() {
@@ -207,7 +207,7 @@ namespace DrabeLix.Core.Providers.Ble {
 			if (device != null) {
 				var adaper = CrossBluetoothLE.Current.Adapter;
 				await adaper.DisconnectDeviceAsync(device);
-				await Task.Delay(TimeSpan.FromSeconds(2), this.cancellationToken);
+				try { await Task.Delay(TimeSpan.FromSeconds(2), this.cancellationToken); } catch (TaskCanceledException) {}
 				device.Dispose();
 			}
 		}
