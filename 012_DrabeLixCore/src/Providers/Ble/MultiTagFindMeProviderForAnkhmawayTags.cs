@@ -197,9 +197,10 @@ namespace DrabeLix.Core.Providers.Ble
             if (device != null)
             {
                 await CrossBluetoothLE.Current.Adapter.DisconnectDeviceAsync(device);
-                await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken);
-                // The device is disposed after the disconnect, so this provider cannot reuse it
-                // afterwards.
+                try { await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken); }
+                catch (TaskCanceledException) { }
+                // The device is disposed after the disconnect, even when the wait is cancelled, so
+                // this provider cannot reuse it afterwards.
                 device.Dispose();
             }
         }
