@@ -157,7 +157,8 @@ namespace DrabeLix.Core.Providers.Ble
             if (device != null)
             {
                 await CrossBluetoothLE.Current.Adapter.DisconnectDeviceAsync(device);
-                await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken);
+                try { await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken); }
+                catch (TaskCanceledException) { }
                 device.Dispose();
             }
         }
