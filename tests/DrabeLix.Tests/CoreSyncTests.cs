@@ -72,6 +72,27 @@ namespace DrabeLix.Tests
             Assert.True(new SyncDateManager().GetLastSyncDateTime() > DateTime.UtcNow.AddMinutes(-1));
         }
 
+        private class FailingActivity : SyncActivity
+        {
+            public int Runs;
+            public override string Title => "Failing";
+            protected override void OnExecute() { Runs++; throw new InvalidOperationException("server down"); }
+        }
+
+        [Fact]
+        public void AFailingActivityIsRetriedAndThenReportsItsError()
+        {
+            var activity = new FailingActivity();
+            var errors = new List<string>();
+            activity.OnError += (s, e) => errors.Add(e.Message);
+
+            activity.Execute();
+
+            // One run and two retries, then the error reaches the listeners once.
+            Assert.Equal(3, activity.Runs);
+            Assert.Equal(new[] { "server down" }, errors);
+        }
+
         [Fact]
         public async Task BleReceiverHandsTheAdvertisementsOfTheFileToItsConsumers()
         {
