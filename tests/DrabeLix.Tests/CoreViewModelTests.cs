@@ -17,6 +17,7 @@ using DrabeLix.Core;
 using DrabeLix.Core.ApplicationObjects;
 using DrabeLix.Core.GoogleAnalytics;
 using DrabeLix.Core.Interfaces;
+using DrabeLix.Core.Model.AssetEdit;
 using DrabeLix.Core.ViewModels;
 using DrabeLix.Plugins.BarcodeScanner;
 using Xunit;
@@ -127,6 +128,13 @@ namespace DrabeLix.Tests
             var details = (ClusterDetailsViewModel)new MvxViewModelLoader().LoadViewModel(dispatcher.Requests[0]);
 
             Assert.Equal(new[] { "A-1001", "N/A" }, details.ListViewItems.Select(i => i.Name));
+        }
+
+        [Fact]
+        public void AnOptionalListLeftEmptyDoesNotBlockSaving()
+        {
+            Assert.True(new ListBoxPropertyEditor { IsRequired = false }.Validate().IsValid);
+            Assert.False(new ListBoxPropertyEditor { IsRequired = true }.Validate().IsValid);
         }
 
         [Fact]
