@@ -189,6 +189,25 @@ namespace DrabeLix.Tests
             Assert.Equal("A-1001", search.ViewModel.Filter);
         }
 
+        /// <summary>A tag saved in the Add dialog is the tag selected afterwards.</summary>
+        [Fact]
+        public void TagsAddDialogSelectsTheTagItSaved()
+        {
+            AssetContext.Instance.AssetConfiguration = new DynamicAssetConfiguration { Upc = new StringFieldConfiguration(50) { VisibleOnMobileDevice = true } };
+            var tags = Open<AssetTagsView>(new MvxShowViewModelRequest
+            {
+                ViewModelType = typeof(AssetTagsViewModel),
+                RequestedFromType = typeof(AssociationEditViewModel),
+                Bag = new AssetTagsViewModel.ViewModelBag { AssetId = 1001 }
+            });
+
+            Tap(tags, Resource.Id.btnTagAdd);
+            OnMain(() => Dialog.Showing.First(d => d.Title == "Add asset tag").FindViewById<TextView>(Resource.Id.upcEditText).Text = "T-NEW-1");
+            TapDialogButton("Save");
+
+            CoreWiringTests.Wait(() => tags.ViewModel.SelectedAssetTag?.Upc == "T-NEW-1");
+        }
+
         /// <summary>The map with "show my location" on puts the device's position on it.</summary>
         [Fact]
         public void MapShowsTheDevicesPositionWhenAsked()
