@@ -138,6 +138,23 @@ namespace DrabeLix.Tests
         }
 
         [Fact]
+        public void EmployeeSearchRefreshesTheShownEmployeesCount()
+        {
+            Setup();
+            MvxServiceRegistry.RegisterInstance<DrabeLix.Plugins.DeviceUID.IDeviceUID>(new Device());
+            DrabeLix.Common.Configuration.ConfigurationManager.Instance = new DrabeLix.Common.Configuration.ConfigurationManager();
+            Cirrious.MvvmCross.Plugins.ThreadUtils.PluginLoader.Instance.EnsureLoaded();
+            var viewModel = new SelectEmployeeViewModel();
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (s, e) => { lock (changed) changed.Add(e.PropertyName); };
+
+            viewModel.DoSearchCommand();
+
+            Assert.True(SpinWait.SpinUntil(() => { lock (changed) return changed.Contains(nameof(SelectEmployeeViewModel.EmployeesCount)); }, 5000));
+            Assert.StartsWith("Employees(", viewModel.EmployeesCount);
+        }
+
+        [Fact]
         public void SamlSignInPageIsBuiltFromTheProviderTemplateAndABadTemplateIsReported()
         {
             Setup();
