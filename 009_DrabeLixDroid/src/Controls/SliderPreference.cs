@@ -18,7 +18,7 @@ namespace DrabeLix.Droid.Controls
 		private float sliderValue;
 		private const int seekBarResolution = 100;
 		private int sliderSeekBarValue;
-		private string[] slidermSummaries;
+		private string[] sliderSummaries;
 
 		#endregion
 
@@ -50,13 +50,13 @@ namespace DrabeLix.Droid.Controls
 		{
 			get
 			{
-				if (slidermSummaries != null && slidermSummaries.Length > 0)
+				if (sliderSummaries != null && sliderSummaries.Length > 0)
 				{
-					var summaries = Android.Runtime.CharSequence.ArrayFromStringArray(slidermSummaries);
+					var summaries = Android.Runtime.CharSequence.ArrayFromStringArray(sliderSummaries);
 					// Maps the value onto the summary array: with 4 summaries, 0.6 gives index 2,
 					// and 1.0 gives 4, which is clamped to the last entry.
-					var index = (int)(sliderValue * slidermSummaries.Length);
-					index = Math.Min(index, slidermSummaries.Length - 1);
+					var index = (int)(sliderValue * sliderSummaries.Length);
+					index = Math.Min(index, sliderSummaries.Length - 1);
 					return summaries[index];
 				}
 				return base.SummaryFormatted;
@@ -66,7 +66,7 @@ namespace DrabeLix.Droid.Controls
 				base.SummaryFormatted = value;
 				// Setting a plain summary drops the array so the getter falls back to the base
 				// summary.
-				slidermSummaries = null;
+				sliderSummaries = null;
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace DrabeLix.Droid.Controls
 
 		public void SetSummary(string[] summaries)
 		{
-			slidermSummaries = summaries;
+			sliderSummaries = summaries;
 		}
 
 		/// <summary>

@@ -2304,13 +2304,13 @@ WHERE ID IN ({0})
             // Deletes by ID first, then by GUID. The GUID step is case-insensitive, and if it
             // fails, for example because the RemovedAssets table has no AssetGuidID column, the
             // error is ignored.
-            string delSQLasste = "DELETE FROM Assets WHERE ID in (SELECT AssetID FROM inc_db.RemovedAssets)";
-            connection.CreateCommand(delSQLasste).ExecuteNonQuery();
+            string deleteAssetsSql = "DELETE FROM Assets WHERE ID in (SELECT AssetID FROM inc_db.RemovedAssets)";
+            connection.CreateCommand(deleteAssetsSql).ExecuteNonQuery();
 
             try
             {
-                delSQLasste = "DELETE FROM Assets WHERE upper(GuidID) in (SELECT upper(AssetGuidID) FROM inc_db.RemovedAssets where AssetGuidID is not null)";
-                connection.CreateCommand(delSQLasste).ExecuteNonQuery();
+                deleteAssetsSql = "DELETE FROM Assets WHERE upper(GuidID) in (SELECT upper(AssetGuidID) FROM inc_db.RemovedAssets where AssetGuidID is not null)";
+                connection.CreateCommand(deleteAssetsSql).ExecuteNonQuery();
             }
             catch { }
         }
@@ -2327,8 +2327,8 @@ WHERE ID IN ({0})
 
             // Local rows with the same GUID as an incoming row are removed before the copy, so an
             // asset whose local ID differs is not left as a duplicate.
-            string delSQLasste = "DELETE FROM Assets WHERE upper(GuidID) in (SELECT upper(GuidID) FROM inc_db.Assets where GuidID is not null)";
-            connection.CreateCommand(delSQLasste).ExecuteNonQuery();
+            string deleteAssetsSql = "DELETE FROM Assets WHERE upper(GuidID) in (SELECT upper(GuidID) FROM inc_db.Assets where GuidID is not null)";
+            connection.CreateCommand(deleteAssetsSql).ExecuteNonQuery();
 
             // The column list comes from the local Assets table. The incoming table must have the
             // same columns, or the insert throws.

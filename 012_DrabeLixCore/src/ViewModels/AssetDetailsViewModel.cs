@@ -348,12 +348,12 @@ namespace DrabeLix.Core.ViewModels
                 asset = Bag.Asset;
             }
 
-            int qsoID;
+            int assetId;
 
-            if (int.TryParse(id, out qsoID))
+            if (int.TryParse(id, out assetId))
             {
                 StartProgress();
-                AssetID = qsoID;
+                AssetID = assetId;
                 // StopProgress is called from GetAssetInfoResult. On a restore, the progress
                 // started above is balanced by the request in RestoreInstanceState.
                 if (!IsRestoreInstanceState)

@@ -37,13 +37,13 @@ namespace DrabeLix.Core.ViewModels
             var drabeLixSetting = drabeLixSettingManager.Get();
             // The stored modification time is sent with the request; with no saved setting it is
             // null.
-            var settTmsCondModTime = drabeLixSetting != null ? drabeLixSetting.TermsAndConditionsLastModificationTime : null;
+            var termsModificationTime = drabeLixSetting != null ? drabeLixSetting.TermsAndConditionsLastModificationTime : null;
             
             var termsAndConditionsRequest = new TermsAndConditionsRequest
                {
                    AppCode = GetAppCode(),
                    DeviceType = GetDeviceType(),
-                   TermsAndConditionsModificationTime = settTmsCondModTime
+                   TermsAndConditionsModificationTime = termsModificationTime
                };
 
             StartProgress();

@@ -31,7 +31,7 @@ namespace DrabeLix.Droid.Utils.Design
             bool userSelected = false;
             // With any asset counts every area gets a blue pin and its count; with none, only the
             // selected location gets a yellow pin and the title.
-            var holAssets = assetCount != null && assetCount.Count > 0;
+            var hasAssets = assetCount != null && assetCount.Count > 0;
 
             //Init graphic colors and styles
             var canvas = new Canvas(source);
@@ -67,7 +67,7 @@ namespace DrabeLix.Droid.Utils.Design
 
             // The pin is scaled to 96 by 96 pixels whatever the density.
             var iconBitmap = Bitmap.CreateScaledBitmap(BitmapFactory.DecodeResource(resources,
-                holAssets ? Resource.Drawable.pin_blue : Resource.Drawable.pin_yellow), 96, 96, false);
+                hasAssets ? Resource.Drawable.pin_blue : Resource.Drawable.pin_yellow), 96, 96, false);
 
             //Start Draw
             //Demonstration of colored areas
@@ -116,7 +116,7 @@ namespace DrabeLix.Droid.Utils.Design
                     var height = area.Segments.Max(item => item[1]) - area.Segments.Min(item => item[1]);
 
                     //Draw marker on center of area
-                    if (holAssets)
+                    if (hasAssets)
                     {
                         canvas.DrawBitmap(iconBitmap,
                             ValidPoint((int) (x + width/2) - iconBitmap.Width/2),
@@ -125,9 +125,9 @@ namespace DrabeLix.Droid.Utils.Design
 
                         if (assetCount.ContainsKey(area.LocationId))
                         {
-                            var hasAssets = assetCount[area.LocationId];
+                            var areaAssetCount = assetCount[area.LocationId];
                             var textRect = new Rect();
-                            var text = hasAssets.ToString();
+                            var text = areaAssetCount.ToString();
 
                             blackTextPaint.Color = Color.White;
                             blackTextPaint.SetTypeface(Typeface.Default);
