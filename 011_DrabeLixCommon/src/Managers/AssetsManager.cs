@@ -477,7 +477,7 @@ namespace DrabeLix.Common.Managers
             // Location IDs are split into conditions of at most 100 IDs each, so no single SQL
             // statement gets too long. Each chunk takes the lock and opens a connection
             // separately, so the combined result is not one consistent snapshot.
-            var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, 100);
+            var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, Constants.NumberOfLocationsInQuery);
 
             foreach (string condition in queryConditions)
             {
@@ -785,7 +785,7 @@ namespace DrabeLix.Common.Managers
 
             try
             {
-                var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, 100);
+                var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, Constants.NumberOfLocationsInQuery);
 
                 foreach (string condition in queryConditions)
                 {
@@ -958,7 +958,7 @@ namespace DrabeLix.Common.Managers
             // The counts from each chunk of up to 100 locations are added together.
             int count = 0;
 
-            var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, 100);
+            var queryConditions = GetFilterQueryForIntegerField("LocationID", locationIds, Constants.NumberOfLocationsInQuery);
 
             foreach (string condition in queryConditions)
             {

@@ -188,7 +188,7 @@ namespace DrabeLix.Common.Managers
                 }
             }
             // The location ids go in blocks of 100 so that each IN list stays bounded.
-            foreach (var locationFilter in GetFilterQueryForIntegerField("LocationID", locationIds, 100))
+            foreach (var locationFilter in GetFilterQueryForIntegerField("LocationID", locationIds, Constants.NumberOfLocationsInQuery))
             {
                 lock (DbLocker)
                 {

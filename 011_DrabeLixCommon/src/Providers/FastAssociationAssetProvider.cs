@@ -303,7 +303,7 @@ namespace DrabeLix.Common.Providers
                         : this.locationIDsForFind;
                     // The location ids are split into query portions of at most 100 ids each, and
                     // each portion runs as its own query.
-                    var l = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, 100);
+                    var l = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, Constants.NumberOfLocationsInQuery);
 
                     foreach (var locationIdsQueryPortion in l)
                     {
@@ -354,7 +354,7 @@ namespace DrabeLix.Common.Providers
             var locations = string.IsNullOrEmpty(this.filterText) || this.locationIDsForFind.Count == 0
                 ? this.locationIds
                 : this.locationIDsForFind;
-            var temp = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, 100);
+            var temp = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, Constants.NumberOfLocationsInQuery);
 
             foreach (var locationIdsQueryPortion in temp)
             {

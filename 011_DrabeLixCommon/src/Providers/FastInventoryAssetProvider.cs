@@ -181,7 +181,7 @@ namespace DrabeLix.Common.Providers
            // Unlike the association provider, this uses locationIDsForFind whenever a filter is
            // set, even if that list is empty.
            var locations = string.IsNullOrEmpty(this.filterText) ? this.locationIds : this.locationIDsForFind;
-            var temp = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, 100);
+            var temp = ManagerBase.GetFilterQueryForIntegerField("LocationID", locations, Constants.NumberOfLocationsInQuery);
 
             foreach (var locationsQueryPart in temp)
             {

@@ -371,7 +371,7 @@ namespace DrabeLix.Common.Providers
             }
             
             // Mark assets of the selected locations as not found
-            foreach (string queryString in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", this.locationIds, 100))
+            foreach (string queryString in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", this.locationIds, Constants.NumberOfLocationsInQuery))
             {
                 lock (ManagerBase.DbLocker)
                 {
@@ -407,7 +407,7 @@ namespace DrabeLix.Common.Providers
 
             // The search locations are used only when a filter is set and the list is not empty;
             // otherwise the selected locations are used.
-            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, 100))
+            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, Constants.NumberOfLocationsInQuery))
             {
                 StringBuilder queryString = new StringBuilder();
 
@@ -477,7 +477,7 @@ namespace DrabeLix.Common.Providers
         {
             List<DrabeLix.Common.Entities.Assets.Asset> result = new List<DrabeLix.Common.Entities.Assets.Asset>();
 
-            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, 100))
+            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, Constants.NumberOfLocationsInQuery))
             {
                 StringBuilder queryString = new StringBuilder();
 
@@ -542,7 +542,7 @@ namespace DrabeLix.Common.Providers
         {
             int count = 0;
 
-            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, 100))
+            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, Constants.NumberOfLocationsInQuery))
             {
                 // The count has no AssetTags branch, so with multiple asset tags it can be lower
                 // than the number of rows GetAssetsBySerialNumber returns.
@@ -584,7 +584,7 @@ namespace DrabeLix.Common.Providers
         {
             int count = 0;
 
-            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, 100))
+            foreach (string queryForLocations in DrabeLix.Common.Managers.ManagerBase.GetFilterQueryForIntegerField("LocationID", string.IsNullOrEmpty(filter) || (locationIdsForFind.Count == 0) ? locationIds : locationIdsForFind, Constants.NumberOfLocationsInQuery))
             {
                 StringBuilder filterQuery = new StringBuilder();
 

@@ -593,7 +593,7 @@ namespace DrabeLix.Core.Devices
             // characters; the text checks below apply only to other tags.
             if (tag is CytaNo.RfidTag && !(tag is BeaconReaderFactory.BeaconTag))
             {
-                return tag.ID.Length > 24;
+                return tag.ID.Length > Constants.EpxMaxLength;
             }
 
             return tag.ID.Contains("off") || tag.ID.Contains(";");

@@ -53,7 +53,7 @@ namespace DrabeLix.Core.ViewModels
         {
             // An employee ID of -1 is reported as null, which covers the placeholder empty
             // employee.
-            get { return employee != null && employee.ID != -1 ? employee.ID : (int?)null; }
+            get { return employee != null && employee.ID != Employee.EmptyEmployeeID ? employee.ID : (int?)null; }
         }
 
         public IMvxCommand SelectEmployeeCommand
