@@ -138,8 +138,8 @@ namespace DrabeLix.Droid.Controls
         {
             if (drawerListView != null)
             {
-                ((AbsListView)drawerListView).ClearChoices();
-                ((View)drawerListView).RequestLayout();
+                drawerListView.ClearChoices();
+                drawerListView.RequestLayout();
             }
         }
 

@@ -247,8 +247,7 @@ namespace DrabeLix.Droid.Views
                 var focusedField = this.provider.GetFocusedField(this);
                 if (focusedField != null)
                 {
-                    // A focused field that is not a StringField throws here.
-                    focusedEditableField = (StringField)focusedField;
+                    focusedEditableField = focusedField;
                 }
 
                 if (focusedEditableField != null && !string.IsNullOrEmpty(upc))

@@ -562,7 +562,7 @@ namespace DrabeLix.Droid.Views
                   {
                       ViewModel.GoogleAnalyticsTracker.TrackEvent("UI Action", "Alert dialog choice", GaResources.Yes);
                       SplashScreenActivity.Exit = true;
-                      ViewModelNavigator.Instance.NavigateToViewModel((IActivity)this, typeof(TermsAndConditionsViewModel), (vm) => ((MvxViewModel)vm).DoClose((false)));
+                      ViewModelNavigator.Instance.NavigateToViewModel(this, typeof(TermsAndConditionsViewModel), (vm) => ((MvxViewModel)vm).DoClose((false)));
                   },
                   "Yes");
         }

@@ -335,7 +335,7 @@ namespace DrabeLix.Common.Providers
                         // The filter is bound as a parameter and compared exactly, ignoring case.
                         cmd.Bind("@filter", this.filterText);
 
-                        var result = (List<Dictionary<string, object>>)cmd.ExecuteQuery("Assets");
+                        var result = cmd.ExecuteQuery("Assets");
 
                         for (var i = 0; i < result.Count; i++)
                         {
@@ -392,7 +392,7 @@ namespace DrabeLix.Common.Providers
                             cmd.Bind("@filter", "%" + this.filterText + "%");
                         }
 
-                        var result = (List<Dictionary<string, object>>)cmd.ExecuteQuery("Assets");
+                        var result = cmd.ExecuteQuery("Assets");
 
                         for (var i = 0; i < result.Count; i++)
                         {

@@ -241,7 +241,7 @@ namespace DrabeLix.Common.Providers
                             var locationId = ManagerBase.DBValueToInt(item[1]);
                             var prevLocationId = ManagerBase.DBValueToInt(item[2]);
                             var val = item[3];
-                            var val2 = item[4] as object;
+                            var val2 = item[4];
 
                             DateTime inventoryTime;
                             // A null inventory time becomes the minimum date, so the asset counts

@@ -69,9 +69,7 @@ namespace DrabeLix.Core.Dashboards.DataProviders
             // so assets placed in child locations are counted too.
             if (showItemsFromlowerLevels)
             {
-                // The cast assumes Levels is a List. Any other collection type throws
-                // InvalidCastException.
-                var levelsCount = ((List<LocationLevelConfiguration>)ConfigurationManager.Instance.ApplicationConfiguration.LocationConfiguration.Levels).Count;
+                var levelsCount = ConfigurationManager.Instance.ApplicationConfiguration.LocationConfiguration.Levels.Count;
                 locationsIds.AddRange(this.locationsManager.GetChildLocationIDs(location,levelsCount));
             }
             var count = assetsManager.GetCountExceptionByLocation(locationsIds);
