@@ -47,7 +47,7 @@ namespace DrabeLix.Droid.Controls
 		/// <summary>
 		/// This constructor leaves DispalyTimeFormat at 0, hours and minutes.
 		/// </summary>
-		protected TimePreference(IntPtr ptr, JniHandleOwnership overship) : base(ptr, overship)
+		protected TimePreference(IntPtr ptr, JniHandleOwnership transfer) : base(ptr, transfer)
 		{
 			SetPositiveButtonText(Resource.String.PositiveButtonText);
 			SetNegativeButtonText(Resource.String.NegativeButtonText);

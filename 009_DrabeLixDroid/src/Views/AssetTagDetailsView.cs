@@ -158,9 +158,9 @@ namespace DrabeLix.Droid.Views
 
             while (this.beepGeneratorThreadIsRun)
             {
-                var yur = this.ViewModel.Distance;
+                var distance = this.ViewModel.Distance;
 
-                if (yur > 0)
+                if (distance > 0)
                 {
                     double duration = 0.05; // seconds
                     var sampleRate = rate;
@@ -195,14 +195,14 @@ namespace DrabeLix.Droid.Views
 
                     // Distance as a percentage; above 80 the bursts are written with no gap, so
                     // the tone is continuous.
-                    var weiter = (int)(yur * 100);
-                    if (weiter <= 80)
+                    var distancePercent = (int)(distance * 100);
+                    if (distancePercent <= 80)
                     {
                         var slower = 6;
                         // Gap is 600 - 6 x percent samples: 10% gives 540 samples of silence, 80%
                         // gives 120. The new array is zero-filled, so the padding is silent; each
                         // sample takes 2 bytes, and the extra bytes are wait * sampleSize.
-                        var wait = 600 - slower * weiter;
+                        var wait = 600 - slower * distancePercent;
 
                         var appendedBuffer = new byte[buffer.Length + wait * sampleSize];
 

@@ -64,8 +64,8 @@ namespace DrabeLix.Droid.Views
                 textView.SetCompoundDrawablesRelativeWithIntrinsicBounds(images[position], 0, 0, 0);
 
                 // Add margin between image and text (support various screen densities)
-                int dp5 = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 12, Context.Resources.DisplayMetrics);
-                textView.CompoundDrawablePadding = dp5;
+                int drawablePadding = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 12, Context.Resources.DisplayMetrics);
+                textView.CompoundDrawablePadding = drawablePadding;
 
                 return view;
             }

@@ -1911,11 +1911,11 @@ Sys_InventoryTime=@InventoryTime";
         /// </summary>
         public static Asset GetItem(Dictionary<string, object> row)
         {
-            object iv = row["InventoryTime"];
+            object inventoryTimeValue = row["InventoryTime"];
             // A null inventory time becomes Constants.DateTimeMinValue.
-            DateTime InventoryTime = iv == null ? Constants.DateTimeMinValue : (DateTime)iv;
-            object iv2 = row["PrevInventoryTime"];
-            DateTime PrevInventoryTime = iv2 == null ? Constants.DateTimeMinValue : (DateTime)iv2;
+            DateTime InventoryTime = inventoryTimeValue == null ? Constants.DateTimeMinValue : (DateTime)inventoryTimeValue;
+            object prevInventoryTimeValue = row["PrevInventoryTime"];
+            DateTime PrevInventoryTime = prevInventoryTimeValue == null ? Constants.DateTimeMinValue : (DateTime)prevInventoryTimeValue;
 
             string prevLocationFullName = string.Empty;
             if (!AssetContext.Instance.IgnoreColumn("PrevLocationFullName"))
@@ -1993,10 +1993,10 @@ Sys_InventoryTime=@InventoryTime";
             // and when Sys_ModificationType is non-zero. Otherwise the synced columns are read.
             bool useSysFields = processSystemFields && Convert.ToInt32(row["Sys_ModificationType"]) != 0;
 
-            object iv = row[useSysFields ? "Sys_InventoryTime" : "InventoryTime"];
-            DateTime InventoryTime = iv == null ? Constants.DateTimeMinValue : (DateTime)iv;
-            object iv2 = row["PrevInventoryTime"];
-            DateTime PrevInventoryTime = iv2 == null ? Constants.DateTimeMinValue : (DateTime)iv2;
+            object inventoryTimeValue = row[useSysFields ? "Sys_InventoryTime" : "InventoryTime"];
+            DateTime InventoryTime = inventoryTimeValue == null ? Constants.DateTimeMinValue : (DateTime)inventoryTimeValue;
+            object prevInventoryTimeValue = row["PrevInventoryTime"];
+            DateTime PrevInventoryTime = prevInventoryTimeValue == null ? Constants.DateTimeMinValue : (DateTime)prevInventoryTimeValue;
             string prevLocationFullName = string.Empty;
             if (!AssetContext.Instance.IgnoreColumn("PrevLocationFullName"))
             {
