@@ -141,7 +141,7 @@ namespace DrabeLix.Droid.Views
             audioTrack.Play();
 
             // The tone is 1568 Hz, sampled at 8000 Hz.
-            beepThread = new Thread(() => SoundGenerator(1568, 8000));
+            beepThread = new Thread(() => SoundGenerator(Constants.BeepHz, Constants.BeepRate));
             beepThread.Start();
         }
 
@@ -197,7 +197,7 @@ namespace DrabeLix.Droid.Views
 
                     // Closer means a higher percentage and a shorter gap. Example: 0% adds 600*8 =
                     // 4800 bytes of silence (0.3 s), 80% adds 120*8 = 960 bytes.
-                    if (procent <= 80)
+                    if (procent <= Constants.PercentageLimit)
                     {
                         int k = 6;
                         var pause = 600 - k * procent;

@@ -132,7 +132,7 @@ namespace DrabeLix.Droid.Views
             this.audioTrack = new AudioTrack(Stream.Music, 8000, ChannelOut.Mono, Encoding.Pcm16bit, 8000, AudioTrackMode.Stream);
             this.audioTrack.Play();
 
-            this.beepThread = new Thread(() => this.SoundGenerator(1568, 8000));
+            this.beepThread = new Thread(() => this.SoundGenerator(Constants.BeepHz, Constants.BeepRate));
             this.beepThread.Start();
         }
 
@@ -196,7 +196,7 @@ namespace DrabeLix.Droid.Views
                     // Distance as a percentage; above 80 the bursts are written with no gap, so
                     // the tone is continuous.
                     var distancePercent = (int)(distance * 100);
-                    if (distancePercent <= 80)
+                    if (distancePercent <= Constants.PercentageLimit)
                     {
                         var slower = 6;
                         // Gap is 600 - 6 x percent samples: 10% gives 540 samples of silence, 80%

@@ -139,7 +139,7 @@ namespace DrabeLix.Droid.Views
 			{
 				// Runs until Stop clears the flag; 1568 Hz at 8000 samples a second gives 5
 				// samples per period after integer division.
-				SoundGenerator(1568, 8000);
+				SoundGenerator(Constants.BeepHz, Constants.BeepRate);
 			});
 
 			beepThread.Start();
@@ -202,7 +202,7 @@ namespace DrabeLix.Droid.Views
 					// distance) × 8 bytes, so 0 adds 4800 bytes and 80 adds 960. Less silence
 					// between beeps means faster beeping.
 					int distanceValue = (int)(value * 100);
-					if (distanceValue <= 80)
+					if (distanceValue <= Constants.PercentageLimit)
 					{
 						int multiplier = 6;
 						int addedBytesNum = (600 - multiplier * distanceValue) * diviver;

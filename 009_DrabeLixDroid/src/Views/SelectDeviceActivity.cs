@@ -238,7 +238,7 @@ namespace DrabeLix.Droid.Views
                     // A placeholder line is shown when the scan found nothing.
                     if (activity.newDevicesArrayAdapter.Count == 0)
                     {
-                        var noDevices = ((Context)(activity)).Resources.GetText(Resource.String.none_found);
+                        var noDevices = activity.Resources.GetText(Resource.String.none_found);
                         activity.newDevicesArrayAdapter.Add(noDevices);
                     }
                 }

@@ -4226,8 +4226,7 @@ namespace DrabeLix.Core.ViewModels
 
                 if (neighbors == null || neighbors.Count == 0) 
                 {
-                    var tmp1 = "Unable to find Physical Location.";
-                    Log.Debug(tmp1);
+                    Log.Debug("Unable to find Physical Location.");
                 }
                 else if (closestLocation == null) 
                 {
@@ -4243,9 +4242,8 @@ namespace DrabeLix.Core.ViewModels
                 }
                 else 
                 {
-                    var tmp1 = string.Format("Found Physical Location: '{0}'; Dist:{1}.", 
-                        closestLocation.CompactTitle, closestLocation.DistanceInMeters);
-                    Log.Debug(tmp1);
+                    Log.Debug(string.Format("Found Physical Location: '{0}'; Dist:{1}.", 
+                        closestLocation.CompactTitle, closestLocation.DistanceInMeters));
                 }
             }
 
