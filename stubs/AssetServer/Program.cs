@@ -1,6 +1,6 @@
 // Stands in for the asset server (VATServer: RestServices/*.svc and handlers/*.ashx) and the
-// activation hub (MobileAppHub/Services/ActivationService.svc) that the app's client (010) and
-// synchronisation (012) call. Written from those callers only. Listens on 127.0.0.1 at the port
+// activation hub (MobileAppHub/Services/ActivationService.svc) that the app's client and
+// synchronisation call. Written from those callers only. Listens on 127.0.0.1 at the port
 // from appsettings.json ("Port") or "--port N" (0: any free port); data comes from the seed file
 // ("Seed" or "--seed").
 using System;

@@ -41,7 +41,7 @@ using SyncReplicationManager = DrabeLix.Core.Synchronization.Managers.Replicatio
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// The app's own client (010), store (011), synchronisation manager (012) and REST plug-in (022)
+    /// The app's own client, store, synchronisation manager and REST plug-in
     /// against the asset server stand-in, run in process on its own port.
     /// </summary>
     public class AssetServerTests : IDisposable

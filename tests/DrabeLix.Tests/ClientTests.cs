@@ -19,7 +19,7 @@ using Xunit;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// DrabeLix.Client (010): the offline sign-in against the users kept on the device, which runs
+    /// DrabeLix.Client: the offline sign-in against the users kept on the device, which runs
     /// when the asset server cannot be reached.
     /// </summary>
     public class ClientTests : IMvxServiceConsumer<ISQLiteConnectionFactory>

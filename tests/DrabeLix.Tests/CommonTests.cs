@@ -20,7 +20,7 @@ using Xunit;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// DrabeLix.Common (011): the local store, the location converter, the diagram reader and the
+    /// DrabeLix.Common: the local store, the location converter, the diagram reader and the
     /// offline password check.
     /// </summary>
     public class CommonTests : IMvxServiceConsumer<ISQLiteConnectionFactory>

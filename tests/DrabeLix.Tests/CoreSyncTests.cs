@@ -27,7 +27,7 @@ using Proximity = CytaNo.Components.Beacon.Proximity;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// Core (012): synchronisation steps run by the operation processor, beacons seen through the
+    /// Core: synchronisation steps run by the operation processor, beacons seen through the
     /// BLE stand-in, and the tag IDs and regions built from them.
     /// </summary>
     public class CoreSyncTests : IMvxServiceConsumer<ISQLiteConnectionFactory>

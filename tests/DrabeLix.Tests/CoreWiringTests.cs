@@ -25,7 +25,7 @@ using Xunit;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// Core (012) as App joins it: the sign-in against the asset server stand-in starts the
+    /// Core as App joins it: the sign-in against the asset server stand-in starts the
     /// connection probe and background synchronisation, a new App keeps the capabilities, and a
     /// synchronisation leaves the store its log.
     /// </summary>

@@ -28,7 +28,7 @@ using Xunit;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// The app (009) started as Android starts it, in the Android stand-in, against the asset
+    /// The app started as Android starts it, in the Android stand-in, against the asset
     /// server stand-in: splash, Setup, App, first screen, then the user's taps.
     /// </summary>
     public class DroidAppTests : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// Photographing an asset: the app's upload handler (009) sends the picture to the asset
+    /// Photographing an asset: the app's upload handler sends the picture to the asset
     /// server stand-in that CoreWiringTests starts, which then lists it among the asset's attachments.
     /// </summary>
     public class PhotoTagTests : IDisposable

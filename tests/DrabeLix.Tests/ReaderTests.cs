@@ -21,8 +21,8 @@ using PluginEnums = DrabeLix.Plugins.TagReader.Enums;
 namespace DrabeLix.Tests
 {
     /// <summary>
-    /// The RFID sled (binding 001 over the sled stand-in, reader 008, plug-in 024) and the beacon
-    /// reader (006), fed from files.
+    /// The RFID sled (binding Com.UK.Cynenia.Rfid.Asciiprotocol over the sled stand-in, reader TagReader.Cynenia1128.Android, plug-in DrabeLix.Plugins.TagReader.Droid) and the beacon
+    /// reader (CytaNo.Components.Beacon.Android), fed from files.
     /// </summary>
     [Collection("Devices")]
     public class ReaderTests : IDisposable,
@@ -81,7 +81,7 @@ namespace DrabeLix.Tests
             public bool BarcodeOnlyModeForInventory { get; set; }
         }
 
-        /// <summary>The plug-in as the app loads it: 023's loader through the plug-in manager.</summary>
+        /// <summary>The plug-in as the app loads it: DrabeLix.Plugins.TagReader's loader through the plug-in manager.</summary>
         private ITagReaderFactory LoadPlugin()
         {
             this.RegisterServiceInstance<IMvxPluginManager>(new MvxPluginManager());

@@ -1,6 +1,6 @@
 // Stand-in for the AsciiCommander of the sled's ascii-protocol Java library: it sends command
 // lines to the sled and offers every line the sled sends back to its responders in turn (the
-// synchronous responder first), as binding 001 describes.
+// synchronous responder first), as the asciiprotocol binding describes.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;

@@ -1,6 +1,6 @@
 // Stand-in for the commands of the sled's ascii-protocol Java library
 // (com.uk.cynenia.rfid.asciiprotocol.commands): each builds its command line (".xx -flag value ...")
-// from the parameters set on it and reads its own response. Only what binding 001's callers use.
+// from the parameters set on it and reads its own response. Only what the asciiprotocol binding's callers use.
 using System.Collections.Generic;
 using System.Text;
 using Android.Runtime;

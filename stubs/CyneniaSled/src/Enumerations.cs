@@ -1,6 +1,6 @@
 // Stand-in for the enumerations of the sled's ascii-protocol Java library
 // (com.uk.cynenia.rfid.asciiprotocol.enumerations): each value carries the argument it puts on a
-// command line. Field names are the ones binding 001 reads.
+// command line. Field names are the ones the asciiprotocol binding reads.
 using Android.Runtime;
 
 namespace CyneniaSled.Java
