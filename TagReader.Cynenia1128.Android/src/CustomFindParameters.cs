@@ -37,9 +37,8 @@ namespace TagReader.Cynenia1128.Android
             // The cast throws InvalidCastException if the target is not a CustomFindParameters, so
             // this only copies onto instances of this class.
             CustomFindParameters instance = (CustomFindParameters)parameters;
-            // This copies the reference, not a clone, so the source and the copy share one
-            // CustomRfidParameters object and a change made through either shows in both.
-            instance.customRfidParameters = this.customRfidParameters;
+            // The RFID parameters are cloned too, so a change made through either copy stays in it.
+            instance.customRfidParameters = this.customRfidParameters.Clone();
         }
 
         protected override FindParameters CreateInstance()

@@ -36,9 +36,8 @@ namespace TagReader.Cynenia1128.Android
             // The cast throws InvalidCastException if the target is not a CustomReadParameters, so
             // this only copies onto instances of this class.
             CustomReadParameters instance = (CustomReadParameters)parameters;
-            // This copies the reference, not a clone, so the source and the copy share one
-            // CustomRfidParameters object and a change made through either shows in both.
-            instance.customRfidParameters = this.customRfidParameters;
+            // The RFID parameters are cloned too, so a change made through either copy stays in it.
+            instance.customRfidParameters = this.customRfidParameters.Clone();
         }
 
         protected override ReadParameters CreateInstance()
