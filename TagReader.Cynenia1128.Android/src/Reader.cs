@@ -430,10 +430,6 @@ namespace TagReader.Cynenia1128.Android
             return batteryLevel;
         }
 
-        /// <summary>
-        /// The single and double press actions are swapped relative to the case names; the mapping
-        /// is kept here as written.
-        /// </summary>
         public void SetSwitchMode(SwitchMode mode)
         {
             EnsureIsConnected();
@@ -442,7 +438,7 @@ namespace TagReader.Cynenia1128.Android
 
             switch (mode)
             {
-                case SwitchMode.InventoryThenBarCode:
+                case SwitchMode.BarcodeThenInventory:
                     switchActionCommand.SinglePressAction = SwitchAction.Barcode;
                     switchActionCommand.DoublePressAction = SwitchAction.Inventory;
                     break;
@@ -457,8 +453,8 @@ namespace TagReader.Cynenia1128.Android
                     switchActionCommand.DoublePressAction = SwitchAction.Off;
                     break;
 
-                case SwitchMode.BarcodeThenInventory:
-                // Unknown modes fall back to the same actions as BarcodeThenInventory.
+                case SwitchMode.InventoryThenBarCode:
+                // Unknown modes fall back to the same actions as InventoryThenBarCode.
                 default:
                     switchActionCommand.SinglePressAction = SwitchAction.Inventory;
                     switchActionCommand.DoublePressAction = SwitchAction.Barcode;
