@@ -149,16 +149,15 @@ namespace DrabeLix.Droid.Views
         }
 
         /// <summary>
-        /// async void: base.OnPause runs only after the beacon stop finishes, and the lifecycle
-        /// does not wait for it. Readers and the dialog callback are released after that await.
+        /// async void: base.OnPause runs before the beacon stop, which the lifecycle does not wait
+        /// for. Readers and the dialog callback are released after that await.
         /// </summary>
         protected override async void OnPause()
         {
+            base.OnPause();
             await ViewModel.StopSelectingLocationsByBeacon();
             ViewModel.DisposeReaders(true, true);
             ViewModel.ShowSelectAssociationModeDialog = null;
-
-            base.OnPause();
         }
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
