@@ -31,8 +31,8 @@ namespace DrabeLix.Common.CustomEntities
         }
 
         /// <summary>
-        /// A LinkedList mismatch is rejected before the reference check. Items is not compared, yet
-        /// it feeds GetHashCode.
+        /// A LinkedList mismatch is rejected before the reference check. Items is not compared, so
+        /// it does not feed GetHashCode either.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -55,7 +55,6 @@ namespace DrabeLix.Common.CustomEntities
         {
             int result = 0;
             result = 29 * result + (linkedList != null? linkedList.GetHashCode():0);
-            result = 29 * result + (Items != null ? Items.GetHashCode() : 0);
             return result + base.GetHashCode();
         }
 
