@@ -152,6 +152,8 @@ namespace DrabeLix.Core.Providers.Ble
             }
             else
             {
+                // Cancelling also ends a scan or connect that has not activated the tag yet.
+                cancellationTokenSource.Cancel();
                 viewModel?.StopProgress();
             }
         }
@@ -413,6 +415,14 @@ namespace DrabeLix.Core.Providers.Ble
                         // The password is written first, since the tag only accepts the alert
                         // write once unlocked.
                         await passwordCharacterisitc.WriteAsync(PasswordCommand, cancellationToken);
+                        // Deactivate mode writes no alert and starts no alert loop; it disconnects,
+                        // and the continuation reports it.
+                        if (findMeOptions.Mode == FindMeMode.Deactivate)
+                        {
+                            await EnsureDisconnected();
+                            return;
+                        }
+
                         await alertLevelCharacterisitc.WriteAsync(ImmediateAlertCommand, cancellationToken);
 
                         // StartNew with an async lambda returns Task<Task>. The await finishes
@@ -432,10 +442,13 @@ namespace DrabeLix.Core.Providers.Ble
                                 var stopTime = startTime.AddSeconds(findMeOptions.TimeoutSec);
 
                                 var attemptsCount = 0;
+                                // This loop keeps the token of its own round; a reconnect swaps
+                                // the field for the next round's token.
+                                var loopCancellationToken = cancellationToken;
                                 viewModel.BeaconsReadingStarted = true;
                                 while (DateTime.Now < stopTime)
                                 {
-                                    cancellationToken.ThrowIfCancellationRequested();
+                                    loopCancellationToken.ThrowIfCancellationRequested();
 
                                     await viewModel.InvokeOnMainThreadAsync(async() =>
                                         {
@@ -482,7 +495,7 @@ namespace DrabeLix.Core.Providers.Ble
                                             }
                                         });
 
-                                    await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken);
+                                    await Task.Delay(TimeSpan.FromSeconds(2), loopCancellationToken);
                                 }
                             }
                             catch (OperationCanceledException)
