@@ -134,18 +134,17 @@ namespace DrabeLix.Core.Providers
 							this.AddUpdatedTag (tag, tag.ID, Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Deleted));
 						}
 
-						// New IDs are max + 1 taken from each table; read once before the loop and
+						// New IDs are max + 1 over both tables; read once before the loop and
 						// incremented in memory, so concurrent writers outside this method could
 						// pick the same IDs.
-						int maxTagId = this.GetMaxTagId ();
-						int maxUpdatedTagId = this.GetMaxUpdatedTagId ();
+						int maxTagId = Math.Max (this.GetMaxTagId (), this.GetMaxUpdatedTagId ());
 						foreach (var tag in addedTags) {
 							var asset = tag.GetAssetTag ();
 							asset.ID = ++maxTagId;
 							this.AddTag (asset);
-							// The sync row gets its own ID sequence, separate from the tag's ID in
-							// AssetTags.
-							this.AddUpdatedTag (asset, ++maxUpdatedTagId, Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Added));
+							// The sync row takes the tag's ID, as a deleted tag's row does, so
+							// the two kinds of row never take each other's IDs.
+							this.AddUpdatedTag (asset, asset.ID, Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Added));
 						}
 					}
 					catch (Exception ex1) {
