@@ -367,6 +367,7 @@ namespace DrabeLix.Core.ViewModels
             AllAssetEpcs = new List<string>();
             AllAssetUpcs = new List<string>();
             AllAssetBeaconIds = new List<string>();
+            MultipleAssetTagsSupport = ConfigurationManager.Instance.ApplicationConfiguration?.AssetConfiguration?.MultipleAssetTagsSupport ?? false;
 
             if (!string.IsNullOrEmpty(Asset?.Epc))
             {
