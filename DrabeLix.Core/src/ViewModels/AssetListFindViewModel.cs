@@ -520,11 +520,11 @@ namespace DrabeLix.Core.ViewModels
         private void PopulateAssets()
         {
             findAssets.Clear();
-            paginationInfo.TotalAssets = assetProvider.GetCount();
 
 			if (!string.IsNullOrEmpty (FilterText)) {
 				assetProvider.Prepare (FilterText);
 			}
+            paginationInfo.TotalAssets = assetProvider.GetCount();
 
             var assets = GetItemsByPage();
             foreach (var asset in assets)
