@@ -208,10 +208,7 @@ namespace DrabeLix.Client
             this.login = targetLogin;
             this.password = targetPassword;
             this.customer = targetcustomer;
-            // A non-null token leaves the current token unchanged, and the token is not replaced
-            // with it.
-            if (targetToken == null)
-                this.token = string.Empty;
+            this.token = targetToken ?? string.Empty;
             this.dynamicAssetInfoModificationTime = DateTime.MinValue;
             this.dynamicLocationInfoModificationTime = DateTime.MinValue;
             this.childLocationsModificationTime = DateTime.MinValue;
