@@ -74,9 +74,10 @@ namespace DrabeLix.Common.Utils
         {
             var status = AssetSelectionStatus.NotFound;
 
-            // With checkForExternalAssignment set, the result is always
-            // AssignedToExternalPlacement, whatever the other arguments are.
-            if (!checkForExternalAssignment)
+            // With checkForExternalAssignment set, an asset whose location is not in the locations
+            // cache, that is, not one of the locations on this device, is
+            // AssignedToExternalPlacement.
+            if (!checkForExternalAssignment || locationsCache.Get(locationId) != null)
             {
                 // Assets not scanned after the inventory started stay NotFound, including a time
                 // exactly equal to the start.
