@@ -30,12 +30,12 @@ namespace DrabeLix.Core.Dashboards.Components
                 ChartType = ChartType.Bar,
             };
 
-		    // The chart covers the inventory period, from its start up to the moment this
-		    // component is built.
+		    // The chart covers the inventory period from its start. The end is left open, so each
+		    // auto refresh also counts assets inventoried after this component was built.
 		    var manager = new InventoryTimeManager();
 
 		    var startTime = manager.GetStartDate();
-	    	var endTime = DateTime.UtcNow;
+	    	var endTime = DateTime.MaxValue;
             CurrentDataProvider = new OfflineAssetsInventoriedDataProvider(startTime, endTime, location);
 
             DashboardInfo = new DefaultDashboardInfo
