@@ -1,4 +1,8 @@
 using System;
+using Cirrious.MvvmCross.Droid.Interfaces;
+using Cirrious.MvvmCross.Interfaces.Views;
+using Cirrious.MvvmCross.IoC;
+using Cirrious.MvvmCross.ViewModels;
 using DrabeLix.Client;
 using DrabeLix.Common.Entities;
 using DrabeLix.Common.Managers;
@@ -40,6 +44,34 @@ namespace DrabeLix.Tests
             AssetResult read = null;
             new DrabeLix.Core.Providers.OfflineInventoryProvider().GetAsset("300833B2DDD9014000001001", result => read = result);
             Assert.Equal(1001, read.Asset?.ID);
+        }
+
+        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
+        {
+            public Android.App.Activity Activity { get; } = new Android.App.Activity();
+        }
+
+        [Fact]
+        public void AnAssetOpenedFromTheSearchFindsItsSecondTagToo()
+        {
+            Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
+            CoreWiringTests.SignIn();
+            AssetServerTests.TakeHeadOfficeDatabase();
+            new SyncUserManager().SetLastFreshSyncUserID(AppServiceInfo.Instance.User.ID);
+            var search = new SearchAssetsViewModel { Filter = "A-1001" };
+            search.DoSearchAsset();
+            CoreWiringTests.Wait(() => search.AssetNames?.Count == 1);
+            var dispatcher = new CoreViewModelTests.TestDispatcher();
+            MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(dispatcher);
+            // The details screen's beacon readers take the top activity and the BLE extractor the Android setup registers.
+            MvxServiceRegistry.RegisterInstance<IMvxAndroidCurrentTopActivity>(new TopActivity());
+            MvxServiceRegistry.RegisterInstance<DrabeLix.Core.Devices.Ble.INativeBleDeviceDataExtractor>(new DrabeLix.Droid.Providers.Ble.NativeBleDeviceDataExtractor());
+
+            search.DoSelectAsset(search.AssetNames[0], false);
+            var details = (AssetDetailsViewModel)new MvxViewModelLoader().LoadViewModel(dispatcher.Requests[0]);
+
+            // The seed gives the laptop a second tag, the barcode A-1001-B.
+            Assert.Equal(new[] { "A-1001", "A-1001-B" }, details.AllAssetUpcs);
         }
     }
 }
