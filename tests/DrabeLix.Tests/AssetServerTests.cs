@@ -24,6 +24,7 @@ using DrabeLix.Common.Entities.Configuration;
 using DrabeLix.Common.Entities.Synchronization;
 using DrabeLix.Common.Entities.Synchronization.Data;
 using DrabeLix.Common.Managers;
+using DrabeLix.Common.Providers;
 using DrabeLix.Common.Utils;
 using DrabeLix.Core.Devices;
 using DrabeLix.Core.Devices.Ble;
@@ -218,6 +219,26 @@ namespace DrabeLix.Tests
             }
 
             new AssetsManager().CalculateUnassociatedAssetsForModifiedLocations();
+        }
+
+        [Fact]
+        public void AnAssetReadInItsOwnRoomIsListedAsRead()
+        {
+            TakeHeadOffice();
+            // Room 101's inventory, with the assets listed as the normal load mode lists them.
+            var provider = new NormalInventoryAssetProvider(false);
+            provider.Initialize(new List<int> { 12 }, new List<int> { 12 }, AppServiceInfo.Instance.AssetCenterClient.Capabilities, new List<int>(), out _);
+
+            // The sled reads Laptop X1, which belongs in Room 101, and the screen writes the read.
+            using (var connection = provider.GetDbConnection())
+            {
+                var laptop = provider.GetAssetByTag(connection, "300833B2DDD9014000001001", DrabeLix.Common.Entities.Enums.TagType.Epc);
+                laptop.InventoryTime = DateTime.UtcNow;
+                provider.UpdateAssetStatus(connection, laptop, new LocationsCache());
+            }
+
+            provider.Prepare(null, InventoryPaginationInfo.Criteria.Read, InventoryPaginationInfo.InventoryMode.InventoryAllAssets);
+            Assert.Equal(1, provider.GetCount());
         }
 
         [Fact]
