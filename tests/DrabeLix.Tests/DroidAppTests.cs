@@ -208,6 +208,48 @@ namespace DrabeLix.Tests
             CoreWiringTests.Wait(() => tags.ViewModel.SelectedAssetTag?.Upc == "T-NEW-1");
         }
 
+        /// <summary>A tag added and saved, then a synchronised tag deleted and saved: the added
+        /// tag is still waiting to be uploaded.</summary>
+        [Fact]
+        public void TagsDeletingASynchronisedTagKeepsAnAddedTagForUpload()
+        {
+            var request = new MvxShowViewModelRequest
+            {
+                ViewModelType = typeof(AssetTagsViewModel),
+                RequestedFromType = typeof(AssociationEditViewModel),
+                Bag = new AssetTagsViewModel.ViewModelBag { AssetId = 1001 }
+            };
+            var manager = new DrabeLix.Common.Managers.AssetTagsManager();
+            Launch();
+            while (WaitFor<Activity>() is SplashScreenActivity)
+            {
+            }
+
+            AssetContext.Instance.AssetConfiguration = new DynamicAssetConfiguration { Upc = new StringFieldConfiguration(50) { VisibleOnMobileDevice = true } };
+            // Asset 1001's tag as a synchronisation brings it, with nothing left to upload.
+            using (var connection = new DrabeLix.Common.Managers.DatabaseManager().GetConnection())
+            {
+                connection.CreateCommand("insert or replace into AssetTags (ID, AssetID, Upc) values (1, 1001, 'A-1001-B')").ExecuteNonQuery();
+            }
+            manager.ResetModificationState();
+
+            var tags = Open<AssetTagsView>(request);
+            Tap(tags, Resource.Id.btnTagAdd);
+            OnMain(() => Dialog.Showing.First(d => d.Title == "Add asset tag").FindViewById<TextView>(Resource.Id.upcEditText).Text = "T-NEW-2");
+            TapDialogButton("Save");
+            OnMain(tags.ViewModel.DoDoneCommand);
+            CoreWiringTests.Wait(() => manager.GeItemsCount(Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Added)) == 1);
+
+            tags = Open<AssetTagsView>(request);
+            CoreWiringTests.Wait(() => tags.ViewModel.ListViewAssetTags?.Count == 2);
+            OnMain(() => tags.ViewModel.DoSelectItemCommand(tags.ViewModel.ListViewAssetTags.Single(t => t.Upc == "A-1001-B")));
+            OnMain(tags.ViewModel.DoRemoveItemCommand);
+            OnMain(tags.ViewModel.DoDoneCommand);
+            CoreWiringTests.Wait(() => manager.GeItemsCount(Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Deleted)) == 1);
+
+            Assert.Contains(manager.GetItems(0, 100, Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Added)), t => t.Upc == "T-NEW-2");
+        }
+
         /// <summary>The map with "show my location" on puts the device's position on it.</summary>
         [Fact]
         public void MapShowsTheDevicesPositionWhenAsked()
