@@ -250,6 +250,36 @@ namespace DrabeLix.Tests
             Assert.Contains(manager.GetItems(0, 100, Convert.ToByte(AssetTagViewModel.AssetTagModificationType.Added)), t => t.Upc == "T-NEW-2");
         }
 
+        /// <summary>Find Assets resumed with the filter it was left with offers no next page when
+        /// the filter's rows all fit on the first.</summary>
+        [Fact]
+        public void FindAssetsResumedWithItsFilterOffersNoPageBeyondItsRows()
+        {
+            var request = new MvxShowViewModelRequest { ViewModelType = typeof(AssetListFindViewModel), RequestedFromType = typeof(MainViewModel), Bag = new AssetListFindViewModel.ViewModelBag() };
+            var find = Open<AssetListFindView>(request);
+            // The asset configuration a synchronisation brings (UPC searched), and more assets on
+            // the device than a page holds.
+            AssetContext.Instance.AssetConfiguration = new DynamicAssetConfiguration { Upc = new StringFieldConfiguration(50) { VisibleOnMobileDevice = true, UsedForSearch = true } };
+            using (var connection = new DrabeLix.Common.Managers.DatabaseManager().GetConnection())
+            {
+                connection.CreateCommand("with recursive n(i) as (select 5001 union all select i + 1 from n where i < 5060) insert or replace into Assets (ID, Upc, ModificationTime) select i, 'A-' || i, '2026-06-01 09:00:00' from n").ExecuteNonQuery();
+            }
+
+            // "A-5007" searched; the screen saves its state, as it does when it stops.
+            Type(find, Resource.Id.txtSearch, "A-5007");
+            OnMain(() => find.FindViewById<EditText>(Resource.Id.txtSearch).OnEditorAction(Android.Views.InputMethods.ImeAction.Search));
+            CoreWiringTests.Wait(() => find.ViewModel.ListViewAssets?.Count == 1);
+            OnMain(find.ViewModel.SaveInstanceState);
+
+            // Resume opens the list again from that state.
+            request.Bag = new AssetListFindViewModel.ViewModelBag { RestoreState = true };
+            OnMain(() => MvxServiceRegistry.Resolve<IMvxViewDispatcherProvider>().Dispatcher.RequestNavigate(request));
+            find = WaitFor<AssetListFindView>();
+
+            CoreWiringTests.Wait(() => find.ViewModel.ListViewAssets?.Count == 1);
+            Assert.False(find.ViewModel.CanNavigateNext);
+        }
+
         /// <summary>The map with "show my location" on puts the device's position on it.</summary>
         [Fact]
         public void MapShowsTheDevicesPositionWhenAsked()
