@@ -25,8 +25,8 @@ namespace DrabeLix.Tests
             wiring.Dispose();
         }
 
-        [Fact]
-        public void SearchAndSpotInventoryFindASynchronisedAssetByItsTags()
+        /// <summary>Signs in, takes the head office database and searches "A-1001".</summary>
+        private static SearchAssetsViewModel SearchTheLaptop()
         {
             // The File plug-in, which the Android setup loads for the app.
             Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
@@ -38,6 +38,13 @@ namespace DrabeLix.Tests
             search.DoSearchAsset();
 
             CoreWiringTests.Wait(() => search.AssetNames?.Count == 1);
+            return search;
+        }
+
+        [Fact]
+        public void SearchAndSpotInventoryFindASynchronisedAssetByItsTags()
+        {
+            var search = SearchTheLaptop();
             Assert.Equal(1001, search.Assets[0].ID);
 
             // Spot inventory looks the sled's read tag, an EPC, up in the same store.
@@ -54,13 +61,7 @@ namespace DrabeLix.Tests
         [Fact]
         public void AnAssetOpenedFromTheSearchFindsItsSecondTagToo()
         {
-            Cirrious.MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
-            CoreWiringTests.SignIn();
-            AssetServerTests.TakeHeadOfficeDatabase();
-            new SyncUserManager().SetLastFreshSyncUserID(AppServiceInfo.Instance.User.ID);
-            var search = new SearchAssetsViewModel { Filter = "A-1001" };
-            search.DoSearchAsset();
-            CoreWiringTests.Wait(() => search.AssetNames?.Count == 1);
+            var search = SearchTheLaptop();
             var dispatcher = new CoreViewModelTests.TestDispatcher();
             MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(dispatcher);
             // The details screen's beacon readers take the top activity and the BLE extractor the Android setup registers.
