@@ -72,6 +72,9 @@ namespace DrabeLix.Tests
                 inventory = new OfflineInventoryViewModel();
             }
 
+            // The screen loads its list on a worker thread; it finishes here, in this test's store.
+            CoreWiringTests.Wait(() => inventory.ListViewAssets != null);
+
             inventory.UpdateDrawerState();
             inventory.SelectDrawerItemCommand.Execute(inventory.LeftDrawerItems.Find(item => item.Caption == "Help"));
 
