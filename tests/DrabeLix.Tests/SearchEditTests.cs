@@ -53,11 +53,6 @@ namespace DrabeLix.Tests
             Assert.Equal(1001, read.Asset?.ID);
         }
 
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
-        {
-            public Android.App.Activity Activity { get; } = new Android.App.Activity();
-        }
-
         [Fact]
         public void AnAssetOpenedFromTheSearchFindsItsSecondTagToo()
         {
@@ -65,7 +60,7 @@ namespace DrabeLix.Tests
             var dispatcher = new CoreViewModelTests.TestDispatcher();
             MvxServiceRegistry.RegisterInstance<IMvxViewDispatcherProvider>(dispatcher);
             // The details screen's beacon readers take the top activity and the BLE extractor the Android setup registers.
-            MvxServiceRegistry.RegisterInstance<IMvxAndroidCurrentTopActivity>(new TopActivity());
+            MvxServiceRegistry.RegisterInstance<IMvxAndroidCurrentTopActivity>(new DashboardHelpTests.TopActivity());
             MvxServiceRegistry.RegisterInstance<DrabeLix.Core.Devices.Ble.INativeBleDeviceDataExtractor>(new DrabeLix.Droid.Providers.Ble.NativeBleDeviceDataExtractor());
 
             search.DoSelectAsset(search.AssetNames[0], false);
